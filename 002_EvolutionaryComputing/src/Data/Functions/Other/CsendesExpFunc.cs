@@ -1,0 +1,68 @@
+using EvolutionaryComputing.Data.Data;
+using EvolutionaryComputing.Data.Functions.Selected;
+using EvolutionaryComputing.Utils;
+
+namespace EvolutionaryComputing.Data.Functions.Other;
+
+public class CsendesExpFunc : IFunction
+{
+    public ProblemType ProblemType { get; set; } = ProblemType.Minimization;
+
+    private double _scalingKoef;
+
+    public string Name { get; } = "CsendesExp";
+    
+    public double FuncMin { get; } = -1;
+
+    public double FuncMax { get; } = 1;
+    
+    public int Size = 5;
+    
+    public int GridSteps = 4;
+
+    public int FontSize = 4;
+
+    public int Angle = 4;
+
+    public string LatexFormula { get; } = "";
+
+    public string Source { get; } = "Vlastní invence";
+
+    /// <summary>
+    /// The constructor never sets the scaling coefficient, so it stays at 0. MapToFunctionBounds
+    /// therefore passes 0 to the mapper whatever the settings say.
+    /// </summary>
+    public CsendesExpFunc()
+    {
+    }
+    public double MapToFunctionBounds(double value)
+    {
+        return ValueMapper.MapToMinMax(value, 
+            Settings.BoundingMin, FuncMin, _scalingKoef);
+    }
+
+    /// <summary>
+    /// Both overloads evaluate the raw input, with no scaling.
+    /// </summary>
+    public double Evaluate(IVectorXD input, VectorXD tempVectorForScaling)
+    {
+        return EvaluateStatic(input);
+    }
+    
+    public double Evaluate(IVectorXD input, VectorXD y, VectorXD z, VectorXD tmp, VectorXD tmp2, int nx, OffsetsObject offsets, double[] fit, double[] w,
+        int shift, int rotate)
+    {
+        return EvaluateStatic(input);
+    }
+        
+    /// <summary>
+    /// The Csendes value is multiplied by the sine of the sum of the coordinates. The product is
+    /// zero wherever that sum is a multiple of π, which includes the origin.
+    /// </summary>
+    public static double EvaluateStatic(IVectorXD input)
+    {
+        var sum = input.Values.Sum((x =>x));
+        return 
+            CsendesFunc.EvaluateStatic(input) * Math.Sin(sum);
+    }
+}

@@ -1,0 +1,17 @@
+namespace EvolutionaryComputing.Data.Results.Data
+{
+    /// <summary>
+    /// One solver's result together with its rank and error totals.
+    /// </summary>
+    public class RankedSolverResult
+    {
+        public SolverResult SolverResult { get; set; }
+        public double AvarageRank { get; set; }
+        public double ErrorSum { get; set; }
+        public double ErrorPercentageSum { get; set; }
+        public double ErrorPercentageSumUnlimited { get; set; }
+
+        public RankedSolverResult()
+        { }
+    }
+}

@@ -1,0 +1,475 @@
+using EvolutionaryComputing.Data.Data;
+using EvolutionaryComputing.Data.Enums;
+using EvolutionaryComputing.Data.Helpers;
+using EvolutionaryComputing.Data.Results.Data;
+using EvolutionaryComputing.Data.Solvers.ARPSO;
+using EvolutionaryComputing.Data.Solvers.BasicRPSO;
+using EvolutionaryComputing.Data.Solvers.EGPSO;
+using EvolutionaryComputing.Data.Solvers.ESPSO;
+using EvolutionaryComputing.Data.Solvers.FPSO;
+using EvolutionaryComputing.Data.Solvers.HPSO;
+using EvolutionaryComputing.Data.Solvers.ParamsPSO;
+using EvolutionaryComputing.Data.Solvers.PSOPC;
+using EvolutionaryComputing.Data.Solvers.R2PSO;
+using EvolutionaryComputing.Data.Solvers.RPSO;
+using EvolutionaryComputing.Data.Utils;
+using EvolutionaryComputing.Function.Classes;
+using EvolutionaryComputing.Solvers;
+using EvolutionaryComputing.Utils;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Serialization;
+
+namespace EvolutionaryComputing.Data
+{
+    public class Settings
+    {
+        public static string InputDataPath { get; set; }
+        public static string BasePath { get; set; }
+        public static string ChartsPathEVO { get; set; }
+        public static string ChartsPathCEC { get; set; }
+        public static string GraphsPathEVO { get; set; }
+        public static string GraphsPathCEC { get; set; }
+        public static string CppGraphsPath { get; set; }
+        public static string ComparisonsPathEVO { get; set; }
+        public static string ComparisonsPathCEC { get; set; }
+
+        public static string? SelectedFunctionName { get; set; }
+
+        public static FunctionsCountMode FunctionsCount { get; set; } = FunctionsCountMode.All;
+        public static ExecutionType ExecutionType { get; set; } = ExecutionType.Bench;
+        public static BenchSetType BenchSetType { get; set; } = BenchSetType.EVO;
+
+
+        /// <summary>
+        /// These bounds are the search box that every solver is constructed with. Function values
+        /// are reached only through GetScalingKoef and MapToFunctionBounds, so BoundingMax must
+        /// stay greater than BoundingMin.
+        /// </summary>
+        public static double BoundingMin = -100;
+        public static double BoundingMax = 100;
+        public static int Iterations = 30;
+        public static int ThreadsCount = 32;
+        public static int StaticticMeasuresIterations = 1;
+        public static int StaticticMeasuresThreadsCount = 3;
+        /// <summary>
+        /// The evaluation budget passed to each solver is FesRatio * dimensions, for example 10000
+        /// * 30 = 300000. This is an int product, so very large ratios or dimension counts
+        /// overflow.
+        /// </summary>
+        public static int FesRatio = 10000;
+
+        /// <summary>
+        /// Each entry is a problem dimension, and the solver and function lists are built
+        /// separately for each one.
+        /// </summary>
+        public static int[] DimmensionsList = new int[2] { 10, 30 };
+
+        public static ParticleType ParticleType = ParticleType.Big;
+
+        public static int ConvergationGraphSize = 1000;
+
+        public static bool DoScaling = true;
+
+        /// <summary>
+        /// The result is meant to be passed to MapToFunctionBounds together with the same funcMin.
+        /// It must be recomputed whenever BoundingMin or BoundingMax change, because it is based on
+        /// their current values.
+        /// </summary>
+        public static double GetScalingKoef(double funcMin, double funcMax)
+        {
+            // Both ranges are widths, so the ratio maps a span of the search box onto a span of
+            // the function domain. With the default box of -100 to 100 and a function domain of -5
+            // to 5, this gives 10 / 200 = 0.05. If BoundingMax equals BoundingMin, the division is
+            // by zero and yields infinity or NaN rather than an exception.
+            double oldRange = Settings.BoundingMax - Settings.BoundingMin;
+
+            double newRange = funcMax - funcMin;
+
+            return newRange / (double)oldRange;
+        }
+
+        public static bool SaveJson = true;
+        public static bool SaveStatisticsJson = true;
+
+        public static string GetComparisonsPath(BenchSetType benchSetType) => benchSetType == BenchSetType.EVO ? ComparisonsPathEVO : ComparisonsPathCEC;
+
+        public static string GetChartsPath(BenchSetType benchSetType) => benchSetType == BenchSetType.EVO ? ChartsPathEVO : ChartsPathCEC;
+
+        public static string GetGraphsPath(BenchSetType benchSetType) => benchSetType == BenchSetType.EVO ? GraphsPathEVO : GraphsPathCEC;
+
+        public static string GetCppGraphsPath() => Settings.CppGraphsPath;
+
+        /// <summary>
+        /// A single dimension is wrapped into a list, so its folder name is, for example, "30D".
+        /// </summary>
+        public static string GetAndCreateComparisonDirectory(BenchSetType benchSetType, int dimmensions) => GetAndCreateComparisonDirectory(benchSetType, new List<int>() { dimmensions });
+
+        public static string GetAndCreateComparisonDirectory(BenchSetType benchSetType, IEnumerable<int> dimmensions)
+        {
+            var basepath = GetComparisonsPath(benchSetType);
+            var config = new ExportConfig { ReportIndex = 0, ResultsIndex = 0 };
+            if (File.Exists(Path.Combine(basepath, "Config.json")))
+            {
+                config = JsonConvert.DeserializeObject<ExportConfig>(File.ReadAllText(Path.Combine(basepath, "Config.json")));
+            }
+
+            // The counter is read from Config.json, incremented, and written back, so each call
+            // gets a new FileN folder and earlier results are never overwritten. The first call
+            // with no Config.json starts from 0 and yields File1.
+            config.ResultsIndex++;
+
+            // The path nests execution type, the dimension list and the performance measure type,
+            // so changing ExecutionType or PerformanceMesureType between calls sends results into
+            // a different subtree while the counter stays shared. Dimensions {10, 30} produce the
+            // folder name "10,30D".
+            var path = Path.Combine(basepath,
+                $"{Settings.ExecutionType}",
+                string.Join(",", dimmensions) + "D",
+                $"{Settings.PerformanceMesureType}",
+                $"File{config.ResultsIndex}");
+
+            // The config is saved before the directory is created, so if directory creation fails
+            // the index is still consumed and that number is skipped on the next call. Two
+            // processes sharing the same basepath can read the same index and collide, because the
+            // read, increment and write happen without a lock.
+            File.WriteAllText(Path.Combine(basepath, "Config.json"), JsonConvert.SerializeObject(config));
+
+            Directory.CreateDirectory(path);
+
+            return path;
+        }
+
+        /// <summary>
+        /// The result is written into tempVector, which is then returned, so the caller's vector is
+        /// overwritten and no new allocation happens per evaluation. tempVector must have at least
+        /// as many values as input, or the indexing fails. Each coordinate is offset by BoundingMin
+        /// and funcMin and scaled by scalingKoef; with the example above, the search point -100
+        /// maps to -5.
+        /// </summary>
+        public static VectorXD MapToFunctionBounds(IVectorXD input, double scalingKoef, double funcMin, VectorXD tempVector)
+        {
+            int i = 0;
+            // The index i runs alongside the foreach loop, which assumes input.Values enumerates
+            // in index order.
+            foreach (var item in input.Values)
+            {
+                tempVector.Values[i] = ValueMapper.MapToMinMax(item, Settings.BoundingMin, funcMin, scalingKoef);
+
+                i++;
+            }
+
+            return tempVector;
+        }
+
+        /// <summary>
+        /// This field is read when solvers are constructed and when comparison paths are built, so
+        /// changing it after solvers exist leaves them on the old measure type.
+        /// </summary>
+        public static ParticlePerformanceMesureType PerformanceMesureType = ParticlePerformanceMesureType.BelowAvaragePbestValueUpdate;
+
+
+        /// <summary>
+        /// The function set depends on the static BenchSetType and FunctionsCount rather than on
+        /// parameters, so these must be set before this call. The EVO suite ignores dimmensions and
+        /// the data loader in this code.
+        /// </summary>
+        public static IEnumerable<ICecFunction> GetAllFunctions(int dimmensions)
+        {
+            var dataLoader = new DataLoader();
+
+            if (Settings.BenchSetType == BenchSetType.EVO)
+            {
+                // Both branches return the full EVO set, so FunctionsCount has no effect for EVO.
+                return Settings.FunctionsCount == FunctionsCountMode.All ?
+                    FunctionCreatorEvo.GetAllFunctions() :
+                    FunctionCreatorEvo.GetAllFunctions();
+            }
+            else
+            {
+                // Any mode not listed here, including All, falls through to the full CEC set. The
+                // Single mode uses SelectedFunctionName, which is nullable and must be set before
+                // this call.
+                return Settings.FunctionsCount switch
+                {
+                    FunctionsCountMode.SelectedForBenchmark => FunctionCreatorCec.GetSelectedFunctionsForBenchmarks(dataLoader, dimmensions),
+                    FunctionsCountMode.SelectedForMeasures => FunctionCreatorCec.GetSelectedFunctionsForMeasures(dataLoader, dimmensions),
+                    FunctionsCountMode.Single => FunctionCreatorCec.GetFunctionByNameAsCollection(dataLoader, dimmensions, Settings.SelectedFunctionName),
+                    FunctionsCountMode.BCAndZakh => FunctionCreatorCec.GetBCAndZakh(dataLoader, dimmensions),
+                    FunctionsCountMode.BCAndZakhH3H4 => FunctionCreatorCec.GetBCAndZakhH3H4(dataLoader, dimmensions),
+                    FunctionsCountMode.SelectedFor100D => FunctionCreatorCec.GetSelectedFor100DFunction(dataLoader, dimmensions),
+                    _ => FunctionCreatorCec.GetAllFunctions(dataLoader, dimmensions),
+                };
+            }
+        }
+
+        /// <summary>
+        /// For each restart value, seven R2PSO variants are added, giving 6 * 7 = 42 solvers. No
+        /// plain PSO baseline is included in this list.
+        /// </summary>
+        private static List<ISolver> GetAllVariantsOfR2PSO(int dimmensions)
+        {
+            var minRestartPerFes = new[] { 50, 100, 200, 300, 400, 500 };
+            List<ISolver> solvers = new List<ISolver>() { };
+            foreach (var item in minRestartPerFes)
+            {
+                solvers.Add(new R2PSO(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
+                solvers.Add(new R2PSO2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
+                solvers.Add(new R2PSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
+                solvers.Add(new R2PSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
+                solvers.Add(new R2PSO5(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
+                solvers.Add(new R2PSO6(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
+                solvers.Add(new R2PSO7(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
+            }
+
+            return solvers;
+        }
+
+        /// <summary>
+        /// This returns only the GetSomeVariants set. The other Get...Variants builders are
+        /// private, and callers reach them only through this method if it is redirected to them.
+        /// </summary>
+        public static List<ISolver> GetAllSolvers(int dimmensions)
+        {
+
+            return GetSomeVariants(dimmensions);
+        }
+
+        private static List<ISolver> GetHPSO3Variants(int dimmensions)
+        {
+            List<ISolver> solvers = new List<ISolver>()
+            {
+                new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+                new HPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+            };
+
+            return solvers;
+        }
+
+        /// <summary>
+        /// Every solver gets a new instance, so calling this method again produces independent
+        /// solver state.
+        /// </summary>
+        private static List<ISolver> GetSomeVariants(int dimmensions)
+        {
+            List<ISolver> return_solvers = new List<ISolver>()
+            {
+                new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new BasicRPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new BasicRPSO492(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new BasicRPSO494(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new ARPSO50(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new ARPSO100(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new PSOPC3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new PSOPC2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new PSOPC5(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new HPSO383(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new HPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new SPSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType)
+            };
+
+            return return_solvers;
+        }
+
+        private static List<ISolver> GetTopLeaders(int dimmensions)
+        {
+            List<ISolver> return_solvers = new List<ISolver>()
+            {
+                new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new BasicRPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new BasicRPSO492(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new BasicRPSO494(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+            };
+
+
+            return return_solvers;
+        }
+
+
+        private static List<ISolver> GetLeaders(int dimmensions)
+        {
+            List<ISolver> return_solvers = new List<ISolver>()
+            {
+                new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+                new BasicRPSO(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new BasicRPSO2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new BasicRPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new BasicRPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new BruteRPSO(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new BruteRPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+
+                new HPSO1(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new HPSO0(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new HPSO2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new HPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new HPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new HPSO5(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new HPSO6(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                new HPSO7(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+
+
+
+            };
+
+
+            return return_solvers;
+        }
+
+        private static List<ISolver> GetAllVariantOfPSOPC(int dimmensions)
+        {
+            List<ISolver> return_solvers = new List<ISolver>()
+            {
+                new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+                new PSOPC1(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+                new PSOPC2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+                new PSOPC4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType)
+            };
+
+            return return_solvers;
+        }
+
+        private static List<ISolver> GetAllVariantOfEPSO(int dimmensions)
+        {
+            List<ISolver> return_solvers = new List<ISolver>()
+            {
+                new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+                new EPSO(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+                new EGPSO1(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+                new EGPSO2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+                new EGPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+                new ESPSO1(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+                new ESPSO2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+                new ESPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+                new ESPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+            };
+
+            return return_solvers;
+        }
+
+        /// <summary>
+        /// This builds a plain PSO baseline plus one FPSO for each window-size and epsilon pair,
+        /// giving 1 + 5 * 4 = 21 solvers. The baseline uses PSOFlag.None while the FPSO solvers use
+        /// PSOFlag.PBest.
+        /// </summary>
+        private static List<ISolver> GetAllVariantOfFPSO(int dimmensions)
+        {
+            var halfWindowSizesAsInPaper = new List<int> { 5, 10, 20, 50, 100 };
+            var epsilonsAsInPaper = new List<double> { 0.000001, 0.00001, 0.0001, 0.001 };
+            List<ISolver> return_solvers = new List<ISolver>()
+            {
+                new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+            };
+
+            foreach (var halfWindowSize in halfWindowSizesAsInPaper)
+            {
+                foreach (var epsilon in epsilonsAsInPaper)
+                {
+                    return_solvers.Add(new FPSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, halfWindowSize, epsilon, PerformanceMesureType));
+                }
+            }
+
+            return return_solvers;
+        }
+
+        /// <summary>
+        /// The full grid gives 1 + 8 * 8 * 3 = 193 solvers, so runtime grows with the product of
+        /// the three list lengths.
+        /// </summary>
+        private static List<ISolver> GetAllVariantOfC1C2PSO(int dimmensions)
+        {
+            var C1AsInPaper = new List<double> { 0.05, 0.1, 0.3, 0.72, 1.5, 1.8, 2.5, 4 };
+            var C2AsInPaper = new List<double> { 0.05, 0.1, 0.3, 0.72, 1.5, 1.8, 2.5, 4 };
+            var inertiaWeightAsInPaper = new List<double> { 0.5, 0.75, 0.9 };
+            List<ISolver> return_solvers = new List<ISolver>()
+            {
+                new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
+            };
+
+            foreach (var C1 in C1AsInPaper)
+            {
+                foreach (var C2 in C2AsInPaper)
+                {
+                    foreach (var w in inertiaWeightAsInPaper)
+                    {
+                        return_solvers.Add(new C1C2PSO(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, C1, C2, w, PerformanceMesureType));
+                    }
+                }
+            }
+
+            return return_solvers;
+        }
+
+        /// <summary>
+        /// This builds the baseline plus one RPSO1 per restart value, giving 1 + 6 = 7 solvers.
+        /// </summary>
+        private static List<ISolver> GetAllVariantsOfRPSO(int dimmensions)
+        {
+            var minRestartPerFes = new[] { 50, 100, 200, 300, 400, 500 };
+            List<ISolver> solvers = new List<ISolver>() { };
+
+            solvers.Add(new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType));
+            foreach (var item in minRestartPerFes)
+            {
+                solvers.Add(new RPSO1(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
+            }
+
+            return solvers;
+        }
+
+        /// <summary>
+        /// The three booleans are combined into one flags value, so any mix of the options is
+        /// allowed. When all are false, the flag is None. The flag applies to every RPSO variant
+        /// but not to the baseline, which always uses PBest. RPSO1 is fixed at the restart value
+        /// 500 here.
+        /// </summary>
+        public static List<ISolver> GetAllRPSO(int dimmensions, bool preserve, bool v2, bool useDecreasingW)
+        {
+            PSOFlag flagPreserve = preserve ? PSOFlag.VarAdaptiveReset : PSOFlag.None;
+            PSOFlag flagV2 = v2 ? PSOFlag.V2Variant : PSOFlag.None;
+            PSOFlag flagDecreasingW = useDecreasingW ? PSOFlag.UseDecreasingW : PSOFlag.None;
+            PSOFlag flag = flagPreserve | flagV2 | flagDecreasingW;
+
+            List<ISolver> solvers = new List<ISolver>() {
+                  new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
+                  new RPSO1(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag, 500,PerformanceMesureType),
+                  new RPSO10(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO11(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO12(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO13(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO152(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO16(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO17(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO18(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO19(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO20(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO21(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO22(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO23(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO24(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO5(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO6(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO7(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO8(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+                  new RPSO9(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
+            };
+            return solvers;
+        }
+
+
+        /// <summary>
+        /// A new DataLoader is created on every call, and the lookup always uses the CEC creator
+        /// whatever BenchSetType is set to.
+        /// </summary>
+        public static IFunction GetFunctionByName(int dimmensions, string functionName)
+        {
+            var dataLoader = new DataLoader();
+            return FunctionCreatorCec.GetFunctionByName(dataLoader, dimmensions, functionName);
+        }
+    }
+}

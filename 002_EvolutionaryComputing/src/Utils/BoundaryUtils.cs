@@ -1,0 +1,69 @@
+namespace EvolutionaryComputing.Utils
+{
+    public class BoundaryUtils
+    {
+        /// <summary>
+        /// Maps an out-of-range value back into [min, max] and reports through the out flag whether
+        /// it was outside.
+        /// </summary>
+        public static double ReflectIfNecessary(double value, double min, double max, out bool reflection)
+        {
+            if (value < min)
+            {
+                reflection = true;
+                double d = value / min;
+
+                // Whether the whole quotient is even or odd decides which bound the remainder is
+                // measured from.
+                if ((int)d % 2 == 0)
+                    return max + value % min;
+                else
+                    return min - value % min;
+            }
+            else if (value > max)
+            {
+                reflection = true;
+                double d = value / max;
+
+                if ((int)d % 2 == 0)
+                    return min + value % max;
+                else
+                    return max - value % max;
+            }
+            else
+            {
+                reflection = false;
+                return value;
+            }
+        }
+        /// <summary>
+        /// Same mapping as the overload above, without reporting whether the value was moved.
+        /// </summary>
+        public static double ReflectIfNecessary(double value, double min, double max)
+        {
+            if (value < min)
+            {
+                double d = value / min;
+
+                if ((int)d % 2 == 0)
+                    return max + value % min;
+                else
+                    return min - value % min;
+            }
+            else if (value > max)
+            {
+                double d = value / max;
+
+                if ((int)d % 2 == 0)
+                    return min + value % max;
+                else
+                    return max - value % max;
+            }
+            else
+            {
+                return value;
+            }
+        }
+
+    }
+}

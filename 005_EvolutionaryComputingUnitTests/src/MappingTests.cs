@@ -1,0 +1,64 @@
+using NUnit.Framework;
+using EvolutionaryComputing.Utils;
+using EvolutionaryComputing.Data.SolverContext;
+
+namespace EvolutionaryComputing.UnitTests
+{
+    public class MappingTests
+    {
+        [SetUp]
+        public void Setup()
+        {
+        }
+
+        /// <summary>
+        /// The tests read Settings.BoundingMin as the low end of a source range whose ends -100 and
+        /// 100 map to min and max.
+        /// </summary>
+        [Test]
+        public void Test1()
+        {
+            double min = -35;
+            double max = 35;
+            // The factor is taken from the target range alone, so it must be recomputed whenever
+            // min or max changes.
+            double scalingKoef = Settings.GetScalingKoef(min, max);
+
+            var value = ValueMapper.MapToMinMax(-100, Settings.BoundingMin, min, scalingKoef);
+            Assert.AreEqual(value, -35);
+            value = ValueMapper.MapToMinMax(100, Settings.BoundingMin, min, scalingKoef);
+            Assert.AreEqual(value, 35);
+            value = ValueMapper.MapToMinMax(0, Settings.BoundingMin, min, scalingKoef);
+            Assert.AreEqual(value, 0);
+        }
+
+        [Test]
+        public void Test2()
+        {
+            double min = -50;
+            double max = 50;
+            double scalingKoef = Settings.GetScalingKoef(min, max);
+
+            var value = ValueMapper.MapToMinMax(-100, Settings.BoundingMin, min, scalingKoef);
+            Assert.AreEqual(value, -50);
+            value = ValueMapper.MapToMinMax(100, Settings.BoundingMin, min, scalingKoef);
+            Assert.AreEqual(value, 50);
+            value = ValueMapper.MapToMinMax(0, Settings.BoundingMin, min, scalingKoef);
+            Assert.AreEqual(value, 0);
+
+            // The mapping is linear: with a half-width of 50 against 100, -50 maps to -50 * 0.5 =
+            // -25.
+            value = ValueMapper.MapToMinMax(-50, Settings.BoundingMin, min, scalingKoef);
+            Assert.AreEqual(value, -25);
+            value = ValueMapper.MapToMinMax(50, Settings.BoundingMin, min, scalingKoef);
+            Assert.AreEqual(value, 25);
+
+            // A second point on the same line checks that scaling stays proportional rather than
+            // only hitting the ends and the centre.
+            value = ValueMapper.MapToMinMax(-25, Settings.BoundingMin, min, scalingKoef);
+            Assert.AreEqual(value, -12.5);
+            value = ValueMapper.MapToMinMax(25, Settings.BoundingMin, min, scalingKoef);
+            Assert.AreEqual(value, 12.5);
+        }
+    }
+}

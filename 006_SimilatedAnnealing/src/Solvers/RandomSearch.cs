@@ -1,0 +1,52 @@
+using SimilatedAnnealing.Functions;
+using System.Collections.Generic;
+
+namespace SimilatedAnnealing.Solvers
+{
+    public class RandomSearch<T> : ISolver<T>
+    {
+        private int _dimmensions;
+        private IFunction<T> _function;
+
+        public RandomSearch(IFunction<T> function, int dimmensions)
+        {
+            _dimmensions = dimmensions;
+            _function = function;
+        }
+
+        public FunctionSolution<T> Solve(FunctionSolution<T> solutionDst, int iterations)
+        {
+            double minVal = double.MaxValue;
+            // maxVal is the first sample, not a running maximum.
+            double maxVal = 0;
+
+            List<T> bestInstance = _function.InstanceGenerator.GetInitialInstance(_dimmensions);
+            List<T> currentInstance = _function.InstanceGenerator.GetInitialInstance(_dimmensions);
+            double[] values = new double[iterations];
+
+            for (int i = 0; i < iterations; i++)
+            {
+                _function.InstanceGenerator.WriteRandomInstance(currentInstance);
+                double newValue = _function.Evaluate(currentInstance);
+                if (i == 0) maxVal = newValue;
+
+                // Always minimizes, whatever the function's MinimizationMaximization is.
+                if (newValue < minVal)
+                {
+                    // Copies into bestInstance, because currentInstance is overwritten on the next
+                    // iteration.
+                    _function.InstanceGenerator.WriteTo(currentInstance, bestInstance);
+                    minVal = newValue;
+                }
+                // Records the best-so-far value, so the curve never goes up.
+                values[i] = minVal;
+            }
+
+            solutionDst.Min = minVal;
+            solutionDst.Max = maxVal;
+            solutionDst.BestInstance = bestInstance;
+            solutionDst.Values = values;
+            return solutionDst;
+        }
+    }
+}
