@@ -1,0 +1,105 @@
+using NUnit.Framework;
+using SimilatedAnnealing;
+using SimilatedAnnealing.Functions;
+using SimilatedAnnealing.Solvers;
+
+namespace SimilatedAnnealing.Tests;
+
+public class SimulatedAnnealingTests
+{
+    private static double BestMin(IEnumerable<IFunctionSolution> runs) => runs.Min(x => x.Min);
+
+    // Five items, capacity 10: the best pack is items 1, 2 and 3 (weight 10, price 22).
+    private static Knapsack SmallKnapsack() => new Knapsack(10, new List<KnapsackItem>
+    {
+        new KnapsackItem(0, 5, 10), new KnapsackItem(1, 4, 8), new KnapsackItem(2, 3, 7),
+        new KnapsackItem(3, 3, 7), new KnapsackItem(4, 6, 9)
+    });
+
+    [Test]
+    public void BenchmarkSimulatedAnnealingReachesKnownMinima()
+    {
+        Assert.That(BestMin(new Benchmark().RunDejong1SA(5)), Is.LessThan(0.01));
+        Assert.That(BestMin(new Benchmark().RunDejong2SA(5)), Is.LessThan(1));
+        Assert.That(BestMin(new Benchmark().RunSchwefelSA(5)), Is.LessThan(-418.98 * 5 * 0.9));
+    }
+
+    [Test]
+    public void BenchmarkRandomSearchNeverWorsens()
+    {
+        var runs = new Benchmark().RunDejong1RS(2);
+        Assert.That(runs.Count(), Is.EqualTo(30));
+        foreach (var run in runs)
+        {
+            var values = run.Values.ToArray();
+            Assert.That(values.Length, Is.EqualTo(20000));
+            Assert.That(values, Is.Ordered.Descending);
+            Assert.That(run.Min, Is.EqualTo(values.Last()).And.LessThan(0.1));
+        }
+    }
+
+    [Test]
+    public void BenchmarkTestRunsOnItsOwnSolvers()
+    {
+        var benchmark = new BenchmarkTest(3);
+        Assert.That(BestMin(benchmark.RunDejong1SA()), Is.LessThan(0.01));
+        Assert.That(BestMin(benchmark.RunSchwefelRS()), Is.LessThan(-418.98 * 3 * 0.8));
+    }
+
+    [Test]
+    public void KnapsackSimulatedAnnealingMatchesBruteForce()
+    {
+        var bruteForce = new KnapsackBenchmark().KnapsackBruteForce(SmallKnapsack()).Single();
+        Assert.That(bruteForce.Max, Is.EqualTo(22));
+
+        var annealing = new KnapsackBenchmark().KnapsackSA(SmallKnapsack());
+        Assert.That(annealing.Max(x => x.Max), Is.EqualTo(22));
+        foreach (var run in annealing)
+        {
+            // Knapsack maximises: the best value is Max and the curve never falls.
+            Assert.That(run.Values, Is.Ordered.Ascending);
+            Assert.That(run.Max, Is.EqualTo(run.Values.Last()).And.GreaterThanOrEqualTo(run.Min));
+        }
+    }
+
+    [Test]
+    public void SimulatedAnnealingV2AndV3ApproachTheSphereMinimum()
+    {
+        var v2 = new SimulatedAnnealingV2<double>(new DeJong1(0.1), 3).Solve(new FunctionSolution<double>(), 30000);
+        Assert.That(v2.Min, Is.LessThan(1));
+        Assert.That(v2.Values.Count(), Is.EqualTo(30000));
+
+        var v3 = new SimulatedAnnealingV3<double>(new DeJong1(0.1), 0.001, 800, 0.95, 3).Solve(new FunctionSolution<double>(), 30000);
+        Assert.That(v3.Min, Is.LessThan(0.1));
+        Assert.That(v3.Values, Is.Ordered.Descending);
+    }
+
+    [Test]
+    public void OverweightKnapsackScoresZero()
+    {
+        var knapsack = SmallKnapsack();
+        var all = knapsack.Items.Select(x => x.Copy(true)).ToList();
+        Assert.That(knapsack.Evaluate(all), Is.EqualTo(0));
+        Assert.That(knapsack.EvaluateByPermutation(new[] { 1, 1, 1, 1, 1 }), Is.EqualTo(0));
+        Assert.That(knapsack.EvaluateByPermutation(new List<int> { 0, 1, 1, 1, 0 }), Is.EqualTo(22));
+    }
+
+    [Test]
+    public void NeighbourStaysInsideTheBounds()
+    {
+        var generator = new DoubleInstanceGenerator(-5, 5, 0.1);
+        var instance = new List<double> { -5, 5, 0, 4.9, -4.9 };
+        for (int i = 0; i < 1000; i++)
+        {
+            generator.WriteNeighbourInstance(instance, 10);
+            Assert.That(instance, Is.All.InRange(-5.0, 5.0));
+        }
+    }
+
+    [Test]
+    public void BruteForceGeneratorVisitsEverySubsetOnce()
+    {
+        Assert.That(BruteForceGenerator.Validate(10), Is.True);
+        Assert.That(BruteForceGenerator.ComputeCombinationsCount(5, 2), Is.EqualTo(10));
+    }
+}
