@@ -1,6 +1,6 @@
 using NUnit.Framework;
 using EvolutionaryComputing.Utils;
-using EvolutionaryComputing.Data.SolverContext;
+using EvolutionaryComputing.Data;
 
 namespace EvolutionaryComputing.UnitTests
 {

@@ -4,7 +4,6 @@ using EvolutionaryComputing.Data.Results;
 using EvolutionaryComputing.Data.Results.Data;
 using EvolutionaryComputing.Results;
 using NUnit.Framework;
-using EvolutionaryComputing.Data.SolverContext;
 
 using MathNet.Numerics.Distributions;
 

@@ -1,13 +1,14 @@
-using EvolutionaryComputing.Functions;
+using EvolutionaryComputing.Data.Data;
 
 namespace EvolutionaryComputing.Solvers
 {
     /// <summary>
-    /// A solver identified by Name that runs one function to a result.
+    /// A solver identified by Id and Name that runs one function to a result.
     /// </summary>
     public interface ISolver
     {
+        string Id { get; }
         string Name { get; }
-        FunctionSolution Solve(IFunction function);
+        FunctionSolution Solve(ICecFunction function);
     }
 }

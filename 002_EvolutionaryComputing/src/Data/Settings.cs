@@ -3,17 +3,9 @@ using EvolutionaryComputing.Data.Enums;
 using EvolutionaryComputing.Data.Helpers;
 using EvolutionaryComputing.Data.Results.Data;
 using EvolutionaryComputing.Data.Solvers.ARPSO;
-using EvolutionaryComputing.Data.Solvers.BasicRPSO;
-using EvolutionaryComputing.Data.Solvers.EGPSO;
-using EvolutionaryComputing.Data.Solvers.ESPSO;
-using EvolutionaryComputing.Data.Solvers.FPSO;
-using EvolutionaryComputing.Data.Solvers.HPSO;
 using EvolutionaryComputing.Data.Solvers.ParamsPSO;
 using EvolutionaryComputing.Data.Solvers.PSOPC;
-using EvolutionaryComputing.Data.Solvers.R2PSO;
-using EvolutionaryComputing.Data.Solvers.RPSO;
 using EvolutionaryComputing.Data.Utils;
-using EvolutionaryComputing.Function.Classes;
 using EvolutionaryComputing.Solvers;
 using EvolutionaryComputing.Utils;
 using Newtonsoft.Json;
@@ -21,11 +13,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.Json.Serialization;
 
 namespace EvolutionaryComputing.Data
 {
-    public class Settings
+    public partial class Settings
     {
         public static string InputDataPath { get; set; }
         public static string BasePath { get; set; }
@@ -36,6 +27,23 @@ namespace EvolutionaryComputing.Data
         public static string CppGraphsPath { get; set; }
         public static string ComparisonsPathEVO { get; set; }
         public static string ComparisonsPathCEC { get; set; }
+        public static string ProjectPath { get; set; }
+        public static string AlgorithmsResultsDirName { get; set; }
+        public static string TopAlgResultsDirName { get; set; }
+
+        /// <summary>
+        /// Comma-separated names of the solvers that the Friedman tables compare the others with.
+        /// </summary>
+        public static string ReferentialSolverName { get; set; } = "PSO";
+
+        /// <summary>
+        /// Which stored results (under ProjectPath\AlgorithmsResultsDirName) an export of new
+        /// results adds for comparison.
+        /// </summary>
+        public static bool IncludeTopAlgData { get; set; }
+        public static bool IncludePSOData { get; set; }
+        public static bool IncludePSOVData { get; set; }
+        public static bool IncludePSOVDData { get; set; }
 
         public static string? SelectedFunctionName { get; set; }
 
@@ -195,37 +203,10 @@ namespace EvolutionaryComputing.Data
                 // this call.
                 return Settings.FunctionsCount switch
                 {
-                    FunctionsCountMode.SelectedForBenchmark => FunctionCreatorCec.GetSelectedFunctionsForBenchmarks(dataLoader, dimmensions),
-                    FunctionsCountMode.SelectedForMeasures => FunctionCreatorCec.GetSelectedFunctionsForMeasures(dataLoader, dimmensions),
                     FunctionsCountMode.Single => FunctionCreatorCec.GetFunctionByNameAsCollection(dataLoader, dimmensions, Settings.SelectedFunctionName),
-                    FunctionsCountMode.BCAndZakh => FunctionCreatorCec.GetBCAndZakh(dataLoader, dimmensions),
-                    FunctionsCountMode.BCAndZakhH3H4 => FunctionCreatorCec.GetBCAndZakhH3H4(dataLoader, dimmensions),
-                    FunctionsCountMode.SelectedFor100D => FunctionCreatorCec.GetSelectedFor100DFunction(dataLoader, dimmensions),
                     _ => FunctionCreatorCec.GetAllFunctions(dataLoader, dimmensions),
                 };
             }
-        }
-
-        /// <summary>
-        /// For each restart value, seven R2PSO variants are added, giving 6 * 7 = 42 solvers. No
-        /// plain PSO baseline is included in this list.
-        /// </summary>
-        private static List<ISolver> GetAllVariantsOfR2PSO(int dimmensions)
-        {
-            var minRestartPerFes = new[] { 50, 100, 200, 300, 400, 500 };
-            List<ISolver> solvers = new List<ISolver>() { };
-            foreach (var item in minRestartPerFes)
-            {
-                solvers.Add(new R2PSO(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
-                solvers.Add(new R2PSO2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
-                solvers.Add(new R2PSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
-                solvers.Add(new R2PSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
-                solvers.Add(new R2PSO5(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
-                solvers.Add(new R2PSO6(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
-                solvers.Add(new R2PSO7(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
-            }
-
-            return solvers;
         }
 
         /// <summary>
@@ -238,17 +219,6 @@ namespace EvolutionaryComputing.Data
             return GetSomeVariants(dimmensions);
         }
 
-        private static List<ISolver> GetHPSO3Variants(int dimmensions)
-        {
-            List<ISolver> solvers = new List<ISolver>()
-            {
-                new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
-                new HPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-            };
-
-            return solvers;
-        }
-
         /// <summary>
         /// Every solver gets a new instance, so calling this method again produces independent
         /// solver state.
@@ -258,62 +228,11 @@ namespace EvolutionaryComputing.Data
             List<ISolver> return_solvers = new List<ISolver>()
             {
                 new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new BasicRPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new BasicRPSO492(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new BasicRPSO494(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new ARPSO50(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new ARPSO100(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
                 new PSOPC3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
                 new PSOPC2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
                 new PSOPC5(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new HPSO383(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new HPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
                 new SPSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType)
             };
-
-            return return_solvers;
-        }
-
-        private static List<ISolver> GetTopLeaders(int dimmensions)
-        {
-            List<ISolver> return_solvers = new List<ISolver>()
-            {
-                new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new BasicRPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new BasicRPSO492(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new BasicRPSO494(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-            };
-
-
-            return return_solvers;
-        }
-
-
-        private static List<ISolver> GetLeaders(int dimmensions)
-        {
-            List<ISolver> return_solvers = new List<ISolver>()
-            {
-                new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
-                new BasicRPSO(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new BasicRPSO2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new BasicRPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new BasicRPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new BruteRPSO(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new BruteRPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-
-                new HPSO1(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new HPSO0(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new HPSO2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new HPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new HPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new HPSO5(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new HPSO6(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                new HPSO7(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-
-
-
-            };
-
 
             return return_solvers;
         }
@@ -327,49 +246,6 @@ namespace EvolutionaryComputing.Data
                 new PSOPC2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
                 new PSOPC4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType)
             };
-
-            return return_solvers;
-        }
-
-        private static List<ISolver> GetAllVariantOfEPSO(int dimmensions)
-        {
-            List<ISolver> return_solvers = new List<ISolver>()
-            {
-                new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
-                new EPSO(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
-                new EGPSO1(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
-                new EGPSO2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
-                new EGPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
-                new ESPSO1(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
-                new ESPSO2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
-                new ESPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
-                new ESPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
-            };
-
-            return return_solvers;
-        }
-
-        /// <summary>
-        /// This builds a plain PSO baseline plus one FPSO for each window-size and epsilon pair,
-        /// giving 1 + 5 * 4 = 21 solvers. The baseline uses PSOFlag.None while the FPSO solvers use
-        /// PSOFlag.PBest.
-        /// </summary>
-        private static List<ISolver> GetAllVariantOfFPSO(int dimmensions)
-        {
-            var halfWindowSizesAsInPaper = new List<int> { 5, 10, 20, 50, 100 };
-            var epsilonsAsInPaper = new List<double> { 0.000001, 0.00001, 0.0001, 0.001 };
-            List<ISolver> return_solvers = new List<ISolver>()
-            {
-                new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
-            };
-
-            foreach (var halfWindowSize in halfWindowSizesAsInPaper)
-            {
-                foreach (var epsilon in epsilonsAsInPaper)
-                {
-                    return_solvers.Add(new FPSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, halfWindowSize, epsilon, PerformanceMesureType));
-                }
-            }
 
             return return_solvers;
         }
@@ -401,66 +277,6 @@ namespace EvolutionaryComputing.Data
 
             return return_solvers;
         }
-
-        /// <summary>
-        /// This builds the baseline plus one RPSO1 per restart value, giving 1 + 6 = 7 solvers.
-        /// </summary>
-        private static List<ISolver> GetAllVariantsOfRPSO(int dimmensions)
-        {
-            var minRestartPerFes = new[] { 50, 100, 200, 300, 400, 500 };
-            List<ISolver> solvers = new List<ISolver>() { };
-
-            solvers.Add(new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType));
-            foreach (var item in minRestartPerFes)
-            {
-                solvers.Add(new RPSO1(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, item, PerformanceMesureType));
-            }
-
-            return solvers;
-        }
-
-        /// <summary>
-        /// The three booleans are combined into one flags value, so any mix of the options is
-        /// allowed. When all are false, the flag is None. The flag applies to every RPSO variant
-        /// but not to the baseline, which always uses PBest. RPSO1 is fixed at the restart value
-        /// 500 here.
-        /// </summary>
-        public static List<ISolver> GetAllRPSO(int dimmensions, bool preserve, bool v2, bool useDecreasingW)
-        {
-            PSOFlag flagPreserve = preserve ? PSOFlag.VarAdaptiveReset : PSOFlag.None;
-            PSOFlag flagV2 = v2 ? PSOFlag.V2Variant : PSOFlag.None;
-            PSOFlag flagDecreasingW = useDecreasingW ? PSOFlag.UseDecreasingW : PSOFlag.None;
-            PSOFlag flag = flagPreserve | flagV2 | flagDecreasingW;
-
-            List<ISolver> solvers = new List<ISolver>() {
-                  new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
-                  new RPSO1(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag, 500,PerformanceMesureType),
-                  new RPSO10(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO11(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO12(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO13(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO152(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO16(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO17(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO18(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO19(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO2(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO20(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO21(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO22(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO23(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO24(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO5(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO6(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO7(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO8(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-                  new RPSO9(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, flag,PerformanceMesureType),
-            };
-            return solvers;
-        }
-
 
         /// <summary>
         /// A new DataLoader is created on every call, and the lookup always uses the CEC creator

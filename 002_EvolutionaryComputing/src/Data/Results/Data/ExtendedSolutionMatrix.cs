@@ -2,7 +2,6 @@ using EvolutionaryComputing.Data.Results.Stats;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection.Metadata;
 
 namespace EvolutionaryComputing.Data.Results.Data
 {

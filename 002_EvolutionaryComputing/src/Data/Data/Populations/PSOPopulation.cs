@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using EvolutionaryComputing.Data.Enums;
-using EvolutionaryComputing.Data.Utils.Math;
 
 namespace EvolutionaryComputing.Data.Data.Populations;
-public class PSOPopulationOld : IPSOPopulation
+public class PSOPopulation : IPSOPopulation
 {
     private VectorXD y;
     private VectorXD z;
@@ -50,7 +49,7 @@ public class PSOPopulationOld : IPSOPopulation
     private int LastGBestValueUpdatesCount = 20;
     public int TotalGBestUpdates = 0;
 
-    public PSOPopulationOld(double boundingMin, double boundingMax, int populationSize, int dimmensions)
+    public PSOPopulation(double boundingMin, double boundingMax, int populationSize, int dimmensions)
     {
         PopulationSize = populationSize;
         Dimmensions = dimmensions;
@@ -111,7 +110,7 @@ public class PSOPopulationOld : IPSOPopulation
     }
 
     /// <returns>Number of evaluations</returns>
-    public int EvaluateAndRememberBest(ICecFunction function)
+    public int EvaluateAndRememberBest(ICecFunction function, Diversity diversity)
     {
         // A local bound starting at MaxValue means BestInstance is replaced by this pass's best,
         // whatever it held before.
@@ -130,11 +129,11 @@ public class PSOPopulationOld : IPSOPopulation
         }
 
         ConvergationValues[this._i] = BestInstance.Value;
-        Utils.Statistics.GetDiversity(Items, _diversityDst, _diagonalSize);
-        DiversityValues[this._i] = _diversityDst.DiversityValue;
+        // The caller measured the diversity of these positions before the evaluation.
+        DiversityValues[this._i] = diversity.DiversityValue;
         // The first step records no low-particle count.
         LowCount[this._i] = 0;
-        MinDiversity = Math.Min(MinDiversity, _diversityDst.DiversityValue);
+        MinDiversity = Math.Min(MinDiversity, diversity.DiversityValue);
 
         _i++;
 

@@ -1,6 +1,8 @@
 using System;
 using EvolutionaryComputing.Data.Data;
 using EvolutionaryComputing.Data.Data.Populations;
+using EvolutionaryComputing.Data.Enums;
+using EvolutionaryComputing.Data.Solvers;
 using EvolutionaryComputing.Data.Utils;
 using EvolutionaryComputing.Utils;
 
@@ -10,70 +12,17 @@ namespace EvolutionaryComputing.Solvers
     /// Global-best PSO variant: every particle is pulled towards its own best and towards the
     /// previous global best of the whole swarm.
     /// </summary>
-    public class PSOSolverOld : ISolver
+    public class PSOSolver : PSOBase, ISolver, IPsoSolver
     {
-        public string Id { get; set; } = "PSOld";
-
-        public string Name { get; set; } = "PSOld";
-
-        protected double C1 { get; set; } = 1.49618;
-
-        protected double C2 { get; set; } = 1.49618;
-
-        protected double W { get; set; } = 0.7298;
-
-        protected double Range;
-        protected double VMax;
-        protected int Iteration;
-        protected int MaxIterations;
-        protected double DiagonalSize;
-
-        protected int Dimmensions { get; set; }
-
-        protected int MaxFes { get; set; }
-
-        protected int PopulationSize { get; set; }
-
-        protected int MaxNoUpdates { get; set; }
-
-        protected ICecFunction Function { get; set; }
-
-        protected RandomDoubleGenerator RandomDoubleGenerator { get; set; }
-
         protected RandomIntGenerator RandomIntGenerator { get; set; }
 
-        protected PSOPopulationOld Population { get; set; }
+        protected PSOPopulation Population { get; set; }
 
-        protected Diversity DiversityDst { get; set; }
-
-        protected UpdateValueData UpdateValueData { get; set; }
-
-        public PSOSolverOld(int dimmensions, int maxFes, double boundingMin, double boundingMax)
+        public PSOSolver(int dimmensions, int maxFes, double boundingMin, double boundingMax, PSOFlag psoFlags, string name = "PSO", ParticlePerformanceMesureType performanceMesureType = ParticlePerformanceMesureType.BelowAvaragePbestValueUpdate)
+            : base(dimmensions, maxFes, boundingMin, boundingMax, psoFlags, name, performanceMesureType)
         {
-            UpdateValueData = new UpdateValueData();
-            Dimmensions = dimmensions;
-            MaxFes = maxFes;            
-            PopulationSize = GetPopulationSize(dimmensions);
-            // The stagnation limit is one twentieth of the iteration count, e.g. maxFes 10000 with
-            // 20 particles gives 500 iterations and a limit of 25.
-            MaxNoUpdates = (CalculateIterationsCount(MaxFes, PopulationSize)/20);
             RandomIntGenerator = new RandomIntGenerator();
-            RandomDoubleGenerator = new RandomDoubleGenerator();
-            Population = new PSOPopulationOld(boundingMin, boundingMax, PopulationSize, dimmensions);
-            Range = boundingMax - boundingMin;
-            // Each velocity component is clamped to a quarter of the search range, e.g. bounds
-            // -100..100 give VMax 50.
-            VMax = Range / 4;
-            DiversityDst = new Diversity(dimmensions);
-            DiagonalSize = Statistics.GetDiagonalSize(boundingMin, boundingMax, dimmensions);
-        }
-
-        private int GetPopulationSize(int dimmensions)
-        {
-            // Swarm size grows with dimension: 10 up to 2D, 20 up to 10D, 50 beyond that.
-            if (dimmensions <= 2) return 10;
-            else if (dimmensions <= 10) return 20;
-            else return 50;
+            Population = new PSOPopulation(boundingMin, boundingMax, PopulationSize, dimmensions);
         }
 
         public virtual void Init(ICecFunction function)
@@ -91,7 +40,8 @@ namespace EvolutionaryComputing.Solvers
         {
             Init(function);
 
-            var numEvals = Population.EvaluateAndRememberBest(function);
+            Statistics.GetDiversity(Population.Items, DiversityDst, DiagonalSize);
+            var numEvals = Population.EvaluateAndRememberBest(function, DiversityDst);
             // This is the best value after the initial evaluation only, captured before any
             // iteration runs.
             var fBest = Population.BestInstance.Value;
@@ -110,11 +60,6 @@ namespace EvolutionaryComputing.Solvers
             var solution = PSOUtils.CreateSolution(Population, fBest, Iteration, numEvals);
 
             return solution;
-        }
-
-        private int CalculateIterationsCount(int maxFes, int populationSize)
-        {
-            return (int)Math.Ceiling((double)maxFes / (double)populationSize);
         }
 
         /// <summary>

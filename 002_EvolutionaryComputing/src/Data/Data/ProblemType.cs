@@ -1,0 +1,8 @@
+namespace EvolutionaryComputing.Data.Data
+{
+    public enum ProblemType
+    {
+        Minimization,
+        Maximization
+    }
+}
