@@ -5,6 +5,7 @@ using EvolutionaryComputing.Data;
 using EvolutionaryComputing.Data.Graph;
 using EvolutionaryComputing.Data.Helpers;
 using EvolutionaryComputing.Data.Utils;
+using Enums = EvolutionaryComputing.Data.Enums;
 using System;
 using System.Diagnostics;
 

@@ -1,5 +1,6 @@
 using System.Text;
-using EvolutionaryComputing.Functions;
+using EvolutionaryComputing.Data.Data;
+using EvolutionaryComputing.Data.Results;
 using EvolutionaryComputing.Solvers;
 
 namespace EvolutionaryComputing.Results
@@ -13,7 +14,7 @@ namespace EvolutionaryComputing.Results
             StringBuilder = new StringBuilder("");
         }
 
-        public static PdfResult2 Create(List<PdfTable> tables)
+        public static PdfResult2 Create(List<IPdfTable> tables)
         {
             // Each table is framed by its optional page-style start and end, so a table that calls
             // NoStyleEnd must be followed by one that calls NoStyleStart to keep the afterpage
@@ -56,7 +57,7 @@ namespace EvolutionaryComputing.Results
     /// <summary>
     /// Builds one LaTeX table where every solver takes two columns, a value and its rank.
     /// </summary>
-    public class PdfTable
+    public class PdfTable : IPdfTable
     {
         private StringBuilder StringBuilder { get; set; }
         private bool AddStyleStart { get; set; }
@@ -163,14 +164,54 @@ namespace EvolutionaryComputing.Results
             StringBuilder.Append(string.Join(" & ", avarageRanks.Select(x => "\\multicolumn{2}{|r|}{" + x.ToString("F2") + "}")));
             StringBuilder.Append($"\\\\ \r\n");
         }
-    }
 
-    public class RankedValue
-    {
-        public double Value { get; set; }
+        /// <summary>
+        /// Same layout as the ISolver header, for solvers known only by name.
+        /// </summary>
+        public void AddTableHeader(IEnumerable<string> solverNames)
+        {
+            StringBuilder.Append("\r\n \\begin{center}\r\n\\begin{tabular}{ |c | " + string.Join("|", solverNames.Select(x => "c | c")) + "|  } \r\n \\hline \r\n");
+            StringBuilder.Append(" & " + string.Join(" & ", solverNames.Select(x => "\\multicolumn{2}{|c|}{" + Escape(x) + "}")) + "\\\\ \r\n");
+        }
 
-        public double Rank { get; set; }
+        /// <summary>
+        /// Same layout as the IFunction row, for a function known only by name.
+        /// </summary>
+        public void AddRow(int index, string functionName, string[] solutions, string[] ranks)
+        {
+            StringBuilder.Append($"\\hline\r\n {index + 1}/{Escape(functionName)} & ");
+            StringBuilder.Append(string.Join(" & ", solutions.Select((x, i) => x + " & " + ranks[i])));
+            StringBuilder.Append($"\\\\ \r\n");
+        }
 
-        public int SolverIndex { get; set; }
+        /// <summary>
+        /// Starts a table with one centred column per header cell.
+        /// </summary>
+        public void AddSimpleTableHeader(IEnumerable<string> columnNames)
+        {
+            StringBuilder.Append("\r\n \\begin{center}\r\n\\begin{tabular}{ |" + string.Join("|", columnNames.Select(x => "c")) + "| } \r\n \\hline \r\n");
+            StringBuilder.Append(string.Join(" & ", columnNames) + "\\\\ \r\n");
+        }
+
+        /// <summary>
+        /// One row of a simple table; the cells are written as given.
+        /// </summary>
+        public void AddSimpleRow(IEnumerable<string> cells)
+        {
+            StringBuilder.Append("\\hline\r\n " + string.Join(" & ", cells) + "\\\\ \r\n");
+        }
+
+        public void AddTableFooter()
+        {
+            StringBuilder.Append("\\hline\r\n\\end{tabular}\r\n\\end{center}");
+        }
+
+        /// <summary>
+        /// Escapes the characters of a solver or function name that LaTeX reads as commands.
+        /// </summary>
+        public static string Escape(string text)
+        {
+            return (text ?? "").Replace("\\", "\\textbackslash{}").Replace("_", "\\_").Replace("%", "\\%").Replace("&", "\\&").Replace("#", "\\#").Replace("$", "\\$");
+        }
     }
 }

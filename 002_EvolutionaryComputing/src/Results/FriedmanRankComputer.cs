@@ -34,7 +34,7 @@ namespace EvolutionaryComputing.Results
             double t1v0 = GetT1v0(rankMatrix);
             double t1v1 = GetT1v1(rankMatrix);
 
-            double p_value = MathNet.Numerics.Distributions.ChiSquared.PDF(_df, t1v1) * 2;
+            double p_value = 1 - MathNet.Numerics.Distributions.ChiSquared.CDF(_df, t1v1);
 
             return p_value;
         }

@@ -6,7 +6,7 @@ namespace EvolutionaryComputing.Data.Functions.Other;
 
 /// <summary>
 /// Sum of a Schaffer term over pairs of shifted neighbours (first coordinate minus 30, second plus
-/// 15) and the plain Schaffer function of the unshifted input.
+/// 15) and Ackley01 of the unshifted input.
 /// </summary>
 public class SchafferAckley2Func : IFunction
 {
@@ -64,7 +64,7 @@ public class SchafferAckley2Func : IFunction
         for (int i = 0; i < values.Length - 1; i++)
         {
             // For the term to vanish, x_i must be 30 while x_{i+1} is -15, which consecutive pairs
-            // cannot all satisfy, so the shifted part pulls against the unshifted Schaffer part.
+            // cannot all satisfy, so the shifted part pulls against the unshifted Ackley01 part.
             double x = values[i] - 30.0;    
             double y = values[i + 1] + 15.0;
             double x2 = x * x;
@@ -74,8 +74,8 @@ public class SchafferAckley2Func : IFunction
                       * (sinVal * sinVal);
         }
 
-        double schafferPart = SchafferFunc.EvaluateStatic(input);
+        double ackleyPart = Ackley01Func.EvaluateStatic(input);
         
-        return schafferPart + result;
+        return ackleyPart + result;
     }
 }

@@ -52,7 +52,7 @@ namespace EvolutionaryComputing.Data.Functions.Selected
 
         public double MapToFunctionBounds(double value)
         {
-            return Utils.ValueMapper.MapToMinMax(value, Settings.BoundingMin, FuncMin, _scalingKoef);
+            return EvolutionaryComputing.Utils.ValueMapper.MapToMinMax(value, Settings.BoundingMin, FuncMin, _scalingKoef);
         }
 
         public static double EvaluateStatic(IVectorXD input)

@@ -112,5 +112,87 @@ namespace EvolutionaryComputing.Data.Results.Data
 
             return outcome;
         }
+
+        /// <summary>
+        /// Merges src into dst; both must be of the same dimension and every solver of the same
+        /// function list. A solver of src named like one of dst counts as more runs of it: each
+        /// average is weighted by the runs behind it (the count of population statistics, or one
+        /// per merged result when the statistics are not loaded), the deviation is pooled over all
+        /// those runs and the statistics are put together. The other solvers of src are appended.
+        /// For example, averages 2 and 4 from 10 runs each merge to 3.
+        /// </summary>
+        public static void Merge(DimmensionResult dst, DimmensionResult src)
+        {
+            if (dst.Dimmensions != src.Dimmensions)
+            {
+                throw new ArgumentException($"Cannot merge results of {src.Dimmensions}D into results of {dst.Dimmensions}D.");
+            }
+            var functionNames = dst.SolverResults.FirstOrDefault()?.FunctionNames;
+            var appended = new List<SolverResult>();
+            foreach (var srcSolver in src.SolverResults)
+            {
+                functionNames ??= srcSolver.FunctionNames;
+                if (!functionNames.SequenceEqual(srcSolver.FunctionNames))
+                {
+                    throw new ArgumentException($"Solver {srcSolver.SolverName} of {src.Dimmensions}D has other functions than the results it is merged into.");
+                }
+
+                var dstSolver = dst.SolverResults.FirstOrDefault(x => x.SolverName == srcSolver.SolverName);
+                if (dstSolver == null)
+                {
+                    appended.Add(srcSolver);
+                    continue;
+                }
+
+                for (int functionIndex = 0; functionIndex < functionNames.Length; functionIndex++)
+                {
+                    var dstStats = GetLoadedIterationStats(dstSolver, functionIndex);
+                    var srcStats = GetLoadedIterationStats(srcSolver, functionIndex);
+                    double n1 = dstSolver.MergedResultsCount;
+                    double n2 = srcSolver.MergedResultsCount;
+                    if (dstStats != null && srcStats != null)
+                    {
+                        n1 = dstStats.PopulationStats.Length;
+                        n2 = srcStats.PopulationStats.Length;
+                    }
+
+                    double m1 = dstSolver.AvarageMinimums[functionIndex];
+                    double m2 = srcSolver.AvarageMinimums[functionIndex];
+                    double s1 = dstSolver.StdDevs?[functionIndex] ?? 0;
+                    double s2 = srcSolver.StdDevs?[functionIndex] ?? 0;
+                    double avg = (n1 * m1 + n2 * m2) / (n1 + n2);
+                    // Mean of the squares of all runs minus the square of their mean.
+                    double variance = (n1 * (s1 * s1 + m1 * m1) + n2 * (s2 * s2 + m2 * m2)) / (n1 + n2) - avg * avg;
+                    dstSolver.StdDevs ??= new double[functionNames.Length];
+                    dstSolver.SetAvarageMinimum(functionIndex, avg, Math.Sqrt(Math.Max(0, variance)));
+
+                    if (dstStats != null || srcStats != null)
+                    {
+                        var iterationStats = IterationStats.Create((dstStats?.PopulationStats.Length ?? 0) + (srcStats?.PopulationStats.Length ?? 0));
+                        if (dstStats != null)
+                        {
+                            iterationStats.AddPopulationStats(dstStats.PopulationStats);
+                        }
+                        if (srcStats != null)
+                        {
+                            iterationStats.AddPopulationStats(srcStats.PopulationStats);
+                        }
+                        dstSolver.IterationStats ??= new IterationStats[functionNames.Length];
+                        dstSolver.SetIterationsStats(functionIndex, iterationStats);
+                    }
+                }
+                dstSolver.MergedResultsCount += srcSolver.MergedResultsCount;
+            }
+            dst.SolverResults = dst.SolverResults.Concat(appended).ToArray();
+        }
+
+        /// <summary>
+        /// The function's statistics, or null when they are not loaded.
+        /// </summary>
+        private static IterationStats GetLoadedIterationStats(SolverResult solverResult, int functionIndex)
+        {
+            var iterationStats = solverResult.IterationStats?[functionIndex];
+            return (iterationStats?.PopulationStats?.Length ?? 0) == 0 ? null : iterationStats;
+        }
     }
 }

@@ -114,5 +114,26 @@ namespace EvolutionaryComputing.Data.Results.Data
 
             return ret;
         }
+
+        /// <summary>
+        /// One SolverResult per column, sharing the cells' statistics. The matrix keeps no
+        /// deviations, so StdDevs are NaN.
+        /// </summary>
+        public DimmensionResult ToDimmensionResult()
+        {
+            var result = new DimmensionResult(Width, Dimmensions);
+            for (int solverIndex = 0; solverIndex < Width; solverIndex++)
+            {
+                var solverResult = new SolverResult(SolverNames[solverIndex], SolverNames[solverIndex], FunctionNames, Dimmensions);
+                for (int functionIndex = 0; functionIndex < Height; functionIndex++)
+                {
+                    solverResult.SetAvarageMinimum(functionIndex, GetAvarageMinimum(functionIndex, solverIndex), double.NaN);
+                    solverResult.SetIterationsStats(functionIndex, GetIterationsStats(functionIndex, solverIndex));
+                }
+                result.SolverResults[solverIndex] = solverResult;
+            }
+
+            return result;
+        }
     }
 }

@@ -10,6 +10,10 @@ namespace EvolutionaryComputing.Data.Results.Data
         public double ErrorSum { get; set; }
         public double ErrorPercentageSum { get; set; }
         public double ErrorPercentageSumUnlimited { get; set; }
+        /// <summary>
+        /// Rank on each function among all solvers of the dimension, indexed like FunctionNames.
+        /// </summary>
+        public double[] Ranks { get; set; }
 
         public RankedSolverResult()
         { }

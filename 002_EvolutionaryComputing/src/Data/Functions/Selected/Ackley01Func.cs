@@ -1,8 +1,8 @@
-using EvolutionaryComputing.Data;
+using EvolutionaryComputing.Data.Data;
 
-namespace EvolutionaryComputing.Functions
+namespace EvolutionaryComputing.Data.Functions.Selected
 {
-    public class Ackley01Func : IFunction, ISelectedFunction
+    public class Ackley01Func : IFunction
     {
         public ProblemType ProblemType { get; set; } = ProblemType.Minimization;
 
@@ -26,16 +26,16 @@ namespace EvolutionaryComputing.Functions
         {
             // The coefficient is fixed at construction, so changing the scaling setting later does
             // not affect existing instances.
-            _scalingKoef = ProgramConfiguration.DoScaling ? ProgramConfiguration.GetScalingKoef(FuncMin, FuncMax) : 1;
+            _scalingKoef = Settings.DoScaling ? Settings.GetScalingKoef(FuncMin, FuncMax) : 1;
         }
 
-        public double Evaluate(VectorXD input, VectorXD tempVectorForScaling)
+        public double Evaluate(IVectorXD input, VectorXD tempVectorForScaling)
         {
             // When scaling is on, the input is mapped from the common search bounds into -35..35
             // via the supplied temporary vector before evaluation.
-            if (ProgramConfiguration.DoScaling)
+            if (Settings.DoScaling)
             {
-                var vector = ProgramConfiguration.MapToFunctionBounds(input, _scalingKoef, FuncMin, tempVectorForScaling);
+                var vector = Settings.MapToFunctionBounds(input, _scalingKoef, FuncMin, tempVectorForScaling);
                 return EvaluateStatic(vector);
             }
             else
@@ -44,10 +44,10 @@ namespace EvolutionaryComputing.Functions
 
         public double MapToFunctionBounds(double value)
         {
-            return EvolutionaryComputing.Utils.ValueMapper.MapToMinMax(value, ProgramConfiguration.BoundingMin, FuncMin, _scalingKoef);
+            return EvolutionaryComputing.Utils.ValueMapper.MapToMinMax(value, Settings.BoundingMin, FuncMin, _scalingKoef);
         }
 
-        public static double EvaluateStatic(VectorXD input)
+        public static double EvaluateStatic(IVectorXD input)
         {
             var n = input.Values.Length;
             var sum1 = input.Values.Sum(x => (x * x));

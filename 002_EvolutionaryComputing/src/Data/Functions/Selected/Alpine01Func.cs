@@ -1,8 +1,8 @@
-using EvolutionaryComputing.Data;
+using EvolutionaryComputing.Data.Data;
 
-namespace EvolutionaryComputing.Functions
+namespace EvolutionaryComputing.Data.Functions.Selected
 {
-    public class Alpine01Func : IFunction, ISelectedFunction
+    public class Alpine01Func : IFunction
     {
         public ProblemType ProblemType { get; set; } = ProblemType.Minimization;
 
@@ -24,14 +24,14 @@ namespace EvolutionaryComputing.Functions
 
         public Alpine01Func()
         {
-            _scalingKoef = ProgramConfiguration.DoScaling ? ProgramConfiguration.GetScalingKoef(FuncMin, FuncMax) : 1;
+            _scalingKoef = Settings.DoScaling ? Settings.GetScalingKoef(FuncMin, FuncMax) : 1;
         }
 
-        public double Evaluate(VectorXD input, VectorXD tempVector)
+        public double Evaluate(IVectorXD input, VectorXD tempVector)
         {
-            if (ProgramConfiguration.DoScaling)
+            if (Settings.DoScaling)
             {
-                var vector = ProgramConfiguration.MapToFunctionBounds(input, _scalingKoef, FuncMin, tempVector);
+                var vector = Settings.MapToFunctionBounds(input, _scalingKoef, FuncMin, tempVector);
                 return EvaluateStatic(vector);
             }
             else
@@ -40,10 +40,10 @@ namespace EvolutionaryComputing.Functions
 
         public double MapToFunctionBounds(double value)
         {
-            return EvolutionaryComputing.Utils.ValueMapper.MapToMinMax(value, ProgramConfiguration.BoundingMin, FuncMin, _scalingKoef);
+            return EvolutionaryComputing.Utils.ValueMapper.MapToMinMax(value, Settings.BoundingMin, FuncMin, _scalingKoef);
         }
 
-        public static double EvaluateStatic(VectorXD input)
+        public static double EvaluateStatic(IVectorXD input)
         {
             // Each term is zero at x = 0, so the zero vector gives 0.
             return input.Values.Sum(x => Math.Abs(x * Math.Sin(x) + 0.1 * x));

@@ -1,0 +1,83 @@
+using EvolutionaryComputing.Data;
+using EvolutionaryComputing.Data.Enums;
+using EvolutionaryComputing.Data.Functions.Selected;
+using EvolutionaryComputing.Data.Results.Data;
+using NUnit.Framework;
+
+namespace EvolutionaryComputing.UnitTests
+{
+    /// <summary>
+    /// Benchmark runs with every solver of Settings.GetAllSolvers on small budgets.
+    /// </summary>
+    public class BenchmarkTests
+    {
+        private const int Repeats = 2;
+
+        [SetUp]
+        public void Setup()
+        {
+            Settings.InputDataPath = Path.Combine(TestContext.CurrentContext.TestDirectory, "input_data");
+            Settings.Iterations = Repeats;
+            Settings.FesRatio = 100;
+            Settings.FunctionsCount = FunctionsCountMode.All;
+        }
+
+        [TearDown]
+        public void TearDown()
+        {
+            Settings.BenchSetType = BenchSetType.EVO;
+        }
+
+        [TestCase(BenchSetType.EVO, 2, 19)]
+        [TestCase(BenchSetType.CEC, 10, 9)]
+        public void RunXDSolvesEveryFunctionWithEverySolver(BenchSetType benchSetType, int dimmensions, int functionsCount)
+        {
+            Settings.BenchSetType = benchSetType;
+
+            var result = new Benchmark().RunXD(dimmensions);
+
+            Assert.AreEqual(dimmensions, result.Dimmensions);
+            CollectionAssert.AreEqual(new[] { "PSO", "PSOPc3", "PSOPc2", "PSOPc5", "SPSO" }, result.SolverResults.Select(x => x.SolverName));
+            foreach (var solverResult in result.SolverResults)
+            {
+                Assert.AreEqual(functionsCount, solverResult.FunctionNames.Length);
+                Assert.That(solverResult.AvarageMinimums, Is.All.Not.NaN.And.All.Not.EqualTo(double.PositiveInfinity));
+                foreach (var iterationStats in solverResult.IterationStats)
+                {
+                    Assert.AreEqual(Repeats, iterationStats.PopulationStats.Length);
+                    Assert.That(iterationStats.PopulationStats.Select(x => x.ParticleStats.Length), Is.All.GreaterThan(0));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Every run keeps its best inside the search box, spends its budget (less than one more
+        /// population), never records a worse best than before, and gets near Zakharov's minimum 0.
+        /// </summary>
+        [Test]
+        public void SolversKeepBoundsBudgetAndBest()
+        {
+            Settings.FesRatio = 5000;
+            int dimmensions = 2;
+            int populationSize = 10;
+            int maxFes = Settings.FesRatio * dimmensions;
+            var benchmark = new Benchmark();
+            foreach (var solver in Settings.GetAllSolvers(dimmensions))
+            {
+                foreach (FunctionSolution solution in benchmark.Run(solver, new ZakharovFunc()))
+                {
+                    Assert.That(solution.BestInstance.Values, Is.All.InRange(Settings.BoundingMin, Settings.BoundingMax), solver.Name);
+                    int evaluations = (solution.Iteration + 1) * populationSize;
+                    Assert.That(evaluations, Is.GreaterThanOrEqualTo(maxFes).And.LessThan(maxFes + populationSize), solver.Name);
+                    var convergation = solution.PopulationStats.ConvergationValues;
+                    for (int i = 1; i < convergation.Length; i++)
+                    {
+                        Assert.That(convergation[i], Is.LessThanOrEqualTo(convergation[i - 1]), solver.Name);
+                    }
+                    Assert.AreEqual(solution.Min, convergation.Last(), solver.Name);
+                    Assert.That(solution.Min, Is.LessThan(1e-3).And.LessThanOrEqualTo(solution.Max), solver.Name);
+                }
+            }
+        }
+    }
+}
