@@ -8,7 +8,6 @@ internal static class ApplicationConfiguration
         // WinForms throws if this runs after the first window has been created, so it stays ahead
         // of Application.Run.
         Application.SetCompatibleTextRenderingDefault(false);
-        Application.SetHighDpiMode(HighDpiMode.SystemAware);
 #pragma warning restore CA1416 // Validate platform compatibility
     }
 }

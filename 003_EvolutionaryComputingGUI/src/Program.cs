@@ -4,9 +4,10 @@ namespace EvolutionaryComputing.GUI;
 
 static class Program
 {
-    private static string ProjectPath = @"C:\Users\demo\Desktop\Ntb\Plocha\skola\Diplomka\Thesis";
-    private static string InputDataPath = @"C:\Users\demo\Desktop\Ntb\Plocha\skola\Diplomka\Thesis\EvolutionaryComputing\input_data";
-    private static string BasePath = @"D:\Evolucni";
+    // The project's root, four folders above 003_EvolutionaryComputingGUI/bin/Debug/net48.
+    private static string ProjectPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+    private static string InputDataPath = Path.Combine(ProjectPath, "002_EvolutionaryComputing", "input_data");
+    private static string BasePath = Path.Combine(ProjectPath, "output");
     private static string AlgorithmsResultsDirName = "AlgorithmsResults";
     private static string TopAlgResultsDirName = "TopAlgResults";
 

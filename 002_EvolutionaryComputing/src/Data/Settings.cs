@@ -119,6 +119,7 @@ namespace EvolutionaryComputing.Data
         public static string GetAndCreateComparisonDirectory(BenchSetType benchSetType, IEnumerable<int> dimmensions)
         {
             var basepath = GetComparisonsPath(benchSetType);
+            Directory.CreateDirectory(basepath);
             var config = new ExportConfig { ReportIndex = 0, ResultsIndex = 0 };
             if (File.Exists(Path.Combine(basepath, "Config.json")))
             {

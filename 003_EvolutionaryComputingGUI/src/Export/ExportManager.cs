@@ -194,7 +194,7 @@ namespace EvolutionaryComputing.GUI.Export
             if (!result.Success)
                 return result;
 
-            _graphExportManager.ExportGraphs(result.Object, plotAvarage);
+            _graphExportManager.ExportGraphs(result.Object, plotAvarage, GraphType.Convergation);
             return new MyResult<IEnumerable<DimmensionResult>> { Success = true };
         }
         public MyResult<IEnumerable<DimmensionResult>> LoadAllDataFromDirAndExportTex(string dirPath)
@@ -287,7 +287,7 @@ namespace EvolutionaryComputing.GUI.Export
             {
                 // Each data line is split on single spaces and its first token skipped, like the
                 // header; sols[i] goes to solver i by position.
-                var sols = item.Split(" ").Skip(1).ToArray();
+                var sols = item.Split(' ').Skip(1).ToArray();
                 for (int i = 0; i < sols.Length; i++)
                 {
                     // The stats slot is created on first use with exactly one PopulationStats, and
@@ -309,17 +309,16 @@ namespace EvolutionaryComputing.GUI.Export
         public double ParseValue(string txt)
         {
             var dd = txt.Split('±');
-            // Values use the form "mean±stddev". '.' becomes ',' and the Unicode minus '−' becomes
-            // '-' before double.Parse, which uses the current culture, so "1.5±0.2" parses to 1.5
-            // only where ',' is the decimal separator.
-            return double.Parse(dd[0].Replace('.', ',').Replace('−', '-'));
+            // Values use the form "mean±stddev" with '.' or ',' as the decimal separator. ',' becomes
+            // '.' and the Unicode minus '−' becomes '-' before parsing in the invariant culture.
+            return double.Parse(dd[0].Replace(',', '.').Replace('−', '-'), System.Globalization.CultureInfo.InvariantCulture);
         }
         public double ParseStdDev(string txt)
         {
             var dd = txt.Split('±');
             // Takes the part after '±'; a token without '±' has no second part, and the index
             // throws.
-            return double.Parse(dd[1].Replace('.', ',').Replace('−', '-'));
+            return double.Parse(dd[1].Replace(',', '.').Replace('−', '-'), System.Globalization.CultureInfo.InvariantCulture);
         }
         public void SaveComparisonResults(DimmensionResult solutions)
         {

@@ -1,7 +1,6 @@
 using EvolutionaryComputing.Data.Data.Stats;
 using EvolutionaryComputing.Data.Enums;
 using EvolutionaryComputing.Data.Graph;
-using EvolutionaryComputing.Data.Interfaces;
 using EvolutionaryComputing.Data.Results.Data;
 using EvolutionaryComputing.Data.Results.Stats;
 using EvolutionaryComputing.GUI.Graph;
@@ -165,25 +164,31 @@ namespace EvolutionaryComputing.GUI.Export
                 return null;
 
             var values = GetValues(solutions, graphType);
+            var datas = GetDataInfos(innerWidth, values, plotAvarage, out MinMaxAvarageMinimum mMAMinimum);
+            return _plotter.PlotToBitmap(innerWidth, totalHeight, datas, mMAMinimum, "Iterace", "Hodnota");
+        }
+
+        private IEnumerable<DataInfo> GetDataInfos(int innerWidth, IEnumerable<double[]> values, bool plotAvarage, out MinMaxAvarageMinimum mMAMinimum)
+        {
             IEnumerable<DataInfo> datas = null;
-            MinMaxAvarageMinimum mMAMinimum;
+            int valuesCount = values.FirstOrDefault().Length;
+            // Only runs longer than the plot is wide skip their first iterations, so short series
+            // such as GraphTester's samples are drawn whole.
+            int skip = valuesCount > innerWidth ? IterationsToSkip : 0;
             if (plotAvarage)
             {
                 // In averaging mode all runs collapse into one averaged line. Otherwise each run
-                // is drawn as its own clamped line. Both modes skip the first IterationsToSkip
-                // iterations.
-                DataInfo dataInfo = GraphUtils.GetAvarages(values, GetNStep(innerWidth, values.FirstOrDefault().Length), IterationsToSkip);
+                // is drawn as its own clamped line. Both modes skip the first iterations.
+                DataInfo dataInfo = GraphUtils.GetAvarages(values, GetNStep(innerWidth, valuesCount), skip);
                 datas = new List<DataInfo>() { dataInfo };
                 mMAMinimum = GraphUtils.GetMinMaxAvarageMin(dataInfo);
             }
             else
             {
-                datas = GraphUtils.GetDataInfos(values, GetNStep(innerWidth, values.FirstOrDefault().Length), IterationsToSkip, false, ClampRatio);
+                datas = GraphUtils.GetDataInfos(values, GetNStep(innerWidth, valuesCount), skip, false, ClampRatio);
                 mMAMinimum = GraphUtils.GetMinMaxAvarageMin(datas);
             }
-
-
-            return _plotter.PlotToBitmap(innerWidth, totalHeight, datas, mMAMinimum, "Iterace", "Hodnota");
+            return datas;
         }
 
         /// <summary>
@@ -216,6 +221,18 @@ namespace EvolutionaryComputing.GUI.Export
                     return iterationStats.PopulationStats.Select(x => x.LowCount);
                 case GraphType.LowCount2:
                     return iterationStats.PopulationStats.Select(x => x.LowCount2);
+                // The convergence of one run chosen by its final best value, of the last run, or
+                // the mean of all runs.
+                case GraphType.Best:
+                    return iterationStats.PopulationStats.OrderBy(x => x.MinValue).Take(1).Select(x => x.ConvergationValues);
+                case GraphType.Median:
+                    return iterationStats.PopulationStats.OrderBy(x => x.MinValue).Skip(iterationStats.PopulationStats.Length / 2).Take(1).Select(x => x.ConvergationValues);
+                case GraphType.Worst:
+                    return iterationStats.PopulationStats.OrderByDescending(x => x.MinValue).Take(1).Select(x => x.ConvergationValues);
+                case GraphType.Last:
+                    return iterationStats.PopulationStats.Skip(iterationStats.PopulationStats.Length - 1).Select(x => x.ConvergationValues);
+                case GraphType.Average:
+                    return new[] { GraphUtils.GetAvarages(iterationStats.PopulationStats.Select(x => x.ConvergationValues), 1, 0).Values };
                 default:
                     return Enumerable.Empty<double[]>();
             }
@@ -242,21 +259,7 @@ namespace EvolutionaryComputing.GUI.Export
                 // requested size rather than a failure, so the export loop still writes a file.
                 if (values.Any(x => x == null || x.Length == 0))
                     return new Bitmap(innerWidth, totalHeight);
-                IEnumerable<DataInfo> datas = null;
-                MinMaxAvarageMinimum mMAMinimum;
-                if (plotAvarage)
-                {
-                    DataInfo dataInfo = GraphUtils.GetAvarages(values, GetNStep(innerWidth, values.FirstOrDefault().Length), IterationsToSkip);
-                    datas = new List<DataInfo>() { dataInfo };
-                    mMAMinimum = GraphUtils.GetMinMaxAvarageMin(dataInfo);
-                }
-                else
-                {
-                    datas = GraphUtils.GetDataInfos(values, GetNStep(innerWidth, values.FirstOrDefault().Length), IterationsToSkip, false, ClampRatio);
-                    mMAMinimum = GraphUtils.GetMinMaxAvarageMin(datas);
-                }
-
-
+                var datas = GetDataInfos(innerWidth, values, plotAvarage, out MinMaxAvarageMinimum mMAMinimum);
                 return _plotter.PlotToBitmap(innerWidth, totalHeight, datas, mMAMinimum, "Iterace", "Hodnota");
             }
 
@@ -479,8 +482,19 @@ namespace EvolutionaryComputing.GUI.Export
         {
             return 1;
         }
+        /// <summary>
+        /// Draws what PlotToBitmap draws onto g, from its top left corner; width is the plot's inner
+        /// width.
+        /// </summary>
         public void PlotToGraphics(Graphics g, int width, int height, IEnumerable<IFunctionSolution> solutions, bool plotAvarage, GraphType graphType)
         {
+            if (solutions == null || !solutions.Any())
+                return;
+
+            var datas = GetDataInfos(width, GetValues(solutions, graphType), plotAvarage, out MinMaxAvarageMinimum mMAMinimum);
+            var graphInfo = new GraphInfoCreator().Create(g, width, height, "Iterace", "Hodnota", _plotter.GraphSettings, mMAMinimum);
+            g.FillRectangle(_plotter.GraphSettings.BackGroundColor, 0, 0, graphInfo.ExpectedWidth, graphInfo.ExpectedHeight);
+            _plotter.PlotToGraphics(g, datas, graphInfo, mMAMinimum);
         }
 
 

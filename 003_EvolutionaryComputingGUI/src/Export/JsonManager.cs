@@ -23,7 +23,8 @@ namespace EvolutionaryComputing.GUI.Export
                 {
                     var solverResult = solution.SolverResults[iSolv];
 
-                    for (int iFunc = 0; iFunc < solverResult.IterationStats.Length; iFunc++)
+                    // Results loaded without their statistics have none to save.
+                    for (int iFunc = 0; iFunc < (solverResult.IterationStats?.Length ?? 0); iFunc++)
                     {
                         var funcStats = solverResult.IterationStats[iFunc];
 

@@ -20,9 +20,9 @@ namespace EvolutionaryComputing.GUI.Export
 
         public void ExportComparisonResults(string filePath, string fileName, ComparisonDirectoryMode mode, IEnumerable<DimmensionResult> dimResults)
         {
-            // AllInOne writes into the shared comparison folder for these dimensions. Any other
-            // mode writes beside filePath.
-            var comparisonDirectory = (mode == ComparisonDirectoryMode.AllInOne) ?
+            // AllInOne and ByDimmension write into the comparison folder for these dimensions. Any
+            // other mode writes beside filePath.
+            var comparisonDirectory = (mode == ComparisonDirectoryMode.AllInOne || mode == ComparisonDirectoryMode.ByDimmension) ?
                 Settings.GetAndCreateComparisonDirectory(_benchSetType, dimResults.Select(x => x.Dimmensions)) :
                 Path.GetDirectoryName(filePath);
 
