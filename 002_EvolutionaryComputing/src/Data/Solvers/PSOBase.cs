@@ -38,10 +38,6 @@ namespace EvolutionaryComputing.Data.Solvers
 
         protected int MaxNoUpdates { get; set; }
 
-        protected PSOFlag PSOFlags { get; set; }
-
-        protected ParticlePerformanceMesureType PerformanceMesureType { get; set; }
-
         protected ICecFunction Function { get; set; }
 
         protected RandomDoubleGenerator RandomDoubleGenerator { get; set; }
@@ -54,8 +50,6 @@ namespace EvolutionaryComputing.Data.Solvers
         {
             Id = name;
             Name = name;
-            PSOFlags = psoFlags;
-            PerformanceMesureType = performanceMesureType;
             UpdateValueData = new UpdateValueData();
             Dimmensions = dimmensions;
             MaxFes = maxFes;
