@@ -17,7 +17,7 @@ namespace EvolutionaryComputing.GUI
         {
             InitializeComponent();
             comboBoxBenchSet.DataSource = Enum.GetValues(typeof(BenchSetType));
-            comboBoxGraphType.DataSource = Enum.GetValues(typeof(GraphType));
+            comboBoxGraphType.DataSource = Enum.GetValues(typeof(GraphType)).Cast<GraphType>().Where(t => t != GraphType.ParticleStats).ToList();
             textBoxDimmensions.Text = string.Join(",", Settings.DimmensionsList);
             numericUpDownIterations.Value = Settings.Iterations;
             numericUpDownFesRatio.Value = Settings.FesRatio;
