@@ -20,9 +20,8 @@ namespace EvolutionaryComputing.Results
             // t1v0 is computed but never feeds into the returned value.
             var t1v0 = this.GetT1v0(rankedSolution);
             var t1v1 = this.GetT1v1(rankedSolution);
-            // The result is the chi-squared density at the statistic, times two, not a tail
-            // probability.
-            var probability = ChiSquared.PDF(this._df, t1v1) * 2;
+            // The result is the upper-tail chi-squared probability of the statistic (p-value).
+            var probability = 1 - ChiSquared.CDF(this._df, t1v1);
             return probability;
         }
 
