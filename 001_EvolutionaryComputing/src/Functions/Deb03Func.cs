@@ -43,12 +43,11 @@ namespace EvolutionaryComputing.Functions
 
             foreach (var value in numbers)
             {
-                // Math.Pow with exponent 0.75 returns NaN for negative values, so only
-                // non-negative coordinates give a number. For x=0 the term is sin^6(-0.25π) =
-                // 0.125.
-                result += Math.Pow(Math.Sin(5 * Math.PI * (Math.Pow(value, 0.75) - 0.05)), 6);
+                // The power is taken of |x|, as a negative base gives NaN, so a negative
+                // coordinate scores as its mirror. For x=0 the term is sin^6(-0.25π) = 0.125.
+                result += Math.Pow(Math.Sin(5 * Math.PI * (Math.Pow(Math.Abs(value), 0.75) - 0.05)), 6);
             }
-            // Averaging keeps the score in [-1, 0] for non-negative inputs.
+            // Averaging keeps the score in [-1, 0].
             return -result / length;
         }
     }
