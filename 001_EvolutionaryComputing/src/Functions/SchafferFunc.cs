@@ -49,9 +49,9 @@ namespace EvolutionaryComputing.Functions
                 double xi = input.Values[0];
                 double xi1 = 0;
                 double sqSum = xi * xi + xi1 * xi1;
-                double sinValue = Math.Sin(50 * Math.Pow(sqSum, 0.1) + 1);
+                double sinValue = Math.Sin(50 * Math.Pow(sqSum, 0.1));
                 // For x = 0 this is 0. The sine factor is squared, so every term is at least 0.
-                return Math.Pow(sqSum, 0.25) * (sinValue * sinValue);
+                return Math.Pow(sqSum, 0.25) * (sinValue * sinValue + 1);
             }
 
             double schaffer = 0;
@@ -62,8 +62,8 @@ namespace EvolutionaryComputing.Functions
                 double xi = input.Values[i];
                 double xi1 = input.Values[i + 1];
                 double sqSum = xi * xi + xi1 * xi1;
-                double sinValue = Math.Sin(50 * Math.Pow(sqSum, 0.1) + 1);
-                schaffer += Math.Pow(sqSum, 0.25) * (sinValue * sinValue);
+                double sinValue = Math.Sin(50 * Math.Pow(sqSum, 0.1));
+                schaffer += Math.Pow(sqSum, 0.25) * (sinValue * sinValue + 1);
             };
 
             return schaffer;
