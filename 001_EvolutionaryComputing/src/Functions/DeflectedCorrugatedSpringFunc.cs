@@ -53,9 +53,9 @@ namespace EvolutionaryComputing.Functions
             foreach (var number in numbers)
             {
                 // The inner sum is recomputed for every outer element, so the cost is O(n²). For
-                // x=(0.5,0.5) every term is 0 and the result is 0.
+                // x=(0.5,0.5) every term is 0 - cos(0) = -1 and the result is -0.2.
                 result += Math.Pow((number - ALPHA), 2) -
-                          K * numbers.Sum(y => Math.Pow((y - ALPHA), 2));
+                          Math.Cos(K * Math.Sqrt(numbers.Sum(y => Math.Pow((y - ALPHA), 2))));
             }
 
             return 0.1 * result;
