@@ -43,12 +43,11 @@ namespace EvolutionaryComputing.Functions
             var vec = input.Values;
             int n = vec.Length;
             double sum = 0.0;
-            // The index starts at 0, so the first component is compared with x^2 - 0, not the
-            // formula's 1-based i.
-            int i = 0;
+            // The index starts at 1, the formula's 1-based i.
+            int i = 1;
             foreach (double x in vec)
             {
-                // Example x=(0, 1): (0-0)^2 + (1-1)^2 = 0.
+                // Example x=(1, √2): (1-1)^2 + (2-2)^2 = 0.
                 double temp = x * x - i;
                 sum += temp * temp;
                 i++;
