@@ -47,15 +47,13 @@ namespace EvolutionaryComputing.Functions
         {
             // Starting at 1 means an empty input returns 1.
             double result = 1.0;
-            double a = 100.0;
 
             double[] parameters = input.Values;
 
             for (int i = 0; i < parameters.Length; i++)
             {
-                // Every coordinate is offset by 100 before the root and sine, so inputs below -100
-                // give NaN from the square root.
-                result = result * Math.Sqrt(parameters[i] + a) * Math.Sin(parameters[i] + a);
+                // Inputs below 0, outside the bounds, give NaN from the square root.
+                result = result * Math.Sqrt(parameters[i]) * Math.Sin(parameters[i]);
             }
 
             return result;
