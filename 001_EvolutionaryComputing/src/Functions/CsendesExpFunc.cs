@@ -25,11 +25,9 @@ namespace EvolutionaryComputing.Functions
 
         private double _scalingKoef;
 
-        /// <summary>
-        /// _scalingKoef is not assigned here, so MapToFunctionBounds uses its default value of 0.
-        /// </summary>
         public CsendesExpFunc()
         {
+            _scalingKoef = ProgramConfiguration.DoScaling ? ProgramConfiguration.GetScalingKoef(FuncMin, FuncMax) : 1;
         }
 
         public double MapToFunctionBounds(double value)
@@ -37,12 +35,11 @@ namespace EvolutionaryComputing.Functions
             return ValueMapper.MapToMinMax(value, ProgramConfiguration.BoundingMin, FuncMin, _scalingKoef);
         }
 
-        /// <summary>
-        /// Always scores the raw input, whatever DoScaling says.
-        /// </summary>
         public double Evaluate(VectorXD input, VectorXD tempVectorForScaling)
         {
-            return EvaluateStatic(input);
+            if (ProgramConfiguration.DoScaling)
+                return EvaluateStatic(ProgramConfiguration.MapToFunctionBounds(input, _scalingKoef, FuncMin, tempVectorForScaling));
+            else return EvaluateStatic(input);
         }
 
         public static double EvaluateStatic(VectorXD input)
