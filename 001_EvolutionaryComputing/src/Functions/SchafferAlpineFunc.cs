@@ -31,11 +31,14 @@ namespace EvolutionaryComputing.Functions
         }
 
         /// <summary>
-        /// The input is scored unscaled. Unlike SchafferGriewankFunc, it is not mapped even when
-        /// DoScaling is on.
+        /// As in SchafferGriewankFunc, the input is mapped into -10..10 first when DoScaling is on.
         /// </summary>
         public double Evaluate(Data.VectorXD input, Data.VectorXD tempVectorForScaling)
         {
+            if (ProgramConfiguration.DoScaling)
+            {
+                return EvaluateStatic(ProgramConfiguration.MapToFunctionBounds(input, _scalingKoef, FuncMin, tempVectorForScaling));
+            }
             return EvaluateStatic(input);
         }
 
