@@ -41,9 +41,9 @@ namespace EvolutionaryComputing.Functions
 
         public static double EvaluateStatic(Data.VectorXD input)
         {
-            // At x = 0, Math.Log(0) is -Infinity and sin 0 is 0, so their product is NaN. Any zero
-            // component therefore makes the sum NaN.
-            return input.Values.Sum(x => 0.52 * ((x + 5) * Math.Sin(x) * Math.Cos(x) * Math.Log(Math.Abs(x))) - x * Math.Sin(Math.Abs(x)));
+            // At x = 0, Math.Log(0) is -Infinity and sin 0 is 0, so their product would be NaN; a
+            // zero component scores its limit, 0, instead.
+            return input.Values.Sum(x => x == 0 ? 0 : 0.52 * ((x + 5) * Math.Sin(x) * Math.Cos(x) * Math.Log(Math.Abs(x))) - x * Math.Sin(Math.Abs(x)));
         }
     }
 }
