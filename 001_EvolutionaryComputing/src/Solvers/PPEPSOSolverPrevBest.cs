@@ -150,9 +150,9 @@ public class PPEPSOSolverPrevBest : ISolver
                 noUpdates[itemIndex]++;
                 if (noUpdates[itemIndex] > MaxNoUpdates)
                 {
-                    // This reset is overwritten at line 140 by the current position, so in this
-                    // branch it has no lasting effect.
+                    // Returning here keeps the reset from being overwritten by the current position.
                     Population.WriteLastUpdatorBestInstanceTo(pBest);
+                    return true;
                 }
             }
 
