@@ -60,5 +60,22 @@ namespace EvolutionaryComputing.UnitTests
             value = ValueMapper.MapToMinMax(25, Settings.BoundingMin, min, scalingKoef);
             Assert.AreEqual(value, 12.5);
         }
+
+        /// <summary>
+        /// A value past a bound is mirrored at it, and again at the other bound when it lies more
+        /// than the range's width beyond: bounds that do not straddle zero, or touch it, too.
+        /// </summary>
+        [TestCase(0.5, 1, 10, 1.5)]
+        [TestCase(-12, 1, 10, 6)]
+        [TestCase(-1, 0, 10, 1)]
+        [TestCase(-0.5, -10, -1, -1.5)]
+        [TestCase(21, 1, 10, 3)]
+        [TestCase(1, -10, 0, -1)]
+        public void ReflectIfNecessaryMirrorsAtBounds(double value, double min, double max, double expected)
+        {
+            Assert.AreEqual(expected, BoundaryUtils.ReflectIfNecessary(value, min, max), 1e-12);
+            Assert.AreEqual(expected, BoundaryUtils.ReflectIfNecessary(value, min, max, out bool reflection), 1e-12);
+            Assert.IsTrue(reflection);
+        }
     }
 }

@@ -11,24 +11,24 @@ namespace EvolutionaryComputing.Utils
             if (value < min)
             {
                 reflection = true;
-                double d = value / min;
+                double d = (min - value) / (max - min);
 
                 // Whether the whole quotient is even or odd decides which bound the remainder is
                 // measured from.
                 if ((int)d % 2 == 0)
-                    return max + value % min;
+                    return min + (min - value) % (max - min);
                 else
-                    return min - value % min;
+                    return max - (min - value) % (max - min);
             }
             else if (value > max)
             {
                 reflection = true;
-                double d = value / max;
+                double d = (value - max) / (max - min);
 
                 if ((int)d % 2 == 0)
-                    return min + value % max;
+                    return max - (value - max) % (max - min);
                 else
-                    return max - value % max;
+                    return min + (value - max) % (max - min);
             }
             else
             {
@@ -43,21 +43,21 @@ namespace EvolutionaryComputing.Utils
         {
             if (value < min)
             {
-                double d = value / min;
+                double d = (min - value) / (max - min);
 
                 if ((int)d % 2 == 0)
-                    return max + value % min;
+                    return min + (min - value) % (max - min);
                 else
-                    return min - value % min;
+                    return max - (min - value) % (max - min);
             }
             else if (value > max)
             {
-                double d = value / max;
+                double d = (value - max) / (max - min);
 
                 if ((int)d % 2 == 0)
-                    return min + value % max;
+                    return max - (value - max) % (max - min);
                 else
-                    return max - value % max;
+                    return min + (value - max) % (max - min);
             }
             else
             {
