@@ -71,6 +71,28 @@ namespace EvolutionaryComputing.UnitTests
             }
         }
 
+        /// <summary>
+        /// Vectors that start at StartOffset 1 of their array: the window of nx values is copied,
+        /// measured and scaled, and the value before it is left alone.
+        /// </summary>
+        [Test]
+        public void VectorWindowFromStartOffset()
+        {
+            var shuffle = new PermutationVector(4) { Values = new[] { 9, 1, 2, 3 }, StartOffset = 1 };
+            var shuffleCopy = new VectorXD(4);
+            shuffle.WriteTo(shuffleCopy, 3);
+            CollectionAssert.AreEqual(new double[] { 0, 1, 2, 3 }, shuffleCopy.Values);
+
+            var vector = new VectorXD(4) { Values = new double[] { 7, 2, 4, 4 }, StartOffset = 1 };
+            var vectorCopy = new VectorXD(4);
+            vector.WriteTo(vectorCopy, 3);
+            CollectionAssert.AreEqual(new double[] { 0, 2, 4, 4 }, vectorCopy.Values);
+
+            Assert.AreEqual(6, vector.VectorSize(3), Tolerance);
+            vector.SetLength(3);
+            CollectionAssert.AreEqual(new double[] { 7, 1, 2, 2 }, vector.Values);
+        }
+
         private static double Evaluate(ICecFunction function, VectorXD input, int dimmensions)
         {
             return function.Evaluate(input, new VectorXD(dimmensions), new VectorXD(dimmensions), new VectorXD(dimmensions),

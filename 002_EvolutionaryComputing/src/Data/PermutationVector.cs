@@ -24,12 +24,11 @@ namespace EvolutionaryComputing.Data
         }
 
         /// <summary>
-        /// The loop starts at StartOffset and also adds it to the index, so with a non-zero offset
-        /// it covers indices 2*StartOffset up to nx + StartOffset - 1.
+        /// Copies the nx values from StartOffset on, indices StartOffset up to nx + StartOffset - 1.
         /// </summary>
         public void WriteTo(VectorXD dst, int nx)
         { 
-            for (int j = StartOffset; j < nx; j++)
+            for (int j = 0; j < nx; j++)
             {
                 dst.Values[j + StartOffset] = Values[j + StartOffset];
             }

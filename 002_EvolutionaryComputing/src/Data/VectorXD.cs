@@ -44,7 +44,7 @@ namespace EvolutionaryComputing.Data
         /// </summary>
         public void WriteTo(IVectorXD dst, int nx)
         {
-            for (int j = StartOffset; j < nx; j++)
+            for (int j = 0; j < nx; j++)
             {
                 dst.Values[j + StartOffset] = Values[j + StartOffset];
             }
@@ -58,7 +58,7 @@ namespace EvolutionaryComputing.Data
         public double VectorSize(int nx)
         {
             double normalization = 0;
-            for (int j = StartOffset; j < nx; j++)
+            for (int j = 0; j < nx; j++)
             {
                 normalization += Values[j + StartOffset] * Values[j + StartOffset];
             }
@@ -72,14 +72,14 @@ namespace EvolutionaryComputing.Data
         {
             int dimmensions = Values.Length;
 
-            var mag = VectorSize(dimmensions);
+            var mag = VectorSize(dimmensions - StartOffset);
 
             if (mag == 0)
             {
                 return;
             }
 
-            for (int j = 0; j < dimmensions; j++)
+            for (int j = StartOffset; j < dimmensions; j++)
             {
                 Values[j] = Values[j] * length / mag;
             }
@@ -93,7 +93,7 @@ namespace EvolutionaryComputing.Data
         {
             int dimmensions = Values.Length;
 
-            var mag = VectorSize(dimmensions);
+            var mag = VectorSize(dimmensions - StartOffset);
 
             if (mag == 0)
             {
@@ -101,7 +101,7 @@ namespace EvolutionaryComputing.Data
             }
             else
             {
-                for (int j = 0; j < dimmensions; j++)
+                for (int j = StartOffset; j < dimmensions; j++)
                 {
                     Values[j] = Values[j] * length / mag;
                 }
