@@ -1,4 +1,5 @@
 using EvolutionaryComputing.Data;
+using EvolutionaryComputing.Data.Data;
 using EvolutionaryComputing.Data.Enums;
 using EvolutionaryComputing.Data.Functions.Selected;
 using EvolutionaryComputing.Data.Results.Data;
@@ -78,6 +79,18 @@ namespace EvolutionaryComputing.UnitTests
                     Assert.That(solution.Min, Is.LessThan(1e-3).And.LessThanOrEqualTo(solution.Max), solver.Name);
                 }
             }
+        }
+
+        private static IEnumerable<TestCaseData> KnownValues()
+        {
+            // Minimum 0 at x_i = sqrt(i).
+            yield return new TestCaseData(new Func<IVectorXD, double>(QingFunc.EvaluateStatic), new[] { 1, Math.Sqrt(2), Math.Sqrt(3) }, 0d).SetArgDisplayNames("Qing");
+        }
+
+        [TestCaseSource(nameof(KnownValues))]
+        public void FunctionKnownValues(Func<IVectorXD, double> evaluate, double[] point, double expected)
+        {
+            Assert.AreEqual(expected, evaluate(new VectorXD(point.Length) { Values = point }), 1e-12);
         }
     }
 }

@@ -68,9 +68,9 @@ public class QingFunc : IEvoFunction, IFunction, ICecFunction
         int nx = x.Length;
 
         double result = 0.0;
-        // The index starts at 0, so the first coordinate is compared with 0. For example, x = (0,
-        // 1) gives 0.
-        int i = 0;
+        // The index starts at 1, so the first coordinate is compared with 1. For example, x = (1,
+        // sqrt(2)) gives 0.
+        int i = 1;
         // An empty input returns 0.
         foreach (var t in x)
         {
