@@ -85,6 +85,8 @@ namespace EvolutionaryComputing.UnitTests
         {
             // Minimum 0 at x_i = sqrt(i).
             yield return new TestCaseData(new Func<IVectorXD, double>(QingFunc.EvaluateStatic), new[] { 1, Math.Sqrt(2), Math.Sqrt(3) }, 0d).SetArgDisplayNames("Qing");
+            // Minimum 0.1 * (0 - cos 0) per coordinate at x_i = alpha = 0.5.
+            yield return new TestCaseData(new Func<IVectorXD, double>(DeflectedCorrugatedSpringFunc.EvaluateStatic), new[] { 0.5, 0.5, 0.5 }, -0.3).SetArgDisplayNames("DeflectedCorrugatedSpring");
         }
 
         [TestCaseSource(nameof(KnownValues))]

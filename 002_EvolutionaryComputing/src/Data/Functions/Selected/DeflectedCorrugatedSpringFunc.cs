@@ -67,9 +67,9 @@ namespace EvolutionaryComputing.Data.Functions.Selected
             double sum = 0;
             foreach(var xi in x)  {
                 // The inner sum runs over the whole vector for every element, making this O(n²);
-                // with d equal terms the result is 0.1 * (1 - K*d) * S, where S is the squared
-                // distance from alpha.
-                sum += (xi - ALFA) * (xi - ALFA) - K * x.Sum(y => (y - ALFA) * (y - ALFA));
+                // the result is 0.1 * (S - d * cos(K * sqrt(S))), where S is the squared distance
+                // from alpha.
+                sum += (xi - ALFA) * (xi - ALFA) - Math.Cos(K * Math.Sqrt(x.Sum(y => (y - ALFA) * (y - ALFA))));
             }
 
             return 0.1*sum;
