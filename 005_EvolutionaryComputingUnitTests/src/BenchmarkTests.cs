@@ -87,6 +87,8 @@ namespace EvolutionaryComputing.UnitTests
             yield return new TestCaseData(new Func<IVectorXD, double>(QingFunc.EvaluateStatic), new[] { 1, Math.Sqrt(2), Math.Sqrt(3) }, 0d).SetArgDisplayNames("Qing");
             // Minimum 0.1 * (0 - cos 0) per coordinate at x_i = alpha = 0.5.
             yield return new TestCaseData(new Func<IVectorXD, double>(DeflectedCorrugatedSpringFunc.EvaluateStatic), new[] { 0.5, 0.5, 0.5 }, -0.3).SetArgDisplayNames("DeflectedCorrugatedSpring");
+            // One pair with x_i^2 + x_{i+1}^2 = 1.
+            yield return new TestCaseData(new Func<IVectorXD, double>(SchafferFunc.EvaluateStatic), new[] { 1d, 0d }, Math.Pow(Math.Sin(50), 2) + 1).SetArgDisplayNames("Schaffer");
         }
 
         [TestCaseSource(nameof(KnownValues))]

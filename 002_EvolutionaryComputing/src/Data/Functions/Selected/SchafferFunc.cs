@@ -18,7 +18,7 @@ public class SchafferFunc : IEvoFunction, IFunction, ICecFunction
     public double FuncMax { get; } = 100.0;
     
 
-    public string LatexFormula { get; } = @"\sum_{i=1}^{n-1} \left({x_i^2 + x_{i+1}^2}\right)^{0.25} \cdot \left[ \sin \left(50 \cdot \left({x_i^2 + x_{i+1}^2}\right)^{0.1} \right) + 1 \right]";
+    public string LatexFormula { get; } = @"\sum_{i=1}^{n-1} \left({x_i^2 + x_{i+1}^2}\right)^{0.25} \cdot \left[ \sin^2 \left(50 \cdot \left({x_i^2 + x_{i+1}^2}\right)^{0.1} \right) + 1 \right]";
     
     public string Source { get; } = @"http://deap.gel.ulaval.ca/doc/0.8/api/benchmarks.html#deap.benchmarks.schaffer";
 
@@ -66,8 +66,8 @@ public class SchafferFunc : IEvoFunction, IFunction, ICecFunction
             var xxSquare = xc * xc;
             var yySquare = yc * yc;
     
-            var sinSquare = System.Math.Sin(50 * System.Math.Pow(xxSquare + yySquare, 0.1) + 1);
-            return System.Math.Pow(xxSquare + yySquare, 0.25) * (sinSquare * sinSquare);
+            var sinSquare = System.Math.Sin(50 * System.Math.Pow(xxSquare + yySquare, 0.1));
+            return System.Math.Pow(xxSquare + yySquare, 0.25) * (sinSquare * sinSquare + 1);
         }
 
         double result = 0;
@@ -80,8 +80,8 @@ public class SchafferFunc : IEvoFunction, IFunction, ICecFunction
             var xiSquare = xi * xi;
             var xi1Square = xi1 * xi1;
         
-            var sinSquare = System.Math.Sin(50 * System.Math.Pow(xiSquare + xi1Square, 0.1) + 1);
-            result += System.Math.Pow(xiSquare + xi1Square, 0.25) * (sinSquare * sinSquare);
+            var sinSquare = System.Math.Sin(50 * System.Math.Pow(xiSquare + xi1Square, 0.1));
+            result += System.Math.Pow(xiSquare + xi1Square, 0.25) * (sinSquare * sinSquare + 1);
         }
 
         return result;
