@@ -1,6 +1,7 @@
 using EvolutionaryComputing.Data;
 using EvolutionaryComputing.Data.Data;
 using EvolutionaryComputing.Data.Enums;
+using EvolutionaryComputing.Data.Functions.Other;
 using EvolutionaryComputing.Data.Functions.Selected;
 using EvolutionaryComputing.Data.Results.Data;
 using NUnit.Framework;
@@ -89,6 +90,8 @@ namespace EvolutionaryComputing.UnitTests
             yield return new TestCaseData(new Func<IVectorXD, double>(DeflectedCorrugatedSpringFunc.EvaluateStatic), new[] { 0.5, 0.5, 0.5 }, -0.3).SetArgDisplayNames("DeflectedCorrugatedSpring");
             // One pair with x_i^2 + x_{i+1}^2 = 1.
             yield return new TestCaseData(new Func<IVectorXD, double>(SchafferFunc.EvaluateStatic), new[] { 1d, 0d }, Math.Pow(Math.Sin(50), 2) + 1).SetArgDisplayNames("Schaffer");
+            // Minimum -1 where |x_i|^(3/4) = 0.15, on both sides of zero.
+            yield return new TestCaseData(new Func<IVectorXD, double>(Deb03Func.EvaluateStatic), new[] { -Math.Pow(0.15, 4d / 3), Math.Pow(0.15, 4d / 3) }, -1d).SetArgDisplayNames("Deb03");
         }
 
         [TestCaseSource(nameof(KnownValues))]

@@ -44,7 +44,7 @@ public class Deb03Func : IFunction
     }
 
     /// <summary>
-    /// The result is minus the mean of sin⁶(5π(x^0.75 − 0.05)), so it lies in [-1, 0].
+    /// The result is minus the mean of sin⁶(5π(|x|^0.75 − 0.05)), so it lies in [-1, 0].
     /// </summary>
     public static double EvaluateStatic(IVectorXD input)
     {
@@ -54,9 +54,8 @@ public class Deb03Func : IFunction
 
         foreach (var value in v)
         {
-            // A negative base raised to 0.75 gives NaN, and that NaN spreads into the whole sum.
-            // Only non-negative coordinates produce finite values.
-            val += Math.Pow(Math.Sin(5 * Math.PI * (Math.Pow(value, 0.75) - 0.05)), 6.0);
+            // A negative base raised to 0.75 would give NaN, so the power is taken of |x|.
+            val += Math.Pow(Math.Sin(5 * Math.PI * (Math.Pow(Math.Abs(value), 0.75) - 0.05)), 6.0);
         }
         
         // An empty input gives 0 divided by 0, which is NaN.
