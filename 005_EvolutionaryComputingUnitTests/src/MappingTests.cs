@@ -1,6 +1,9 @@
 using NUnit.Framework;
 using EvolutionaryComputing.Utils;
 using EvolutionaryComputing.Data;
+using EvolutionaryComputing.Data.Data;
+using EvolutionaryComputing.Data.Functions.Other;
+using EvolutionaryComputing.Data.Functions.Selected;
 
 namespace EvolutionaryComputing.UnitTests
 {
@@ -76,6 +79,29 @@ namespace EvolutionaryComputing.UnitTests
             Assert.AreEqual(expected, BoundaryUtils.ReflectIfNecessary(value, min, max), 1e-12);
             Assert.AreEqual(expected, BoundaryUtils.ReflectIfNecessary(value, min, max, out bool reflection), 1e-12);
             Assert.IsTrue(reflection);
+        }
+
+        private static IEnumerable<TestCaseData> ScaledFunctions()
+        {
+            // -50 and 30 lie at 25 % and 65 % of [-100, 100].
+            yield return new TestCaseData(new Func<IVectorXD, VectorXD, double>((x, t) => new MichalewiczSinFunc().Evaluate(x, t)),
+                new Func<IVectorXD, double>(MichalewiczSinFunc.EvaluateStatic), new[] { 0.25 * Math.PI, 0.65 * Math.PI }).SetArgDisplayNames("MichalewiczSin");
+            yield return new TestCaseData(new Func<IVectorXD, VectorXD, double>((x, t) => new SchafferAlpineFunc().Evaluate(x, t)),
+                new Func<IVectorXD, double>(SchafferAlpineFunc.EvaluateStatic), new[] { -5d, 3d }).SetArgDisplayNames("SchafferAlpine");
+            yield return new TestCaseData(new Func<IVectorXD, VectorXD, double>((x, t) => new CsendesExpFunc().Evaluate(x, t)),
+                new Func<IVectorXD, double>(CsendesExpFunc.EvaluateStatic), new[] { -0.5, 0.3 }).SetArgDisplayNames("CsendesExp");
+        }
+
+        /// <summary>
+        /// With scaling on, a point of the search bounds is scored where it lies in the function's
+        /// own bounds.
+        /// </summary>
+        [TestCaseSource(nameof(ScaledFunctions))]
+        public void EvaluateMapsIntoFunctionBounds(Func<IVectorXD, VectorXD, double> evaluate, Func<IVectorXD, double> evaluateStatic, double[] mapped)
+        {
+            var input = new VectorXD(2) { Values = new double[] { -50, 30 } };
+
+            Assert.AreEqual(evaluateStatic(new VectorXD(2) { Values = mapped }), evaluate(input, new VectorXD(2)), 1e-9);
         }
     }
 }

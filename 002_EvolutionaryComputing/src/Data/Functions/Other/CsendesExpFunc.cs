@@ -28,12 +28,9 @@ public class CsendesExpFunc : IFunction
 
     public string Source { get; } = "Vlastní invence";
 
-    /// <summary>
-    /// The constructor never sets the scaling coefficient, so it stays at 0. MapToFunctionBounds
-    /// therefore passes 0 to the mapper whatever the settings say.
-    /// </summary>
     public CsendesExpFunc()
     {
+        _scalingKoef = Settings.DoScaling ? Settings.GetScalingKoef(FuncMin, FuncMax) : 1;
     }
     public double MapToFunctionBounds(double value)
     {
@@ -42,16 +39,18 @@ public class CsendesExpFunc : IFunction
     }
 
     /// <summary>
-    /// Both overloads evaluate the raw input, with no scaling.
+    /// With scaling on, both overloads map the input into [-1, 1] before evaluation.
     /// </summary>
     public double Evaluate(IVectorXD input, VectorXD tempVectorForScaling)
     {
+        if (Settings.DoScaling) return EvaluateStatic(Settings.MapToFunctionBounds(input, _scalingKoef, FuncMin, tempVectorForScaling));
         return EvaluateStatic(input);
     }
     
     public double Evaluate(IVectorXD input, VectorXD y, VectorXD z, VectorXD tmp, VectorXD tmp2, int nx, OffsetsObject offsets, double[] fit, double[] w,
         int shift, int rotate)
     {
+        if (Settings.DoScaling) return EvaluateStatic(Settings.MapToFunctionBounds(input, _scalingKoef, FuncMin, y));
         return EvaluateStatic(input);
     }
         

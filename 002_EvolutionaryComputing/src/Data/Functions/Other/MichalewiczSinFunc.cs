@@ -31,16 +31,18 @@ public class MichalewiczSinFunc : IFunction
     }
 
     /// <summary>
-    /// Evaluate uses the raw input, so the [0, π] bounds matter only through MapToFunctionBounds.
+    /// With scaling on, the input is mapped into the [0, π] bounds before evaluation.
     /// </summary>
     public double Evaluate(IVectorXD input, VectorXD tempVectorForScaling)
     {
+        if (Settings.DoScaling) return EvaluateStatic(Settings.MapToFunctionBounds(input, _scalingKoef, FuncMin, tempVectorForScaling));
         return EvaluateStatic(input);
     }
     
     public double Evaluate(IVectorXD input, VectorXD y, VectorXD z, VectorXD tmp, VectorXD tmp2, int nx, OffsetsObject offsets, double[] fit, double[] w,
         int shift, int rotate)
     {
+        if (Settings.DoScaling) return EvaluateStatic(Settings.MapToFunctionBounds(input, _scalingKoef, FuncMin, y));
         return EvaluateStatic(input);
     }
         

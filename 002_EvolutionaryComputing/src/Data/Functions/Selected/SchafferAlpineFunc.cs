@@ -5,7 +5,7 @@ using EvolutionaryComputing.Utils;
 namespace EvolutionaryComputing.Data.Functions.Selected;
 
 /// <summary>
-/// A combined benchmark that adds Schaffer to half of Alpine01, evaluated on the raw input.
+/// A combined benchmark that adds Schaffer to half of Alpine01, evaluated in [-10, 10].
 /// </summary>
 public class SchafferAlpineFunc : IFunction, IEvoFunction, ICecFunction
 {
@@ -34,20 +34,27 @@ public class SchafferAlpineFunc : IFunction, IEvoFunction, ICecFunction
     }
 
     /// <summary>
-    /// No scaling is applied even when Settings.DoScaling is set, so the temp vector is left
-    /// untouched.
+    /// With Settings.DoScaling set, the input is mapped into the temp vector and evaluated there.
     /// </summary>
     public double Evaluate(IVectorXD input, VectorXD tempVectorForScaling)
     {
+        if (Settings.DoScaling)
+        {
+            return EvaluateStatic(Settings.MapToFunctionBounds(input, _scalingKoef, FuncMin, tempVectorForScaling));
+        }
         return EvaluateStatic(input);
     }
 
     /// <summary>
-    /// All extra parameters are ignored.
+    /// Only y is used, as the buffer for scaling; the other parameters are ignored.
     /// </summary>
     public double Evaluate(IVectorXD input, VectorXD y, VectorXD z, VectorXD tmp, VectorXD tmp2, int nx,
         OffsetsObject offsets, double[] fit, double[] w, int shift, int rotate)
     {
+        if (Settings.DoScaling)
+        {
+            return EvaluateStatic(Settings.MapToFunctionBounds(input, _scalingKoef, FuncMin, y));
+        }
         return EvaluateStatic(input);
     }
 
