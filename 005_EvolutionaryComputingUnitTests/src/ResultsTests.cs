@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using EvolutionaryComputing.Data.Results.Data;
 using EvolutionaryComputing.Data.Results.Stats;
@@ -159,6 +160,26 @@ namespace EvolutionaryComputing.UnitTests
             Assert.AreEqual(stats[1].LowCount, loadedStats[1].LowCount);
             Assert.AreEqual(4, loadedStats[1].MaxDiversityFrom);
             Assert.AreEqual(0.75, loadedStats[1].MaxDiversity);
+        }
+
+        /// <summary>
+        /// A population's statistics written by ToJSON come back from DeserializeJSON whole.
+        /// </summary>
+        [Test]
+        public void PopulationStatsRoundTrip()
+        {
+            var stats = CreatePopulationStats(1).Single();
+            stats.MinValue = 0.125;
+            stats.Iterations = 40;
+            stats.ConvergationValues = new double[] { 3, 0.125 };
+
+            var reader = new JsonTextReader(new StringReader(stats.ToJSON()));
+            reader.Read();
+            var loaded = PopulationStats.DeserializeJSON(reader);
+
+            Assert.AreEqual(0.125, loaded.MinValue);
+            Assert.AreEqual(40, loaded.Iterations);
+            Assert.AreEqual(stats.ConvergationValues, loaded.ConvergationValues);
         }
     }
 }

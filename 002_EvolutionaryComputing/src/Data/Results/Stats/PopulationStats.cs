@@ -35,8 +35,8 @@ namespace EvolutionaryComputing.Data.Results.Stats
         }
 
         /// <summary>
-        /// Writes the three diversity scalars, the four arrays and the particle array. MinValue and
-        /// Iterations are not written, so a round trip through DeserializeJSON leaves them at 0.
+        /// Writes the three diversity scalars, MinValue, Iterations, the four arrays and the particle
+        /// array, all of which DeserializeJSON reads back.
         /// </summary>
         public void ToJSON(JsonTextWriter writer)
         {
@@ -47,6 +47,10 @@ namespace EvolutionaryComputing.Data.Results.Stats
             writer.WriteValue(MaxDiversity);
             writer.WritePropertyName(nameof(MinDiversity));
             writer.WriteValue(MinDiversity);
+            writer.WritePropertyName(nameof(MinValue));
+            writer.WriteValue(MinValue);
+            writer.WritePropertyName(nameof(Iterations));
+            writer.WriteValue(Iterations);
             JsonHelper.SerializeArray(writer, nameof(ConvergationValues), ConvergationValues);
             JsonHelper.SerializeArray(writer, nameof(DiversityValues), DiversityValues);
             JsonHelper.SerializeArray(writer, nameof(LowCount), LowCount);
