@@ -4,6 +4,7 @@ using EvolutionaryComputing.Data.Enums;
 using EvolutionaryComputing.Data.Functions.Other;
 using EvolutionaryComputing.Data.Functions.Selected;
 using EvolutionaryComputing.Data.Results.Data;
+using EvolutionaryComputing.Data.Solvers.ARPSO;
 using NUnit.Framework;
 
 namespace EvolutionaryComputing.UnitTests
@@ -98,6 +99,25 @@ namespace EvolutionaryComputing.UnitTests
         public void FunctionKnownValues(Func<IVectorXD, double> evaluate, double[] point, double expected)
         {
             Assert.AreEqual(expected, evaluate(new VectorXD(point.Length) { Values = point }), 1e-12);
+        }
+
+        /// <summary>
+        /// More than fifty parameter updates while attractive do not keep a particle from
+        /// repelling once diversity falls below 0.025.
+        /// </summary>
+        [Test]
+        public void Arpso2RepelsAfterLongAttraction()
+        {
+            var solver = new ARPSO2(2, 10000, -100, 100, PSOFlag.PBest, ParticlePerformanceMesureType.BelowAvaragePbestValueUpdate);
+            var particle = new SmallParticle(2, 10000, 1000, 1, 1, 1, 0);
+            for (int i = 0; i < 60; i++)
+            {
+                solver.UpdateParticleParams(particle, new Diversity(2) { DiversityValue = 0.1 });
+            }
+
+            solver.UpdateParticleParams(particle, new Diversity(2) { DiversityValue = 0.01 });
+
+            Assert.AreEqual(-1, particle.VKoef);
         }
     }
 }

@@ -18,8 +18,8 @@ namespace EvolutionaryComputing.Data.Solvers.ARPSO
 
         public override void UpdateParticleParams(IParticle particle, Diversity diversity)
         {
-            // Counted on every call, even in the late phase, and only cleared by
-            // RestoreParticleParams.
+            // Counted on every call, even in the late phase, and cleared by RestoreParticleParams
+            // and when the particle enters repulsion.
             particle.LowCount++;
 
             var percent = 0.9;
@@ -35,6 +35,7 @@ namespace EvolutionaryComputing.Data.Solvers.ARPSO
 
             if (diversity.DiversityValue < 0.025)
             {
+                if (particle.VKoef > 0) particle.LowCount = 0;
                 ArpsoPhase = ArpsoPhase.Repulsive;
                 particle.VKoef = -1d;
             }
