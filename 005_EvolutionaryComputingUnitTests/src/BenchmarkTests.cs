@@ -5,6 +5,7 @@ using EvolutionaryComputing.Data.Functions.Other;
 using EvolutionaryComputing.Data.Functions.Selected;
 using EvolutionaryComputing.Data.Results.Data;
 using EvolutionaryComputing.Data.Solvers.ARPSO;
+using EvolutionaryComputing.Solvers;
 using NUnit.Framework;
 
 namespace EvolutionaryComputing.UnitTests
@@ -102,6 +103,21 @@ namespace EvolutionaryComputing.UnitTests
         }
 
         /// <summary>
+        /// A particle at rest where its best, the previous global best and every other particle
+        /// lie has nothing to move it, whatever its random-particle coefficient.
+        /// </summary>
+        [Test]
+        public void PSOParticleAtCommonPointStays()
+        {
+            var solver = new GatheredSwarmSolver();
+            var particle = solver.Gather(new ZakharovFunc(), 50);
+
+            solver.PSOStrategy(particle);
+
+            CollectionAssert.AreEqual(new double[] { 50, 50 }, particle.Values);
+        }
+
+        /// <summary>
         /// More than fifty parameter updates while attractive do not keep a particle from
         /// repelling once diversity falls below 0.025.
         /// </summary>
@@ -118,6 +134,29 @@ namespace EvolutionaryComputing.UnitTests
             solver.UpdateParticleParams(particle, new Diversity(2) { DiversityValue = 0.01 });
 
             Assert.AreEqual(-1, particle.VKoef);
+        }
+
+        private class GatheredSwarmSolver : PSOSolver
+        {
+            public GatheredSwarmSolver() : base(2, 1000, -100, 100, PSOFlag.PBest)
+            {
+            }
+
+            /// <summary>
+            /// Puts every particle, its best and the previous global best at (x, x), with C3 = 1.
+            /// </summary>
+            public IParticle Gather(ICecFunction function, double x)
+            {
+                Init(function);
+                foreach (var particle in Population.Items)
+                {
+                    particle.Values = new[] { x, x };
+                    particle.PBest.Values = new[] { x, x };
+                    particle.C3 = 1;
+                }
+                Population.PrevBestInstance.Values = new[] { x, x };
+                return Population.Items[0];
+            }
         }
     }
 }

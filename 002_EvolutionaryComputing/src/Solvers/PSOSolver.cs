@@ -97,9 +97,9 @@ namespace EvolutionaryComputing.Solvers
                 var r3 = RandomDoubleGenerator.GenerateZeroToOne();
 
                 vNext = (velocity[d] * w) + (c1 * r1 * (xBestVals[d] - xiVals[d])) + (c2 * r2 * (globalBestVals[d] - xiVals[d]));
-                // The random-particle term adds that particle's raw position rather than a
-                // difference to xi, so it is not centred on the moving particle.
-                vNext += (randomXiVals[d] * c3 * r3);
+                // The random-particle term is a difference to xi, so it attracts the particle
+                // towards a randomly chosen swarm member.
+                vNext += (c3 * r3 * (randomXiVals[d] - xiVals[d]));
 
                 if (vNext < -VMax)
                 {

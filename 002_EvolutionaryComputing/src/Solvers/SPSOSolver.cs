@@ -106,8 +106,8 @@ namespace EvolutionaryComputing.Solvers
                 var r3 = RandomDoubleGenerator.GenerateZeroToOne();
 
                 vNext = (velocity[d] * w) + (c1 * r1 * (xBestVals[d] - xiVals[d])) + (c2 * r2 * (localBestVals[d] - xiVals[d]));
-                // Unlike the old variant, the random-particle term is a difference to xi, so it
-                // attracts the particle towards a randomly chosen swarm member.
+                // The random-particle term is a difference to xi, so it attracts the particle
+                // towards a randomly chosen swarm member.
                 vNext += (c3 * r3 * (randomXiVals[d] - xiVals[d]));
 
                 if (vNext < -VMax)
