@@ -188,6 +188,13 @@ namespace EvolutionaryComputing.UnitTests
                 Assert.IsFalse(result.Success);
                 StringAssert.Contains(missing, result.Message);
             }
+
+            // A summary whose statistics zip is not there, as when statistics saving was off.
+            var filePath = SaveRun("10D", out _);
+            File.Delete(Path.Combine(_root, "10D.zip"));
+            var noZip = exportManager.LoadJsonAndExportComparisonLatex(filePath);
+            Assert.IsFalse(noZip.Success);
+            StringAssert.Contains(Path.Combine(_root, "10D.zip"), noZip.Message);
         }
 
         /// <summary>

@@ -109,6 +109,16 @@ namespace EvolutionaryComputing.GUI.Export
                     Message = "Soubor neexistuje: " + filePath
                 };
             }
+            // Statistics are asked for, but the summary was saved without its zip.
+            var zipPath = loadSolverResults ? Path.Combine(Path.GetDirectoryName(filePath), fileName) : null;
+            if (loadSolverResults && !File.Exists(zipPath))
+            {
+                return new MyResult<IEnumerable<DimmensionResult>>()
+                {
+                    Success = false,
+                    Message = "Soubor neexistuje: " + zipPath
+                };
+            }
             // IterationStats arrive here as null because the summary was saved without them. The
             // zip loader below fills them in.
             List<DimmensionResult> solutions = JsonConvert.DeserializeObject<List<DimmensionResult>>(File.ReadAllText(filePath));
