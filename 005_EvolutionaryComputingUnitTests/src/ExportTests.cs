@@ -164,6 +164,21 @@ namespace EvolutionaryComputing.UnitTests
             AssertTexHoldsValuesAndRanks(Path.Combine(_root, "RunAllD.tex"), merged);
         }
 
+        /// <summary>
+        /// A second save under the same name replaces both the summary and its statistics.
+        /// </summary>
+        [Test]
+        public void SavingTwiceKeepsSummaryAndStatisticsTogether()
+        {
+            SaveRun("10D", out _);
+            var filePath = SaveRun("10D", out var second);
+
+            var loaded = new JsonManager().LoadDimmensionSolutionsFromJson(filePath, "10D.zip").Object.Single();
+            Assert.AreEqual(second.SolverResults[0].AvarageMinimums, loaded.SolverResults[0].AvarageMinimums);
+            Assert.AreEqual(second.SolverResults[0].IterationStats[0].PopulationStats.Select(x => x.MinValue),
+                loaded.SolverResults[0].IterationStats[0].PopulationStats.Select(x => x.MinValue));
+        }
+
         [Test]
         public void ExtractionKeepsNamedSolvers()
         {

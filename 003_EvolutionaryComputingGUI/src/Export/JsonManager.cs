@@ -47,9 +47,9 @@ namespace EvolutionaryComputing.GUI.Export
 
         private void SaveStatisticsToZip(IEnumerable<DimmensionResult> solutions, string path, string fileName)
         {
-            // FileMode.CreateNew throws if the zip already exists, so saving twice to the same
-            // name fails.
-            using (FileStream fs = new FileStream(Path.Combine(path, fileName + ".zip"), FileMode.CreateNew))
+            // A zip already there is replaced, as the summary beside it is, so the two stay from
+            // the same save.
+            using (FileStream fs = new FileStream(Path.Combine(path, fileName + ".zip"), FileMode.Create))
             using (var zipArchive = new ZipArchive(fs, ZipArchiveMode.Create, true))
             {
                 SaveStatisticsToZip(zipArchive, solutions, fileName);
