@@ -212,6 +212,26 @@ namespace EvolutionaryComputing.UnitTests
             StringAssert.Contains(Path.Combine(_root, "10D.zip"), noZip.Message);
         }
 
+        private class Labels : GraphCreatorBase
+        {
+            public string[] Get(int from, int to, int count) => GetLabels(from, to, count);
+        }
+
+        private class LabelsWithValue : GraphInfoCreator
+        {
+            public IEnumerable<double> Get(int from, int to, int anotherValue, int count) => GetLabels(from, to, anotherValue, count).Select(x => x.Value);
+        }
+
+        /// <summary>
+        /// Axis labels over a range that the label count does not divide end at the range's end.
+        /// </summary>
+        [Test]
+        public void LabelsOverRangeNotDivisibleByCount()
+        {
+            CollectionAssert.AreEqual(new[] { "0", "2", "5", "7", "10" }, new Labels().Get(0, 10, 4));
+            CollectionAssert.AreEqual(new[] { 0, 2, 3, 5, 7, 10 }, new LabelsWithValue().Get(0, 10, 3, 4));
+        }
+
         /// <summary>
         /// The window draws GraphTester's samples through PlotToGraphics; each leaves coloured
         /// line pixels beside the black axes and text.

@@ -21,14 +21,12 @@ public abstract class GraphCreatorBase
     }
     protected string[] GetLabels(int from, int to, int count)
     {
-        // Holds count+1 labels with an integer step. E.g. 0..100 with count 4 gives 0, 25, 50, 75,
-        // 100.
+        // Holds count+1 labels spread evenly over the range and rounded down. E.g. 0..100 with
+        // count 4 gives 0, 25, 50, 75, 100; 0..10 with count 4 gives 0, 2, 5, 7, 10.
         string[] output = new string[count + 1];
-        int delta = (to - from) / count;
-        for (int i = 0, j = from; j <= to; j += delta)
+        for (int i = 0; i <= count; i++)
         {
-            output[i] = j.ToString();
-            i++;
+            output[i] = (from + i * (to - from) / count).ToString();
         }
         return output;
     }

@@ -122,15 +122,16 @@ namespace EvolutionaryComputing.GUI.Graph
         }
 
         /// <summary>
-        /// Walks from..to in integer steps and inserts anotherValue once, before the first step
-        /// that passes it; the array has count+2 slots to hold the extra label and the end label.
+        /// Walks from..to in count steps, spread evenly and rounded down, and inserts anotherValue
+        /// once, before the first step that passes it; the array has count+2 slots to hold the
+        /// extra label and the end label.
         /// </summary>
         protected GraphLabel[] GetLabels(int from, int to, int anotherValue, int count)
         {
             var ret = new GraphLabel[count + 2];
-            var offset = (to - from) / count;
-            for (int curr = from, i = 0; curr <= to; curr += offset)
+            for (int step = 0, i = 0; step <= count; step++)
             {
+                var curr = from + step * (to - from) / count;
                 if (curr > anotherValue)
                 {
                     ret[i] = new GraphLabel()
