@@ -273,7 +273,7 @@ namespace EvolutionaryComputing.GUI.Export
 
             UnlimitedParticleStats stats = particleStats.UnlimitedStats;
 
-            int graphs = 6;
+            int graphs = 9;
             if (graphs > 3)
             {
                 // The Y label count is set on the shared plotter, so it also affects later charts
@@ -284,8 +284,8 @@ namespace EvolutionaryComputing.GUI.Export
             {
                 _plotter.GraphSettings.YLabelsCount = 10;
             }
-            // Each sub-graph gets an equal integer share of the total height. For example, 800 / 6
-            // gives 133 pixels per band.
+            // Each of the nine sub-graphs gets an equal integer share of the total height. For
+            // example, 800 / 9 gives 88 pixels per band.
             int height = totalHeight / graphs;
             // A zero in NoUpdatesCount marks an evaluation where gBest improved, so this counts
             // the gBest improvements. The same count is the divisor for the per-update averages in
