@@ -180,7 +180,7 @@ namespace EvolutionaryComputing.GUI.Export
             int i = iOffset + 1;
             foreach (var particles in chartPopulations)
             {
-                var targetImage = new Bitmap(_width, _height, PixelFormat.Format32bppArgb);
+                using var targetImage = new Bitmap(_width, _height, PixelFormat.Format32bppArgb);
                 // 11 is passed through to ChartCreator as is.
                 _chartCreator.DrawToBitmap(targetImage, particles.Particles, 11, "Částice", "Iterace");
                 var path = Path.Combine(dirPath, $"{i}.png");
@@ -191,7 +191,7 @@ namespace EvolutionaryComputing.GUI.Export
 
         private void SaveBarCharts(string dirPath, ChartPopulation chartPopulation, string fileName)
         {
-            var targetImage = new Bitmap(_width, _height, PixelFormat.Format32bppArgb);
+            using var targetImage = new Bitmap(_width, _height, PixelFormat.Format32bppArgb);
             _chartCreator.DrawToBitmap(targetImage, chartPopulation.Particles, 11, "Částice", "Iterace");
             var path = Path.Combine(dirPath, fileName + ".png");
             targetImage.Save(path, imageFormat);

@@ -136,7 +136,7 @@ namespace EvolutionaryComputing.GUI.Export
 
         void ExportGraph(string solverDir, string functionName, IEnumerable<IFunctionSolution> solutions, bool plotAvarage, GraphType graphType)
         {
-            Bitmap bitmap = PlotToBitmap(_width, _height, solutions, plotAvarage, graphType);
+            using Bitmap bitmap = PlotToBitmap(_width, _height, solutions, plotAvarage, graphType);
             string fileName = functionName + ".png";
             // The file is named after the function, so a repeated export overwrites the earlier
             // chart.
@@ -145,14 +145,14 @@ namespace EvolutionaryComputing.GUI.Export
 
         void ExportGraph(string solverDir, string functionName, IterationStats iterationStats, bool plotAvarage, GraphType graphType)
         {
-            Bitmap bitmap = PlotToBitmap(_width, _height, iterationStats, plotAvarage, graphType);
+            using Bitmap bitmap = PlotToBitmap(_width, _height, iterationStats, plotAvarage, graphType);
             string fileName = functionName + ".png";
             bitmap.Save(Path.Combine(solverDir, fileName), ImageFormat.Png);
         }
 
         void ExportParticleStats(string functionDir, ParticleStats particleStats, int iterationIndex, int particleIndex)
         {
-            Bitmap bitmap = PlotParticleStats(_width, _particleStatsHeight, particleStats);
+            using Bitmap bitmap = PlotParticleStats(_width, _particleStatsHeight, particleStats);
             string fileName = particleIndex.ToString() + ".png";
             bitmap.Save(Path.Combine(functionDir, fileName), ImageFormat.Png);
         }

@@ -240,8 +240,11 @@ public class GraphCreator : GraphCreatorBase
         double maxValue = minMaxAvgMin.Max;
         double valueDelta = maxValue - minValue;
 
-        Pen pen = new Pen(color, 1);
-        SolidBrush brush = new SolidBrush(color);
+        // The dynamic colours swap in the shared pens and brushes; these two are released here.
+        using Pen colorPen = new Pen(color, 1);
+        using SolidBrush colorBrush = new SolidBrush(color);
+        Pen pen = colorPen;
+        SolidBrush brush = colorBrush;
 
         // A zero value range cannot be scaled, so a flat line is drawn along the x axis instead.
         if (valueDelta == 0)
@@ -302,8 +305,9 @@ public class GraphCreator : GraphCreatorBase
         double maxValue = minMaxAvgMin.Max;
         double valueDelta = maxValue - minValue;
 
-        Pen pen = new Pen(color, 1);
-        SolidBrush brush = new SolidBrush(color);
+        using Pen colorPen = new Pen(color, 1);
+        using SolidBrush brush = new SolidBrush(color);
+        Pen pen = colorPen;
 
         if (valueDelta == 0)
         {
@@ -468,7 +472,7 @@ public class GraphCreator : GraphCreatorBase
                 {
                     // The colour box uses GetColor with the label's DataIndex, the same colour as
                     // its series line.
-                    SolidBrush brush = new SolidBrush(GetColor(label.DataIndex));
+                    using SolidBrush brush = new SolidBrush(GetColor(label.DataIndex));
                     graphics.FillRectangle(brush, xLabelPosX - rectWidth - 2, yLabelPosX - (rectHeight/2) + labelMes.Height / 2 - 2, rectWidth, rectHeight);
                 }
                 

@@ -17,7 +17,7 @@ namespace EvolutionaryComputing.GUI.Graph
         /// </summary>
         public GraphInfo Create(int innerWidth, int totalHeight, string xAxisText, string yAxisText, GraphSettings graphSettings, MinMaxAvarageMinimum minMaxAvarageMin)
         {
-            var targetImage = new Bitmap(5, 5);
+            using (var targetImage = new Bitmap(5, 5))
             using (Graphics g = Graphics.FromImage(targetImage))
             {
                return Create(g, innerWidth, totalHeight, xAxisText, yAxisText, graphSettings, minMaxAvarageMin);
