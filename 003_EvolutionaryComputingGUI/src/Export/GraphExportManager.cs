@@ -139,8 +139,8 @@ namespace EvolutionaryComputing.GUI.Export
             using Bitmap bitmap = PlotToBitmap(_width, _height, solutions, plotAvarage, graphType);
             string fileName = functionName + ".png";
             // The file is named after the function, so a repeated export overwrites the earlier
-            // chart.
-            bitmap.Save(Path.Combine(solverDir, fileName), ImageFormat.Png);
+            // chart. No solutions give no bitmap and no file.
+            bitmap?.Save(Path.Combine(solverDir, fileName), ImageFormat.Png);
         }
 
         void ExportGraph(string solverDir, string functionName, IterationStats iterationStats, bool plotAvarage, GraphType graphType)
