@@ -139,12 +139,11 @@ namespace EvolutionaryComputing.GUI
             float graphHeight = axesBottomYcord - axesTopYcord;
             bool dynamicBarSpacing = false;
             int minBarSpace = 40;
-            // This overwrites the field, so a narrow chart keeps the smaller width on later calls
-            // with the same instance. Example: a graph 400 px wide with 20 items gives min(40, 20)
-            // = 20.
-            DefaultBarWidth = Math.Min(DefaultBarWidth, graphWidth / xLabels.Length);
-            // The starting width is 40, so this only holds once bars have been narrowed below it.
-            if(minBarSpace > DefaultBarWidth)
+            // The bars of this chart narrow to fit its width; the field keeps its default. Example:
+            // a graph 400 px wide with 20 items gives min(40, 20) = 20.
+            float barWidth = Math.Min(DefaultBarWidth, graphWidth / xLabels.Length);
+            // The default width is 40, so this only holds once bars have been narrowed below it.
+            if(minBarSpace > barWidth)
             {
                 dynamicBarSpacing = true;
             }
@@ -173,7 +172,7 @@ namespace EvolutionaryComputing.GUI
                 for (int i = 0; i < xLabels.Length; i++)
                 {
                     int start = lastXCord;
-                    Xcord += DefaultBarWidth;
+                    Xcord += barWidth;
                     int roundXCoord = (int)Math.Round(Xcord);
                     lastXCord = roundXCoord;
                     int roudedwidth = roundXCoord-start;
@@ -198,8 +197,8 @@ namespace EvolutionaryComputing.GUI
                     // The centres divide the width into n + 1 equal steps, so the first and last
                     // bars are inset by one step from the axes.
                     float Xcord = axesLeftXcord + ((i + 1) * graphWidth / (xLabels.Length + 1));
-                    float barStartX = Xcord - DefaultBarWidth / 2;
-                    float fixedwidth = DefaultBarWidth;
+                    float barStartX = Xcord - barWidth / 2;
+                    float fixedwidth = barWidth;
 
                     var values = particles[i].Values;
                     for (int j = 0; j < values.Length; j++)
