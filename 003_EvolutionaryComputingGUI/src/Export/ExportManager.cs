@@ -70,7 +70,10 @@ namespace EvolutionaryComputing.GUI.Export
         {
             var solutionName = Path.GetFileNameWithoutExtension(filePath) + ".zip";
             // The zip name comes from the JSON file name, so "30D.json" pairs with "30D.zip".
-            var l = _jsonManager.LoadDimmensionSolutionsFromJson(filePath, solutionName, includeSolverData).Object.ToList();
+            var result = _jsonManager.LoadDimmensionSolutionsFromJson(filePath, solutionName, includeSolverData);
+            if (!result.Success)
+                return new MyResult<bool> { Success = false, Message = result.Message };
+            var l = result.Object.ToList();
             // Names are split on ',' only with no trimming, so "A, B" keeps " B" and matches no
             // solver with a leading space missing.
             var names = algoritmNames.Split(',');
@@ -80,8 +83,7 @@ namespace EvolutionaryComputing.GUI.Export
                 // before saving.
                 l[i].SolverResults = l[i].SolverResults.Where(x => names.Contains(x.SolverName)).ToArray();
             }
-            // Result is always Success; a failed load shows up as an exception from .Object, not
-            // as a false result.
+            // A failed load returns its message above; otherwise the result is Success.
             _jsonManager.SaveResultsToJSON(l, filePath, algoritmNames);
             return new MyResult<bool> { Success = true };
         }
@@ -203,8 +205,10 @@ namespace EvolutionaryComputing.GUI.Export
             var paths = Directory.GetFiles(dirPath);
             foreach (var path in paths.Where(x => x.EndsWith(".json")))
             {
-                // No zip name is passed, and a failed load is not checked before .Object is used.
+                // No zip name is passed; a failed load returns its own result.
                 var result = _jsonManager.LoadDimmensionSolutionsFromJson(path, null, false);
+                if (!result.Success)
+                    return result;
                 // Results for a dimension already collected are merged into the existing entry, so
                 // each dimension appears once in the final list.
                 MergeDimmensionResults(dimmensionResultList, result.Object.ToList());
