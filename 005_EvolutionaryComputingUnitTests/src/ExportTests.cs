@@ -164,6 +164,21 @@ namespace EvolutionaryComputing.UnitTests
             AssertTexHoldsValuesAndRanks(Path.Combine(_root, "RunAllD.tex"), merged);
         }
 
+        /// <summary>
+        /// A second save under the same name replaces both the summary and its statistics.
+        /// </summary>
+        [Test]
+        public void SavingTwiceKeepsSummaryAndStatisticsTogether()
+        {
+            SaveRun("10D", out _);
+            var filePath = SaveRun("10D", out var second);
+
+            var loaded = new JsonManager().LoadDimmensionSolutionsFromJson(filePath, "10D.zip").Object.Single();
+            Assert.AreEqual(second.SolverResults[0].AvarageMinimums, loaded.SolverResults[0].AvarageMinimums);
+            Assert.AreEqual(second.SolverResults[0].IterationStats[0].PopulationStats.Select(x => x.MinValue),
+                loaded.SolverResults[0].IterationStats[0].PopulationStats.Select(x => x.MinValue));
+        }
+
         [Test]
         public void ExtractionKeepsNamedSolvers()
         {
@@ -188,6 +203,33 @@ namespace EvolutionaryComputing.UnitTests
                 Assert.IsFalse(result.Success);
                 StringAssert.Contains(missing, result.Message);
             }
+
+            // A summary whose statistics zip is not there, as when statistics saving was off.
+            var filePath = SaveRun("10D", out _);
+            File.Delete(Path.Combine(_root, "10D.zip"));
+            var noZip = exportManager.LoadJsonAndExportComparisonLatex(filePath);
+            Assert.IsFalse(noZip.Success);
+            StringAssert.Contains(Path.Combine(_root, "10D.zip"), noZip.Message);
+        }
+
+        private class Labels : GraphCreatorBase
+        {
+            public string[] Get(int from, int to, int count) => GetLabels(from, to, count);
+        }
+
+        private class LabelsWithValue : GraphInfoCreator
+        {
+            public IEnumerable<double> Get(int from, int to, int anotherValue, int count) => GetLabels(from, to, anotherValue, count).Select(x => x.Value);
+        }
+
+        /// <summary>
+        /// Axis labels over a range that the label count does not divide end at the range's end.
+        /// </summary>
+        [Test]
+        public void LabelsOverRangeNotDivisibleByCount()
+        {
+            CollectionAssert.AreEqual(new[] { "0", "2", "5", "7", "10" }, new Labels().Get(0, 10, 4));
+            CollectionAssert.AreEqual(new[] { 0, 2, 3, 5, 7, 10 }, new LabelsWithValue().Get(0, 10, 3, 4));
         }
 
         /// <summary>
