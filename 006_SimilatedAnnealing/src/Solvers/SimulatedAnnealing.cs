@@ -182,17 +182,16 @@ public class SimulatedAnnealing<T> : ISolver<T>
 
 
     /// <summary>
-    /// Acceptance probability exp(-(fx - fx0)/T). Example: a worsening of 5 at T=10 gives
-    /// exp(-0.5), about 0.61. The fx &lt; fx0 shortcut assumes minimization; when maximizing, a
-    /// worse value is smaller, so it always gets probability 1.
+    /// Acceptance probability exp(-|fx - fx0|/T). Example: a worsening of 5 at T=10 gives
+    /// exp(-0.5), about 0.61. A better value, by the function's direction, gets probability 1.
     /// </summary>
     protected double GetProbability(double fx, double fx0, double temperature)
     {
-        if (fx < fx0)
+        if (IsBetter(fx, fx0))
             return 1;
 
         else
-            return Math.Pow(Math.E, -(fx - fx0) / temperature);
+            return Math.Pow(Math.E, -Math.Abs(fx - fx0) / temperature);
     }
 
     /// <summary>

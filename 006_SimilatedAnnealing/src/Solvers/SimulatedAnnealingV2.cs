@@ -229,15 +229,15 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
 
 
     /// <summary>
-    /// Math.Exp form of the acceptance test. The fx &lt; fx0 shortcut only matches minimization.
+    /// Math.Exp form of the acceptance test. A better value, by the function's direction, gets 1.
     /// </summary>
     protected double GetProbability(double fx, double fx0, double temperature)
     {
-        if (fx < fx0)
+        if (IsBetter(fx, fx0))
             return 1;
 
         else
-            return Math.Exp(-(fx - fx0) / temperature);
+            return Math.Exp(-Math.Abs(fx - fx0) / temperature);
     }
 
     private double GetFrac(double temp, int version)

@@ -161,15 +161,15 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
 
 
     /// <summary>
-    /// exp(-(fx - fx0)/T). The early return of 1 assumes that lower values are better.
+    /// exp(-|fx - fx0|/T). The early return of 1 is for a value better by the function's direction.
     /// </summary>
     protected double GetProbability(double fx, double fx0, double temperature)
     {
-        if (fx < fx0)
+        if (IsBetter(fx, fx0))
             return 1;
 
         else
-            return Math.Pow(Math.E, -(fx - fx0) / temperature);
+            return Math.Pow(Math.E, -Math.Abs(fx - fx0) / temperature);
     }
 
     private double GetFrac(double temp, int version)
