@@ -63,6 +63,16 @@ public class SimulatedAnnealingTests
     }
 
     [Test]
+    public void RandomSearchMaximizesTheKnapsack()
+    {
+        var knapsack = SmallKnapsack();
+        var run = new RandomSearch<KnapsackItem>(knapsack, 5).Solve(new FunctionSolution<KnapsackItem>(), 1000);
+        Assert.That(run.Max, Is.EqualTo(22));
+        Assert.That(knapsack.Evaluate(run.BestInstance.ToList()), Is.EqualTo(22));
+        Assert.That(run.Values, Is.Ordered.Ascending);
+    }
+
+    [Test]
     public void SimulatedAnnealingV2AndV3ApproachTheSphereMinimum()
     {
         var v2 = new SimulatedAnnealingV2<double>(new DeJong1(0.1), 3).Solve(new FunctionSolution<double>(), 30000);

@@ -16,7 +16,8 @@ namespace SimilatedAnnealing.Solvers
 
         public FunctionSolution<T> Solve(FunctionSolution<T> solutionDst, int iterations)
         {
-            double minVal = double.MaxValue;
+            // minVal is the best value so far, in the function's direction.
+            double minVal = _function.MinimizationMaximization == MinimizationMaximization.Minimization ? double.MaxValue : double.MinValue;
             // maxVal is the first sample, not a running maximum.
             double maxVal = 0;
 
@@ -30,20 +31,19 @@ namespace SimilatedAnnealing.Solvers
                 double newValue = _function.Evaluate(currentInstance);
                 if (i == 0) maxVal = newValue;
 
-                // Always minimizes, whatever the function's MinimizationMaximization is.
-                if (newValue < minVal)
+                if (_function.MinimizationMaximization == MinimizationMaximization.Minimization ? newValue < minVal : newValue > minVal)
                 {
                     // Copies into bestInstance, because currentInstance is overwritten on the next
                     // iteration.
                     _function.InstanceGenerator.WriteTo(currentInstance, bestInstance);
                     minVal = newValue;
                 }
-                // Records the best-so-far value, so the curve never goes up.
+                // Records the best-so-far value, so the curve never gets worse.
                 values[i] = minVal;
             }
 
-            solutionDst.Min = minVal;
-            solutionDst.Max = maxVal;
+            solutionDst.Min = _function.MinimizationMaximization == MinimizationMaximization.Minimization ? minVal : maxVal;
+            solutionDst.Max = _function.MinimizationMaximization == MinimizationMaximization.Minimization ? maxVal : minVal;
             solutionDst.BestInstance = bestInstance;
             solutionDst.Values = values;
             return solutionDst;
