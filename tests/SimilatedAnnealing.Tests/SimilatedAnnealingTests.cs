@@ -85,6 +85,18 @@ public class SimulatedAnnealingTests
     }
 
     [Test]
+    public void SimulatedAnnealingV2ReportsItsBestRestart()
+    {
+        // A full restart takes 18750 steps, so a second one gets the last 10 from a random start.
+        var deJong1 = new DeJong1(0.1);
+        var run = new SimulatedAnnealingV2<double>(deJong1, 3).Solve(new FunctionSolution<double>(), 18760);
+        Assert.That(deJong1.Evaluate(run.BestInstance.ToList()), Is.EqualTo(run.Min));
+        // The second restart's record starts again from its random start after the first one's.
+        var values = run.Values.ToArray();
+        Assert.That(values[18750], Is.GreaterThan(values[18749]));
+    }
+
+    [Test]
     public void OverweightKnapsackScoresZero()
     {
         var knapsack = SmallKnapsack();

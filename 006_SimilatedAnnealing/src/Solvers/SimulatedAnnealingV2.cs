@@ -67,8 +67,8 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
             GlobalMinInstance = Function.InstanceGenerator.GetInitialInstance(Dimmension)
         };
 
-        // A single result object is reused across restarts. Fields are copied out of it, but
-        // BestInstance and Values still point to shared state objects.
+        // A single result object is reused across restarts. Fields are copied out of it, and
+        // BestInstance into a list of its own, but Values still points to the shared state array.
         var dst = new FunctionSolution<T>();
         solutionDst.Min = int.MaxValue;
         solutionDst.Max = int.MinValue;
@@ -81,7 +81,7 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
                 {
                     solutionDst.Min = newDs.Min;
                     solutionDst.Max = newDs.Max;
-                    solutionDst.BestInstance = newDs.BestInstance;
+                    solutionDst.BestInstance = newDs.BestInstance.ToList();
                     solutionDst.Values = newDs.Values;
                     solutionDst.Iteration = newDs.Iteration;
                 }
@@ -92,7 +92,7 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
                 {
                     solutionDst.Min = newDs.Min;
                     solutionDst.Max = newDs.Max;
-                    solutionDst.BestInstance = newDs.BestInstance;
+                    solutionDst.BestInstance = newDs.BestInstance.ToList();
                     solutionDst.Values = newDs.Values;
                     solutionDst.Iteration = newDs.Iteration;
                 }
@@ -101,9 +101,9 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
 
         // Copied so that the padding below does not alter the shared state array.
         var values = solutionDst.Values.ToArray();
-        // The padding starts at the best run's own step count, while Values is indexed by the
-        // global Iteration counter.
-        for (var p = solutionDst.Iteration; p < MaxIterations; p++)
+        // The padding starts after the last recorded step of the global Iteration counter, which
+        // indexes Values.
+        for (var p = Iteration; p < MaxIterations; p++)
         {
             values[p] = solutionDst.Min;
         }
