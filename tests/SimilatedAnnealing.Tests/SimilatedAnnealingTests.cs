@@ -85,6 +85,16 @@ public class SimulatedAnnealingTests
     }
 
     [Test]
+    public void SimulatedAnnealingV3StepsOnABudgetBelowHalfItsLevels()
+    {
+        // 400 steps over about 880 temperature levels. One run may wander off and never beat its
+        // start; all five hardly ever do.
+        var runs = Enumerable.Range(0, 5)
+            .Select(_ => new SimulatedAnnealingV3<double>(new DeJong1(0.1), 5).Solve(new FunctionSolution<double>(), 400));
+        Assert.That(runs.Count(x => x.Min < x.Max), Is.GreaterThan(0));
+    }
+
+    [Test]
     public void SimulatedAnnealingV2ReportsItsBestRestart()
     {
         // A full restart takes 18750 steps, so a second one gets the last 10 from a random start.

@@ -89,9 +89,9 @@ public class SimulatedAnnealing<T> : ISolver<T>
 
         // Steps per temperature are chosen so the whole schedule spends about the iteration
         // budget. Example: log(0.001/600)/log(0.985) is about 877 temperature levels, so 10000
-        // iterations gives 11 calls per level. If the budget is smaller than the level count, this
-        // rounds to 0 and no step is recorded.
-        MetropolisCalls = (int)Math.Round(iterations / (Math.Log(MinTemperature / MaxTemperature) / Math.Log(CoolingRatio)));
+        // iterations gives 11 calls per level. A budget below about half the level count still
+        // gets 1 call per level (a zero budget none), and runs out before the cooling ends.
+        MetropolisCalls = Math.Max(Math.Min(iterations, 1), (int)Math.Round(iterations / (Math.Log(MinTemperature / MaxTemperature) / Math.Log(CoolingRatio))));
 
 
         var temp = MaxTemperature;

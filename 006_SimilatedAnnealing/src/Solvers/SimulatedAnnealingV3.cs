@@ -79,9 +79,9 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
         LocalMin = GlobalMin;
 
         // Spreads the budget over all temperature levels. Example: about 877 levels at the
-        // defaults; 877 iterations gives 1 call per level. Fewer iterations than levels rounds
-        // this to 0.
-        MetropolisCalls = (int)Math.Round(iterations / (Math.Log(MinTemperature / MaxTemperature) / Math.Log(CoolingRatio)));
+        // defaults; 877 iterations gives 1 call per level. A smaller budget still gets 1 call per
+        // level (a zero budget none), and runs out before the cooling ends.
+        MetropolisCalls = Math.Max(Math.Min(iterations, 1), (int)Math.Round(iterations / (Math.Log(MinTemperature / MaxTemperature) / Math.Log(CoolingRatio))));
 
 
         var temp = MaxTemperature;
