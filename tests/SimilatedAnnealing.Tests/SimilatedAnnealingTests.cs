@@ -63,6 +63,14 @@ public class SimulatedAnnealingTests
     }
 
     [Test]
+    public void BruteForceMarksOnlyTheChosenItems()
+    {
+        var knapsack = SmallKnapsack();
+        new KnapsackBenchmark().KnapsackBruteForce(knapsack);
+        Assert.That(knapsack.Items.Where(x => x.Selected).Select(x => x.Id), Is.EqualTo(new[] { 1, 2, 3 }));
+    }
+
+    [Test]
     public void RandomSearchMaximizesTheKnapsack()
     {
         var knapsack = SmallKnapsack();

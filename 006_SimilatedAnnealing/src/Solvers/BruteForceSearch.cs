@@ -31,9 +31,8 @@ namespace SimilatedAnnealing.Solvers
 
             int[] optimSolutionInstance = new int[_dimmensions];
 
-            // Only works when T is KnapsackItem. Calling this also marks every item Selected on
-            // the shared list.
-            int assumedWeight = _function.InstanceGenerator.GetItemsByPermutation(Enumerable.Repeat(1, _dimmensions).ToArray()).Sum(x => (x as KnapsackItem).Weight);
+            // Only works when T is KnapsackItem.
+            int assumedWeight = _function.InstanceGenerator.GetInitialInstance(_dimmensions).Sum(x => (x as KnapsackItem).Weight);
             bool hasNext = false;
 
             double firstValue = _function.EvaluateByPermutation(currentSolutionInstance);
@@ -80,8 +79,8 @@ namespace SimilatedAnnealing.Solvers
                     solutionDst.Min = minVal;
                     solutionDst.Max = maxVal;
             }
-            // Marks the chosen items Selected on the shared Items, on top of the flags set
-            // earlier.
+            // Marks the chosen items Selected on the shared Items, on top of the flags set by
+            // earlier calls.
             solutionDst.BestInstance = _function.InstanceGenerator.GetItemsByPermutation(optimSolutionInstance);
             solutionDst.Values = values;
             return solutionDst;
