@@ -85,6 +85,7 @@ public class SimulatedAnnealing<T> : ISolver<T>
         // when maximizing).
         var globalMin = GlobalMin;
         Iteration = 0;
+        BadInRow = 0;
         LocalMin = GlobalMin;
 
         // Steps per temperature are chosen so the whole schedule spends about the iteration
@@ -134,8 +135,8 @@ public class SimulatedAnnealing<T> : ISolver<T>
             Function.InstanceGenerator.WriteNeighbourInstance(instance, GetFrac(temperature));
             var val = Function.Evaluate(instance);
 
-            // BadInRow and Counter are never reset between Solve calls, so the stall count carries
-            // over into later runs.
+            // BadInRow starts from 0 in each Solve call; Counter is never reset, so it counts the
+            // steps of all runs.
             BadInRow += 1;
             Counter += 1;
             // LocalMin is the value of the accepted current state. It is compared against the new
@@ -167,6 +168,7 @@ public class SimulatedAnnealing<T> : ISolver<T>
             if (BadInRow > BadInRowLimit)
             {
                 Function.InstanceGenerator.WriteTo(GlobalMinInstance, instance);
+                LocalMin = GlobalMin;
             }
 
             Values[Iteration] = GlobalMin;

@@ -67,7 +67,7 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
     {
         Values = new double[iterations];
         MaxIterations = iterations;
-        // The working instance is reused across calls, so state carries over between runs.
+        // The working instance list is reused across calls; each run overwrites it first.
         var instance = Instance;
 
         Function.InstanceGenerator.WriteRandomInstance(GlobalMinInstance);
@@ -76,6 +76,7 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
         // The starting value is kept and reported as the opposite bound of the best value.
         var globalMin = GlobalMin;
         Iteration = 0;
+        BadInRow = 0;
         LocalMin = GlobalMin;
 
         // Spreads the budget over all temperature levels. Example: about 877 levels at the
@@ -118,8 +119,7 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
             Function.InstanceGenerator.WriteNeighbourInstance(instance, 1);
             var val = Function.Evaluate(instance);
 
-            // Counts steps since the last new global best. The counter is not reset when Solve
-            // starts again.
+            // Counts steps since the last new global best, from 0 in each Solve call.
             BadInRow += 1;
             Counter += 1;
             if (IsBetter(val, LocalMin))
@@ -146,6 +146,7 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
             if (BadInRow > BadInRowLimit)
             {
                 Function.InstanceGenerator.WriteTo(GlobalMinInstance, instance);
+                LocalMin = GlobalMin;
             }
 
             Values[Iteration] = GlobalMin;
