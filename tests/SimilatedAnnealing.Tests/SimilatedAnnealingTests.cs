@@ -114,6 +114,46 @@ public class SimulatedAnnealingTests
         Assert.That(values[18750], Is.GreaterThan(values[18749]));
     }
 
+    // Reach the annealing solvers' acceptance rule and working instance.
+    private class AnnealingProbe(IFunction<double> f, double minTemp, double maxTemp) : SimulatedAnnealing<double>(f, minTemp, maxTemp, 0.985, 10)
+    {
+        public double Probability(double fx, double fx0, double t) => GetProbability(fx, fx0, t);
+        public List<double> Current => Instance;
+    }
+    private class AnnealingV2Probe(IFunction<double> f) : SimulatedAnnealingV2<double>(f, 2)
+    {
+        public double Probability(double fx, double fx0, double t) => GetProbability(fx, fx0, t);
+    }
+    private class AnnealingV3Probe(IFunction<double> f) : SimulatedAnnealingV3<double>(f, 2)
+    {
+        public double Probability(double fx, double fx0, double t) => GetProbability(fx, fx0, t);
+    }
+
+    [Test]
+    public void AnnealingKeepsAWorseMaximumOnlyByChance()
+    {
+        var maximized = new DeJong1(0.1) { MinimizationMaximization = MinimizationMaximization.Maximization };
+        // Maximizing, 10 after 15 is worse by 5: at T=10 it is kept with exp(-0.5).
+        Assert.That(new AnnealingProbe(maximized, 0.001, 600).Probability(10, 15, 10), Is.EqualTo(Math.Exp(-0.5)).Within(1e-12));
+        Assert.That(new AnnealingV2Probe(maximized).Probability(10, 15, 10), Is.EqualTo(Math.Exp(-0.5)).Within(1e-12));
+        Assert.That(new AnnealingV3Probe(maximized).Probability(10, 15, 10), Is.EqualTo(Math.Exp(-0.5)).Within(1e-12));
+        Assert.That(new AnnealingProbe(maximized, 0.001, 600).Probability(15, 10, 10), Is.EqualTo(1));
+    }
+
+    [Test]
+    public void AnnealingPutsARejectedNeighbourBack()
+    {
+        // So cold that no worse neighbour is kept, and too short to stall (1000 steps in 10
+        // dimensions) and jump back: the working instance ends on the best one.
+        var deJong1 = new DeJong1(0.1);
+        for (int i = 0; i < 3; i++)
+        {
+            var annealing = new AnnealingProbe(deJong1, 1e-12, 1e-9);
+            var run = annealing.Solve(new FunctionSolution<double>(), 500);
+            Assert.That(deJong1.Evaluate(annealing.Current), Is.EqualTo(run.Min));
+        }
+    }
+
     [Test]
     public void OverweightKnapsackScoresZero()
     {

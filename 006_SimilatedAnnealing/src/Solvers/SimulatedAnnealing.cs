@@ -132,6 +132,8 @@ public class SimulatedAnnealing<T> : ISolver<T>
     {
         for (var i = 0; i < MetropolisCalls; i++)
         {
+            // The accepted state, put back when the neighbour is rejected.
+            var current = instance.ToList();
             Function.InstanceGenerator.WriteNeighbourInstance(instance, GetFrac(temperature));
             var val = Function.Evaluate(instance);
 
@@ -160,6 +162,10 @@ public class SimulatedAnnealing<T> : ISolver<T>
                 if (rand < probability)
                 {
                     LocalMin = val;
+                }
+                else
+                {
+                    Function.InstanceGenerator.WriteTo(current, instance);
                 }
             }
 

@@ -194,6 +194,8 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
     {
         for (var i = 0; i < MetropolisCalls; i++)
         {
+            // The accepted state, put back when the neighbour is rejected.
+            var current = instance.ToList();
             Function.InstanceGenerator.WriteNeighbourInstance(instance, 1);
             var val = Function.Evaluate(instance);
             if (IsBetter(val, state.LocalMin))
@@ -212,6 +214,10 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
                 if (rand < probability)
                 {
                     state.LocalMin = val;
+                }
+                else
+                {
+                    Function.InstanceGenerator.WriteTo(current, instance);
                 }
             }
 

@@ -116,6 +116,8 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
     {
         for (var i = 0; i < MetropolisCalls; i++)
         {
+            // The accepted state, put back when the neighbour is rejected.
+            var current = instance.ToList();
             Function.InstanceGenerator.WriteNeighbourInstance(instance, 1);
             var val = Function.Evaluate(instance);
 
@@ -139,6 +141,10 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
                 if (rand < probability)
                 {
                     LocalMin = val;
+                }
+                else
+                {
+                    Function.InstanceGenerator.WriteTo(current, instance);
                 }
             }
 
