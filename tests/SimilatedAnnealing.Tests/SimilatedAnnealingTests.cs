@@ -63,6 +63,24 @@ public class SimulatedAnnealingTests
     }
 
     [Test]
+    public void BruteForceMarksOnlyTheChosenItems()
+    {
+        var knapsack = SmallKnapsack();
+        new KnapsackBenchmark().KnapsackBruteForce(knapsack);
+        Assert.That(knapsack.Items.Where(x => x.Selected).Select(x => x.Id), Is.EqualTo(new[] { 1, 2, 3 }));
+    }
+
+    [Test]
+    public void RandomSearchMaximizesTheKnapsack()
+    {
+        var knapsack = SmallKnapsack();
+        var run = new RandomSearch<KnapsackItem>(knapsack, 5).Solve(new FunctionSolution<KnapsackItem>(), 1000);
+        Assert.That(run.Max, Is.EqualTo(22));
+        Assert.That(knapsack.Evaluate(run.BestInstance.ToList()), Is.EqualTo(22));
+        Assert.That(run.Values, Is.Ordered.Ascending);
+    }
+
+    [Test]
     public void SimulatedAnnealingV2AndV3ApproachTheSphereMinimum()
     {
         var v2 = new SimulatedAnnealingV2<double>(new DeJong1(0.1), 3).Solve(new FunctionSolution<double>(), 30000);
@@ -72,6 +90,68 @@ public class SimulatedAnnealingTests
         var v3 = new SimulatedAnnealingV3<double>(new DeJong1(0.1), 0.001, 800, 0.95, 3).Solve(new FunctionSolution<double>(), 30000);
         Assert.That(v3.Min, Is.LessThan(0.1));
         Assert.That(v3.Values, Is.Ordered.Descending);
+    }
+
+    [Test]
+    public void SimulatedAnnealingV3StepsOnABudgetBelowHalfItsLevels()
+    {
+        // 400 steps over about 880 temperature levels. One run may wander off and never beat its
+        // start; all five hardly ever do.
+        var runs = Enumerable.Range(0, 5)
+            .Select(_ => new SimulatedAnnealingV3<double>(new DeJong1(0.1), 5).Solve(new FunctionSolution<double>(), 400));
+        Assert.That(runs.Count(x => x.Min < x.Max), Is.GreaterThan(0));
+    }
+
+    [Test]
+    public void SimulatedAnnealingV2ReportsItsBestRestart()
+    {
+        // A full restart takes 18750 steps, so a second one gets the last 10 from a random start.
+        var deJong1 = new DeJong1(0.1);
+        var run = new SimulatedAnnealingV2<double>(deJong1, 3).Solve(new FunctionSolution<double>(), 18760);
+        Assert.That(deJong1.Evaluate(run.BestInstance.ToList()), Is.EqualTo(run.Min));
+        // The second restart's record starts again from its random start after the first one's.
+        var values = run.Values.ToArray();
+        Assert.That(values[18750], Is.GreaterThan(values[18749]));
+    }
+
+    // Reach the annealing solvers' acceptance rule and working instance.
+    private class AnnealingProbe(IFunction<double> f, double minTemp, double maxTemp) : SimulatedAnnealing<double>(f, minTemp, maxTemp, 0.985, 10)
+    {
+        public double Probability(double fx, double fx0, double t) => GetProbability(fx, fx0, t);
+        public List<double> Current => Instance;
+    }
+    private class AnnealingV2Probe(IFunction<double> f) : SimulatedAnnealingV2<double>(f, 2)
+    {
+        public double Probability(double fx, double fx0, double t) => GetProbability(fx, fx0, t);
+    }
+    private class AnnealingV3Probe(IFunction<double> f) : SimulatedAnnealingV3<double>(f, 2)
+    {
+        public double Probability(double fx, double fx0, double t) => GetProbability(fx, fx0, t);
+    }
+
+    [Test]
+    public void AnnealingKeepsAWorseMaximumOnlyByChance()
+    {
+        var maximized = new DeJong1(0.1) { MinimizationMaximization = MinimizationMaximization.Maximization };
+        // Maximizing, 10 after 15 is worse by 5: at T=10 it is kept with exp(-0.5).
+        Assert.That(new AnnealingProbe(maximized, 0.001, 600).Probability(10, 15, 10), Is.EqualTo(Math.Exp(-0.5)).Within(1e-12));
+        Assert.That(new AnnealingV2Probe(maximized).Probability(10, 15, 10), Is.EqualTo(Math.Exp(-0.5)).Within(1e-12));
+        Assert.That(new AnnealingV3Probe(maximized).Probability(10, 15, 10), Is.EqualTo(Math.Exp(-0.5)).Within(1e-12));
+        Assert.That(new AnnealingProbe(maximized, 0.001, 600).Probability(15, 10, 10), Is.EqualTo(1));
+    }
+
+    [Test]
+    public void AnnealingPutsARejectedNeighbourBack()
+    {
+        // So cold that no worse neighbour is kept, and too short to stall (1000 steps in 10
+        // dimensions) and jump back: the working instance ends on the best one.
+        var deJong1 = new DeJong1(0.1);
+        for (int i = 0; i < 3; i++)
+        {
+            var annealing = new AnnealingProbe(deJong1, 1e-12, 1e-9);
+            var run = annealing.Solve(new FunctionSolution<double>(), 500);
+            Assert.That(deJong1.Evaluate(annealing.Current), Is.EqualTo(run.Min));
+        }
     }
 
     [Test]

@@ -85,13 +85,14 @@ public class SimulatedAnnealing<T> : ISolver<T>
         // when maximizing).
         var globalMin = GlobalMin;
         Iteration = 0;
+        BadInRow = 0;
         LocalMin = GlobalMin;
 
         // Steps per temperature are chosen so the whole schedule spends about the iteration
         // budget. Example: log(0.001/600)/log(0.985) is about 877 temperature levels, so 10000
-        // iterations gives 11 calls per level. If the budget is smaller than the level count, this
-        // rounds to 0 and no step is recorded.
-        MetropolisCalls = (int)Math.Round(iterations / (Math.Log(MinTemperature / MaxTemperature) / Math.Log(CoolingRatio)));
+        // iterations gives 11 calls per level. A budget below about half the level count still
+        // gets 1 call per level (a zero budget none), and runs out before the cooling ends.
+        MetropolisCalls = Math.Max(Math.Min(iterations, 1), (int)Math.Round(iterations / (Math.Log(MinTemperature / MaxTemperature) / Math.Log(CoolingRatio))));
 
 
         var temp = MaxTemperature;
@@ -131,11 +132,13 @@ public class SimulatedAnnealing<T> : ISolver<T>
     {
         for (var i = 0; i < MetropolisCalls; i++)
         {
+            // The accepted state, put back when the neighbour is rejected.
+            var current = instance.ToList();
             Function.InstanceGenerator.WriteNeighbourInstance(instance, GetFrac(temperature));
             var val = Function.Evaluate(instance);
 
-            // BadInRow and Counter are never reset between Solve calls, so the stall count carries
-            // over into later runs.
+            // BadInRow starts from 0 in each Solve call; Counter is never reset, so it counts the
+            // steps of all runs.
             BadInRow += 1;
             Counter += 1;
             // LocalMin is the value of the accepted current state. It is compared against the new
@@ -160,6 +163,10 @@ public class SimulatedAnnealing<T> : ISolver<T>
                 {
                     LocalMin = val;
                 }
+                else
+                {
+                    Function.InstanceGenerator.WriteTo(current, instance);
+                }
             }
 
             // Once the stall limit is passed, every step restarts from the best instance until a
@@ -167,6 +174,7 @@ public class SimulatedAnnealing<T> : ISolver<T>
             if (BadInRow > BadInRowLimit)
             {
                 Function.InstanceGenerator.WriteTo(GlobalMinInstance, instance);
+                LocalMin = GlobalMin;
             }
 
             Values[Iteration] = GlobalMin;
@@ -182,17 +190,16 @@ public class SimulatedAnnealing<T> : ISolver<T>
 
 
     /// <summary>
-    /// Acceptance probability exp(-(fx - fx0)/T). Example: a worsening of 5 at T=10 gives
-    /// exp(-0.5), about 0.61. The fx &lt; fx0 shortcut assumes minimization; when maximizing, a
-    /// worse value is smaller, so it always gets probability 1.
+    /// Acceptance probability exp(-|fx - fx0|/T). Example: a worsening of 5 at T=10 gives
+    /// exp(-0.5), about 0.61. A better value, by the function's direction, gets probability 1.
     /// </summary>
     protected double GetProbability(double fx, double fx0, double temperature)
     {
-        if (fx < fx0)
+        if (IsBetter(fx, fx0))
             return 1;
 
         else
-            return Math.Pow(Math.E, -(fx - fx0) / temperature);
+            return Math.Pow(Math.E, -Math.Abs(fx - fx0) / temperature);
     }
 
     /// <summary>

@@ -67,8 +67,8 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
             GlobalMinInstance = Function.InstanceGenerator.GetInitialInstance(Dimmension)
         };
 
-        // A single result object is reused across restarts. Fields are copied out of it, but
-        // BestInstance and Values still point to shared state objects.
+        // A single result object is reused across restarts. Fields are copied out of it, and
+        // BestInstance into a list of its own, but Values still points to the shared state array.
         var dst = new FunctionSolution<T>();
         solutionDst.Min = int.MaxValue;
         solutionDst.Max = int.MinValue;
@@ -81,7 +81,7 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
                 {
                     solutionDst.Min = newDs.Min;
                     solutionDst.Max = newDs.Max;
-                    solutionDst.BestInstance = newDs.BestInstance;
+                    solutionDst.BestInstance = newDs.BestInstance.ToList();
                     solutionDst.Values = newDs.Values;
                     solutionDst.Iteration = newDs.Iteration;
                 }
@@ -92,7 +92,7 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
                 {
                     solutionDst.Min = newDs.Min;
                     solutionDst.Max = newDs.Max;
-                    solutionDst.BestInstance = newDs.BestInstance;
+                    solutionDst.BestInstance = newDs.BestInstance.ToList();
                     solutionDst.Values = newDs.Values;
                     solutionDst.Iteration = newDs.Iteration;
                 }
@@ -101,9 +101,9 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
 
         // Copied so that the padding below does not alter the shared state array.
         var values = solutionDst.Values.ToArray();
-        // The padding starts at the best run's own step count, while Values is indexed by the
-        // global Iteration counter.
-        for (var p = solutionDst.Iteration; p < MaxIterations; p++)
+        // The padding starts after the last recorded step of the global Iteration counter, which
+        // indexes Values.
+        for (var p = Iteration; p < MaxIterations; p++)
         {
             values[p] = solutionDst.Min;
         }
@@ -194,6 +194,8 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
     {
         for (var i = 0; i < MetropolisCalls; i++)
         {
+            // The accepted state, put back when the neighbour is rejected.
+            var current = instance.ToList();
             Function.InstanceGenerator.WriteNeighbourInstance(instance, 1);
             var val = Function.Evaluate(instance);
             if (IsBetter(val, state.LocalMin))
@@ -213,6 +215,10 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
                 {
                     state.LocalMin = val;
                 }
+                else
+                {
+                    Function.InstanceGenerator.WriteTo(current, instance);
+                }
             }
 
             state.Values[Iteration] = state.GlobalMin;
@@ -229,15 +235,15 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
 
 
     /// <summary>
-    /// Math.Exp form of the acceptance test. The fx &lt; fx0 shortcut only matches minimization.
+    /// Math.Exp form of the acceptance test. A better value, by the function's direction, gets 1.
     /// </summary>
     protected double GetProbability(double fx, double fx0, double temperature)
     {
-        if (fx < fx0)
+        if (IsBetter(fx, fx0))
             return 1;
 
         else
-            return Math.Exp(-(fx - fx0) / temperature);
+            return Math.Exp(-Math.Abs(fx - fx0) / temperature);
     }
 
     private double GetFrac(double temp, int version)

@@ -67,7 +67,7 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
     {
         Values = new double[iterations];
         MaxIterations = iterations;
-        // The working instance is reused across calls, so state carries over between runs.
+        // The working instance list is reused across calls; each run overwrites it first.
         var instance = Instance;
 
         Function.InstanceGenerator.WriteRandomInstance(GlobalMinInstance);
@@ -76,12 +76,13 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
         // The starting value is kept and reported as the opposite bound of the best value.
         var globalMin = GlobalMin;
         Iteration = 0;
+        BadInRow = 0;
         LocalMin = GlobalMin;
 
         // Spreads the budget over all temperature levels. Example: about 877 levels at the
-        // defaults; 877 iterations gives 1 call per level. Fewer iterations than levels rounds
-        // this to 0.
-        MetropolisCalls = (int)Math.Round(iterations / (Math.Log(MinTemperature / MaxTemperature) / Math.Log(CoolingRatio)));
+        // defaults; 877 iterations gives 1 call per level. A smaller budget still gets 1 call per
+        // level (a zero budget none), and runs out before the cooling ends.
+        MetropolisCalls = Math.Max(Math.Min(iterations, 1), (int)Math.Round(iterations / (Math.Log(MinTemperature / MaxTemperature) / Math.Log(CoolingRatio))));
 
 
         var temp = MaxTemperature;
@@ -115,11 +116,12 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
     {
         for (var i = 0; i < MetropolisCalls; i++)
         {
+            // The accepted state, put back when the neighbour is rejected.
+            var current = instance.ToList();
             Function.InstanceGenerator.WriteNeighbourInstance(instance, 1);
             var val = Function.Evaluate(instance);
 
-            // Counts steps since the last new global best. The counter is not reset when Solve
-            // starts again.
+            // Counts steps since the last new global best, from 0 in each Solve call.
             BadInRow += 1;
             Counter += 1;
             if (IsBetter(val, LocalMin))
@@ -140,12 +142,17 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
                 {
                     LocalMin = val;
                 }
+                else
+                {
+                    Function.InstanceGenerator.WriteTo(current, instance);
+                }
             }
 
             // While stalled, every following step begins again from the best instance.
             if (BadInRow > BadInRowLimit)
             {
                 Function.InstanceGenerator.WriteTo(GlobalMinInstance, instance);
+                LocalMin = GlobalMin;
             }
 
             Values[Iteration] = GlobalMin;
@@ -161,15 +168,15 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
 
 
     /// <summary>
-    /// exp(-(fx - fx0)/T). The early return of 1 assumes that lower values are better.
+    /// exp(-|fx - fx0|/T). The early return of 1 is for a value better by the function's direction.
     /// </summary>
     protected double GetProbability(double fx, double fx0, double temperature)
     {
-        if (fx < fx0)
+        if (IsBetter(fx, fx0))
             return 1;
 
         else
-            return Math.Pow(Math.E, -(fx - fx0) / temperature);
+            return Math.Pow(Math.E, -Math.Abs(fx - fx0) / temperature);
     }
 
     private double GetFrac(double temp, int version)
