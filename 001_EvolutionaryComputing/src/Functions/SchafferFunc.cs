@@ -17,7 +17,7 @@ namespace EvolutionaryComputing.Functions
         public double FuncMin { get; } = -100;
         public double FuncMax { get; } = 100;
         public string LatexFormula { get; } = "\\sum_{i=1}^{n-1} \\left({x_i^2 + x_{i+1}^2}\\right)^{0.25} " +
-            "\\cdot \\left[ \\sin \\left(50 \\cdot \\left({x_i^2 + x_{i+1}^2}\\right)^{0.1} \\right) + 1 \\right]";
+            "\\cdot \\left[ \\sin^2 \\left(50 \\cdot \\left({x_i^2 + x_{i+1}^2}\\right)^{0.1} \\right) + 1 \\right]";
         public string Source { get; } = "http://deap.gel.ulaval.ca/doc/0.8/api/benchmarks.html#deap.benchmarks.schaffer";
 
         public SchafferFunc()
