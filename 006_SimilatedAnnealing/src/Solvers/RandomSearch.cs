@@ -16,8 +16,9 @@ namespace SimilatedAnnealing.Solvers
 
         public FunctionSolution<T> Solve(FunctionSolution<T> solutionDst, int iterations)
         {
+            bool minimization = _function.MinimizationMaximization == MinimizationMaximization.Minimization;
             // minVal is the best value so far, in the function's direction.
-            double minVal = _function.MinimizationMaximization == MinimizationMaximization.Minimization ? double.MaxValue : double.MinValue;
+            double minVal = minimization ? double.MaxValue : double.MinValue;
             // maxVal is the first sample, not a running maximum.
             double maxVal = 0;
 
@@ -31,7 +32,7 @@ namespace SimilatedAnnealing.Solvers
                 double newValue = _function.Evaluate(currentInstance);
                 if (i == 0) maxVal = newValue;
 
-                if (_function.MinimizationMaximization == MinimizationMaximization.Minimization ? newValue < minVal : newValue > minVal)
+                if (minimization ? newValue < minVal : newValue > minVal)
                 {
                     // Copies into bestInstance, because currentInstance is overwritten on the next
                     // iteration.
@@ -42,8 +43,8 @@ namespace SimilatedAnnealing.Solvers
                 values[i] = minVal;
             }
 
-            solutionDst.Min = _function.MinimizationMaximization == MinimizationMaximization.Minimization ? minVal : maxVal;
-            solutionDst.Max = _function.MinimizationMaximization == MinimizationMaximization.Minimization ? maxVal : minVal;
+            solutionDst.Min = minimization ? minVal : maxVal;
+            solutionDst.Max = minimization ? maxVal : minVal;
             solutionDst.BestInstance = bestInstance;
             solutionDst.Values = values;
             return solutionDst;
