@@ -197,7 +197,6 @@ namespace EvolutionaryComputing.CECFunctions
 
             int i;
             int sign;
-            double a, b;
             double c1, c2;
             double x;
 

@@ -32,11 +32,10 @@ public class CosineMixtureFunc : IFunction
 
     /// <summary>
     /// The result is minus 0.1 times the sum of cos(5πx), minus the sum of x². At the origin it
-    /// equals -0.1·n. The input is never rescaled, and dim is not used.
+    /// equals -0.1·n. The input is never rescaled.
     /// </summary>
     public double Evaluate(IVectorXD input, VectorXD tempVectorForScaling)
     {
-        var dim = input.Values.Length;
         var squared = input.Values.Sum((x =>x*x));
         var thets = input.Values.Sum((x =>Math.Cos(5 * Math.PI * x)));
         var result = (-0.1 * thets) - squared;

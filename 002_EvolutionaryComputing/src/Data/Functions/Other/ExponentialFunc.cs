@@ -49,11 +49,7 @@ public class ExponentialFunc : IFunction
     /// </summary>
     public static double EvaluateStatic(IVectorXD input)
     {
-        // The locals a, b and dim are not used in the computation.
-        var a = 1;
-        var b = 1;
         var v = input.Values;
-        int dim = v.Length;
 
         var sum = v.Sum((x =>x*x));
         return -Math.Exp(-0.5 * sum);
@@ -65,10 +61,7 @@ public class ExponentialFunc : IFunction
     /// </summary>
     public static double EvaluateStatic(IVectorXD input, double shift)
     {
-        var b = 1;
-        var c = 1;
         var v = input.Values;
-        int dim = v.Length;
 
         // An empty input gives a sum of 0, so the result is -1.
         var sum = v.Sum((x =>(x-shift)*(x-shift)));

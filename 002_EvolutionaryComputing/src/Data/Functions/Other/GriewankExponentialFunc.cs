@@ -60,10 +60,7 @@ public class GriewankExponentialFunc : IFunction
 
     public double EvaluateExponential(IVectorXD input)
     {
-        var a = 1;
-        var b = 1;
         var v = input.Values;
-        int dim = v.Length;
 
         var sum = v.Sum((x => x * x));
         return -Math.Exp(-0.5 * sum);

@@ -51,7 +51,6 @@ public class Mishra072Func : IFunction
     public static double EvaluateStatic(IVectorXD input)
     {
         var v = input.Values;
-        int dim = v.Length;
         
         var x = 1d;
 

@@ -58,7 +58,6 @@ namespace EvolutionaryComputing.Data.Functions.Selected
         public static double EvaluateStatic(IVectorXD input)
         {
             double[] x = input.Values;
-            int d = x.Length;
 
             double sum = 0;
             foreach (var xi in x)

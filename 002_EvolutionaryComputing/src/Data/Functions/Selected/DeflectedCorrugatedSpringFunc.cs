@@ -62,7 +62,6 @@ namespace EvolutionaryComputing.Data.Functions.Selected
             double ALFA = 0.5;
             double K = 0.3;
             var x = input.Values;
-            int d = x.Length;
             
             double sum = 0;
             foreach(var xi in x)  {

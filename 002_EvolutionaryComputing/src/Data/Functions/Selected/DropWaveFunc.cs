@@ -52,11 +52,7 @@ namespace EvolutionaryComputing.Data.Functions.Selected
 
         public static double EvaluateStatic(IVectorXD input)
         {
-            // a, c and d are not used in the result.
-            int a = 1;
-            int c = 1;
             double[] x = input.Values;
-            int d = x.Length;
 
             // The lambda parameter x shadows the array x, so each element is squared, not the
             // array.

@@ -67,8 +67,6 @@ public class Mishra07Func : IFunction, IEvoFunction, ICecFunction
     
     public static double EvaluateStatic(IVectorXD input)
     {
-        var x = input.Values;
-        var nx = x.Length;
         var xProd = VectorXDUtils.Product(input);
         var factorial = VectorXDUtils.Factorial(input);
         // Squaring keeps the result at zero or above, so the minimum value is 0.

@@ -65,7 +65,6 @@ public class QingFunc : IEvoFunction, IFunction, ICecFunction
     public static double EvaluateStatic(IVectorXD input)
     {
         double[] x = input.Values;
-        int nx = x.Length;
 
         double result = 0.0;
         // The index starts at 1, so the first coordinate is compared with 1. For example, x = (1,
