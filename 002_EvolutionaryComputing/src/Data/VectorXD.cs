@@ -141,12 +141,11 @@ namespace EvolutionaryComputing.Data
         public static double Distance(IVectorXD a, double[] b)
         {
             var aValues = a.Values;
-            var bValues = b;
 
             double sum = 0;
             for (var i = 0; i < aValues.Length; i++)
             {
-                var delta = aValues[i] - bValues[i];
+                var delta = aValues[i] - b[i];
                 sum += delta * delta;
             }
 

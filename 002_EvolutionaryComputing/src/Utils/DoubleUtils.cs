@@ -89,10 +89,7 @@ namespace EvolutionaryComputing.Utils
                 {
                     l++;
                 }
-                var first = val.Substring(0, max + 2);
-                var second = val.Substring(l, val.Length - l);
-                var result = val.Substring(0, max + 2) + val.Substring(l, val.Length - l);
-                return result;
+                return val.Substring(0, max + 2) + val.Substring(l, val.Length - l);
             }
             return val;
         }
@@ -104,7 +101,7 @@ namespace EvolutionaryComputing.Utils
         {
             var mat = text.Split('E');
             string exponent = mat[1];
-            int i = 1;
+            int i;
             for (i = 1; i < exponent.Length; i++)
             {
                 if (exponent[i] != '0')
@@ -117,7 +114,7 @@ namespace EvolutionaryComputing.Utils
             // The sign character is kept ahead of the remaining digits so int.Parse reads a
             // negative exponent correctly.
             exponent = exponent[0] + exponent.Substring(i);
-            return $"${mat[0]}\\cdot 10^{{{int.Parse(exponent)}}}$"; ;
+            return $"${mat[0]}\\cdot 10^{{{int.Parse(exponent)}}}$";
         }
         /// <summary>
         /// Gives b relative to a as a percentage, capped at ±100; values within 1e-8 count as zero.

@@ -22,8 +22,7 @@ public class HF01Func : IShiftableCecFunction
 
     public static HF01Func Create(VectorXD Os, Matrix Mr, PermutationVector Shuffle)
     {
-        HF01Func f = new() { Shuffle = Shuffle, Os = Os, Mr = Mr };
-        return f;
+        return new HF01Func { Shuffle = Shuffle, Os = Os, Mr = Mr };
     }
 
 

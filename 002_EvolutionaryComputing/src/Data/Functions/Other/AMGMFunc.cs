@@ -85,9 +85,8 @@ public class AMGMFunc : IFunction
         // If the product is negative and dim is even, the fractional power returns NaN. The search
         // domain starts at 0 so that products stay non-negative.
         var tmp = sum - Math.Pow(ai, 1.0 / dim);
-        var result = tmp * tmp;
 
-        return result;
+        return tmp * tmp;
     }
 
 }

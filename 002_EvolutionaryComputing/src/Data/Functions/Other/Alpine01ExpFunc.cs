@@ -29,8 +29,7 @@ public class Alpine01ExpFunc : IFunction
     
     public double Evaluate(IVectorXD input, VectorXD tempVectorForScaling)
     {
-        var result = EvaluateStatic(input);
-        return result;
+        return EvaluateStatic(input);
     }
     
     public double MapToFunctionBounds(double value)

@@ -38,7 +38,6 @@ public class CosineMixtureFunc : IFunction
     {
         var squared = input.Values.Sum((x =>x*x));
         var thets = input.Values.Sum((x =>Math.Cos(5 * Math.PI * x)));
-        var result = (-0.1 * thets) - squared;
-        return result;
+        return (-0.1 * thets) - squared;
     }
 }

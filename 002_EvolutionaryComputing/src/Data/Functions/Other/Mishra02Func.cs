@@ -48,10 +48,9 @@ public class Mishra02Func : IFunction
         var v = input.Values;
         int dim = v.Length;
 
-        var n = dim;
         // The subtracted value is the sum of the means of neighbouring pairs. For example, (1, 1)
         // gives 1, so x_n = 2 − 1 = 1 and the result is 2^1 = 2.
-        var x_n = n - TheSum(input);
+        var x_n = dim - TheSum(input);
         
         // Math.Pow gives NaN when 1 + x_n is negative and x_n is not an integer. A value of 1 +
         // x_n equal to 0 with a negative x_n gives infinity.
