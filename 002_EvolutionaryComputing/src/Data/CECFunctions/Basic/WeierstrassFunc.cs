@@ -48,8 +48,6 @@ namespace EvolutionaryComputing.Data.CECFunctions.Basic
             // The scale here is 0.005, a tenth of the factor used by HGBat and Katsuura.
             Transformations.SrFunc(input, y, tmp, nx, Os, Mr, 5.0 / 1000.0/**< coefficient */, shift, rotate);
 
-            // Here b1 carries a^k and a1 carries b^k, so the names are swapped relative to the
-            // formula.
             double a = 0.5, b = 3;
             int kmax = 20;
             double tmp4 = 0;
@@ -60,27 +58,27 @@ namespace EvolutionaryComputing.Data.CECFunctions.Basic
             double tmp1;
             double tmp2;
             double tmp3 = 0;
-            double a1;
-            double b1;
+            double bk;
+            double ak;
 
             for (int i = 0; i < nx; i++)
             {
                 x = _yArray[i + _yStartOffset];
                 tmp1 = 0;
                 tmp2 = 0;
-                b1 = 1;
-                a1 = 1;
+                ak = 1;
+                bk = 1;
                 // The loop covers 21 terms, k = 0 through 20 inclusive. By k = 20, a^k is about
                 // 1e-6 while b^k is about 3.5e9.
                 for (int k = 0; k <= kmax; k++)
                 {
-                    tmp1 += b1 * Math.Cos(2.0 * Math.PI * a1 * (x + 0.5));
+                    tmp1 += ak * Math.Cos(2.0 * Math.PI * bk * (x + 0.5));
                     // This term does not depend on x, so it is the same for every coordinate.
                     // Subtracting it nx times makes the value 0 when the shifted input is all
                     // zeros.
-                    tmp2 += b1 * Math.Cos(2.0 * Math.PI * a1 * (0.5));
-                    b1 *= a;
-                    a1 *= b;
+                    tmp2 += ak * Math.Cos(2.0 * Math.PI * bk * (0.5));
+                    ak *= a;
+                    bk *= b;
                 }
                 tmp4 += tmp1;
                 // Only the last value is kept, since each pass computes the same constant. With nx
