@@ -68,25 +68,25 @@ public class AMGMFunc : IFunction
     /// </summary>
     public static double EvaluateStatic(IVectorXD input)
     {
-        var ai = 1d;
+        var product = 1d;
         var v = input.Values;
         var dim = v.Length;
         
         // An empty vector makes dim zero, so the mean becomes NaN.
-        var sum = v.Sum((x =>x)) / dim;
+        var mean = v.Sum((x =>x)) / dim;
 
        
 
-        foreach (var d in v)
+        foreach (var xi in v)
         {
-            ai *= d;
+            product *= xi;
         }
 
         // If the product is negative and dim is even, the fractional power returns NaN. The search
         // domain starts at 0 so that products stay non-negative.
-        var tmp = sum - Math.Pow(ai, 1.0 / dim);
+        var gap = mean - Math.Pow(product, 1.0 / dim);
 
-        return tmp * tmp;
+        return gap * gap;
     }
 
 }

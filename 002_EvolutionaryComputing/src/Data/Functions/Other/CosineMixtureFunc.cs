@@ -37,7 +37,7 @@ public class CosineMixtureFunc : IFunction
     public double Evaluate(IVectorXD input, VectorXD tempVectorForScaling)
     {
         var squared = input.Values.Sum((x =>x*x));
-        var thets = input.Values.Sum((x =>Math.Cos(5 * Math.PI * x)));
-        return (-0.1 * thets) - squared;
+        var cosines = input.Values.Sum((x =>Math.Cos(5 * Math.PI * x)));
+        return (-0.1 * cosines) - squared;
     }
 }

@@ -52,13 +52,13 @@ public class DixonPrinceDeb01Func : IFunction
     /// </summary>
     public static double EvaluateStatic(IVectorXD input)
     {
-        var drops = 0.02;
-        var deb01 = 10;
+        var dixonPrinceWeight = 0.02;
+        var deb01Weight = 10;
         
-        var a = DixonPrinceFunc.EvaluateStatic(input);
-        var b = Deb01Func.EvaluateStatic(input);
+        var dixonPrince = DixonPrinceFunc.EvaluateStatic(input);
+        var deb01 = Deb01Func.EvaluateStatic(input);
         
-        // The integer deb01 is promoted to double before it is multiplied.
-        return a * drops + b * deb01;
+        // The integer deb01Weight is promoted to double before it is multiplied.
+        return dixonPrince * dixonPrinceWeight + deb01 * deb01Weight;
     }
 }

@@ -85,11 +85,11 @@ public class GriewankBohaSchwefelFunc : IFunction
     public double EvaluateBoha(IVectorXD input)
     {
         var result = 0d;
-        var debug = input.Values;
+        var values = input.Values;
         for (int i = 0; i < input.Values.Length - 1; i++)
         {
-            var x = debug[i] + 5;
-            var y = debug[i+1] - 7;
+            var x = values[i] + 5;
+            var y = values[i+1] - 7;
             result += x * x + 2 * y * y - 0.3 * Math.Cos(3 * Math.PI * x)
                       - 0.4 * Math.Cos(4 * Math.PI * y) + 0.7;
         }

@@ -52,18 +52,18 @@ public class Mishra072Func : IFunction
     {
         var v = input.Values;
         
-        var x = 1d;
+        var product = 1d;
 
         // The factorial is computed once from the whole input and reused for every coordinate.
         var factorial = VectorXDUtils.Factorial(input);
 
-        foreach (var n in v)
+        foreach (var xi in v)
         {
             // The product can overflow to infinity as the dimension grows, and then squaring it
             // also gives infinity.
-            x *= (n - factorial);
+            product *= (xi - factorial);
         }
 
-        return x * x;
+        return product * product;
     }
 }

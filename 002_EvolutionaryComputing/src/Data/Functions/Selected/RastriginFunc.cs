@@ -67,10 +67,10 @@ public class RastriginFunc : IEvoFunction, IFunction, ICecFunction
     public double EvaluateRastrigin(double x, double y)
     {
         double sum = 0;
-        var tempo = x * x - 10 * System.Math.Cos(2 * System.Math.PI * x) + 10;
-        sum += tempo;
-        tempo = y * y - 10 * System.Math.Cos(2 * System.Math.PI * y) + 10;
-        sum += tempo;
+        var term = x * x - 10 * System.Math.Cos(2 * System.Math.PI * x) + 10;
+        sum += term;
+        term = y * y - 10 * System.Math.Cos(2 * System.Math.PI * y) + 10;
+        sum += term;
         return sum;
     }
 }
