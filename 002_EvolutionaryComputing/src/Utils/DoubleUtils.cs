@@ -79,11 +79,11 @@ namespace EvolutionaryComputing.Utils
         /// </summary>
         public static string RemoveZerosFromExponent(string val)
         {
-            var index = val.IndexOf("E+");
-            var index2 = val.IndexOf("E-");
-            if (index > 0 || index2 > 0)
+            var plusIndex = val.IndexOf("E+");
+            var minusIndex = val.IndexOf("E-");
+            if (plusIndex > 0 || minusIndex > 0)
             {
-                var max = Math.Max(index, index2);
+                var max = Math.Max(plusIndex, minusIndex);
                 int l = max + 2;
                 while (val[l] == '0')
                 {
@@ -99,8 +99,8 @@ namespace EvolutionaryComputing.Utils
         /// </summary>
         public static string GetLatexString(string text)
         {
-            var mat = text.Split('E');
-            string exponent = mat[1];
+            var parts = text.Split('E');
+            string exponent = parts[1];
             int i;
             for (i = 1; i < exponent.Length; i++)
             {
@@ -110,11 +110,11 @@ namespace EvolutionaryComputing.Utils
                 }
             }
             if (i == exponent.Length)
-                return mat[0];
+                return parts[0];
             // The sign character is kept ahead of the remaining digits so int.Parse reads a
             // negative exponent correctly.
             exponent = exponent[0] + exponent.Substring(i);
-            return $"${mat[0]}\\cdot 10^{{{int.Parse(exponent)}}}$";
+            return $"${parts[0]}\\cdot 10^{{{int.Parse(exponent)}}}$";
         }
         /// <summary>
         /// Gives b relative to a as a percentage, capped at ±100; values within 1e-8 count as zero.
