@@ -48,8 +48,7 @@ namespace EvolutionaryComputing
             List<DimmensionResult> dimmensionResults = new();
             foreach (int dimmension in Dimmensions)
             {
-                var results = RunXD(dimmension);
-                dimmensionResults.Add(results);
+                dimmensionResults.Add(RunXD(dimmension));
             }
             stopwatch.Stop();
 
@@ -185,7 +184,6 @@ namespace EvolutionaryComputing
                 timeSpans[j] = new();
             }
 
-            i = 0;
             foreach (var solver in solvers)
             {
                 stopwatch.Restart();
@@ -224,8 +222,7 @@ namespace EvolutionaryComputing
             List<FunctionSolution> bestSolutions = new();
             for (int i = 0; i < _iterations; i++)
             {
-                var best = solver.Solve(function);
-                bestSolutions.Add(best);
+                bestSolutions.Add(solver.Solve(function));
             }
             return bestSolutions;
         }

@@ -24,8 +24,7 @@ namespace EvolutionaryComputing
             List<FunctionSolution> bestSolutions = new();
             for (int i = 0; i < _iterations; i++)
             {
-                var best = solver.Solve(function);
-                bestSolutions.Add(best);
+                bestSolutions.Add(solver.Solve(function));
             }
             return bestSolutions;
         }

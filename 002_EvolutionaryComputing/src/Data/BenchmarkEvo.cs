@@ -144,8 +144,7 @@ namespace EvolutionaryComputing.Data
 
             for (int i = 0; i < Settings.Iterations; i++)
             {
-                FunctionSolution solution = solver.Solve(function);
-                list.Add(solution);
+                list.Add(solver.Solve(function));
             }
 
             return list;

@@ -34,9 +34,7 @@ namespace EvolutionaryComputing.Results
             double t1v0 = GetT1v0(rankMatrix);
             double t1v1 = GetT1v1(rankMatrix);
 
-            double p_value = 1 - MathNet.Numerics.Distributions.ChiSquared.CDF(_df, t1v1);
-
-            return p_value;
+            return 1 - MathNet.Numerics.Distributions.ChiSquared.CDF(_df, t1v1);
         }
 
         private double GetRj(int j, RankMatrix rankMatrix)

@@ -57,9 +57,7 @@ namespace EvolutionaryComputing.Solvers
 
             Population.FinishNoUpdates();
 
-            var solution = PSOUtils.CreateSolution(Population, fBest, Iteration, numEvals);
-
-            return solution;
+            return PSOUtils.CreateSolution(Population, fBest, Iteration, numEvals);
         }
 
         /// <summary>

@@ -144,8 +144,7 @@ public class PSOPopulation : IPSOPopulation
     public double Evaluate(ICecFunction function, IVectorXD x)
     {
         // Reuses the same scratch buffers as every other evaluation in this population.
-        double value = function.Evaluate(x, y, z, tmp, tmp2, Dimmensions, Offsets, fit, w, Shift, Rotate);
-        return value;
+        return function.Evaluate(x, y, z, tmp, tmp2, Dimmensions, Offsets, fit, w, Shift, Rotate);
     }
 
     /// <returns>Number of evaluations</returns>
