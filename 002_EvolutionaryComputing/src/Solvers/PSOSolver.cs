@@ -46,7 +46,6 @@ namespace EvolutionaryComputing.Solvers
             // iteration runs.
             var fBest = Population.BestInstance.Value;
 
-            double itersCount = CalculateIterationsCount(MaxFes, PopulationSize);
             // The loop ends only once the budget is reached, so the final count can exceed MaxFes
             // by part of an iteration.
             while (numEvals < MaxFes)

@@ -44,7 +44,6 @@ namespace EvolutionaryComputing.Solvers
             var numEvals = Population.EvaluateAndRememberBest(function, _diversityDst);
             var fBest = Population.BestInstance.Value;
 
-            double itersCount = CalculateIterationsCount(MaxFes, PopulationSize);
             while (numEvals < MaxFes)
             {
                 // The shared base loop drives PSOStrategy over the population; its return values

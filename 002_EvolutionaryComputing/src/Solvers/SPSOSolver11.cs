@@ -66,7 +66,6 @@ namespace EvolutionaryComputing.Solvers
 
             int fesCount = Population.EvaluateAndRememberBest(function, _diversityDst);
             double startValue = Population.BestInstance.Value;
-            double maxIterationsCount = CalculateIterationsCount(MaxFes, PopulationSize);
 
             // The loop checks the budget only between generations, so fesCount can end above
             // MaxFes by up to one generation.

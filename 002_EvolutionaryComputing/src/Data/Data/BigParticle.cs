@@ -60,7 +60,7 @@ namespace EvolutionaryComputing.Data.Data
 		{
 			// Both stats objects run before WriteTo, so they still see the previous PBest. Moving
 			// the copy above them would make them compare the new position with itself.
-			double pBestPlaceholder = UnlimitedParticleStats.UpdatePBestValue(this.PBest, gBest, this, diversity, iteration, maxIterations);
+			UnlimitedParticleStats.UpdatePBestValue(this.PBest, gBest, this, diversity, iteration, maxIterations);
 			LimitedParticleStats.UpdatePBestValue(dst, PBest, gBest, this, diversity, iteration, maxIterations);
 			this.WriteTo(this.PBest);
 		}
@@ -70,7 +70,7 @@ namespace EvolutionaryComputing.Data.Data
 		/// </summary>
 		public void IncNoUpdatesCount(UpdateValueData dst, VectorXD PBest, VectorXD GBest, Diversity diversity, int iteration, int maxIterations)
 		{
-			double placeholder = UnlimitedParticleStats.IncNoUpdatesCount(PBest, GBest, this, diversity, iteration, maxIterations);
+			UnlimitedParticleStats.IncNoUpdatesCount(PBest, GBest, this, diversity, iteration, maxIterations);
 			LimitedParticleStats.IncNoUpdatesCount(dst, PBest, GBest, this, diversity, iteration, maxIterations);
 		}
 		public void FinishNoUpdates()

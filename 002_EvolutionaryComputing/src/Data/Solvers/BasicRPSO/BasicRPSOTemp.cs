@@ -93,8 +93,6 @@ namespace EvolutionaryComputing.Data.Solvers.BasicRPSO
             // to CreateSolution.
             var defaultBest = Population.BestInstance.Value;
 
-            var totalIterations = this.CalculateIterationsCount(MaxFes, PopulationSize);
-
             this.Iteration = 1;
             while (evaluations < MaxFes)
             {

@@ -46,7 +46,6 @@ namespace EvolutionaryComputing.Data.Solvers.UghRPSO
             int currentFes = Population.EvaluateAndRememberBest(function, _diversityDst);
             double bestValue = Population.BestInstance.Value;
 
-            double nOfTotalIterations = CalculateIterationsCount(MaxFes, PopulationSize);
             Iteration = 1;
 
             // One pass can overshoot MaxFes because the check runs only between whole population
