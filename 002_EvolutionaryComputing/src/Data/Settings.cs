@@ -97,7 +97,7 @@ namespace EvolutionaryComputing.Data
 
             double newRange = funcMax - funcMin;
 
-            return newRange / (double)oldRange;
+            return newRange / oldRange;
         }
 
         public static bool SaveJson = true;

@@ -78,7 +78,7 @@ namespace EvolutionaryComputing.Data.Solvers
 
         protected int CalculateIterationsCount(int maxFes, int populationSize)
         {
-            return (int)Math.Ceiling((double)maxFes / (double)populationSize);
+            return (int)Math.Ceiling((double)maxFes / populationSize);
         }
 
         /// <returns>Number of evaluations</returns>

@@ -152,11 +152,11 @@ namespace EvolutionaryComputing.Data.Results.Stats
                 MaxNoUpdateCount = particle.LimitedParticleStats.OverallStats.MaxNoUpdatesCount,
                 AvarageNoUpdateCount = particle.LimitedParticleStats.OverallStats.ComputeAvarageNoUpdatesCount(),
                 GBestUpdatesCount = gUpdates,
-                AvarageUpdateGBestValueChange = stats.Sum(x => x.AvarageUpdateGBestValueChange) / (double)stats.Length,
-                AvarageUpdateGBestPositionChange = stats.Sum(x => x.AvarageUpdateGBestPositionChange) / (double)stats.Length,
+                AvarageUpdateGBestValueChange = stats.Sum(x => x.AvarageUpdateGBestValueChange) / stats.Length,
+                AvarageUpdateGBestPositionChange = stats.Sum(x => x.AvarageUpdateGBestPositionChange) / stats.Length,
                 PBestUpdatesCount = pUpdates,
-                AvarageUpdatePBestValueChange = stats.Sum(x => x.AvarageUpdatePBestValueChange) / (double)stats.Length,
-                AvarageUpdatePBestPositionChange = stats.Sum(x => x.AvarageUpdatePBestPositionChange) / (double)stats.Length
+                AvarageUpdatePBestValueChange = stats.Sum(x => x.AvarageUpdatePBestValueChange) / stats.Length,
+                AvarageUpdatePBestPositionChange = stats.Sum(x => x.AvarageUpdatePBestPositionChange) / stats.Length
             };
         }
     }

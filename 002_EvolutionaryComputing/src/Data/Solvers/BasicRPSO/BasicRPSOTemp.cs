@@ -125,8 +125,7 @@ namespace EvolutionaryComputing.Data.Solvers.BasicRPSO
         private int CalculateIterationsCount(int maxFes, int populationSize)
         {
             //iteration count
-            int iterationcount = (int)(Math.Ceiling((double)maxFes / (double)populationSize));
-            return iterationcount;
+            return (int)Math.Ceiling((double)maxFes / populationSize);
         }
 
         private int PSOStrategy(IParticle xi, bool lowPopulation)
