@@ -45,7 +45,7 @@ public class PSOPopulation : IPSOPopulation
 
     private int maxSubFuncCount = 10;
 
-    private int _i = 0;
+    private int _recordIndex = 0;
     private int LastGBestValueUpdatesCount = 20;
     public int TotalGBestUpdates = 0;
 
@@ -69,10 +69,10 @@ public class PSOPopulation : IPSOPopulation
 
     public void Init(int maxFes, double c1, double c2, double w)
     {
-        _i = 0;
+        _recordIndex = 0;
         TotalGBestUpdates = 0;
         // Integer division, e.g. 10000 evaluations with 30 particles gives 333 steps. Each record
-        // call writes slot _i, so the record calls together must not exceed MaxIterations.
+        // call writes slot _recordIndex, so the record calls together must not exceed MaxIterations.
         MaxIterations = maxFes / PopulationSize;
         ConvergationValues = new double[MaxIterations];
         DiversityValues = new double[MaxIterations];
@@ -114,28 +114,28 @@ public class PSOPopulation : IPSOPopulation
     {
         // A local bound starting at MaxValue means BestInstance is replaced by this pass's best,
         // whatever it held before.
-        double maxBest = Double.MaxValue;
+        double bestValue = Double.MaxValue;
         for (int i = 0, cnt = Items.Length; i < cnt; i++)
         {
             var item = Items[i];
             item.Value = function.Evaluate(item, y, z, tmp, tmp2, Dimmensions, Offsets, fit, w, Shift, Rotate);
             // Each particle's personal best starts at its first evaluated position.
             item.WriteTo(item.PBest);
-            if (item.Value < maxBest)
+            if (item.Value < bestValue)
             {
-                maxBest = item.Value;
+                bestValue = item.Value;
                 item.WriteTo(BestInstance);
             }
         }
 
-        ConvergationValues[this._i] = BestInstance.Value;
+        ConvergationValues[this._recordIndex] = BestInstance.Value;
         // The caller measured the diversity of these positions before the evaluation.
-        DiversityValues[this._i] = diversity.DiversityValue;
+        DiversityValues[this._recordIndex] = diversity.DiversityValue;
         // The first step records no low-particle count.
-        LowCount[this._i] = 0;
+        LowCount[this._recordIndex] = 0;
         MinDiversity = Math.Min(MinDiversity, diversity.DiversityValue);
 
-        _i++;
+        _recordIndex++;
 
         // One evaluation per particle.
         return Items.Length;
@@ -154,13 +154,13 @@ public class PSOPopulation : IPSOPopulation
         // step's best.
         BestInstance.WriteTo(PrevBestInstance);
         int updates = 0;
-        int count = 0;
+        int lowCount = 0;
         for (int i = 0; i < Items.Length; i++)
         {
             // Strategy results are OR-ed together. Neighbours are skipped only when that combined
             // value is exactly 2.
             updates |= strategy(Items[i]);
-            count += Items[i].Low ? 1 : 0;
+            lowCount += Items[i].Low ? 1 : 0;
         }
 
         if (regenerateNeighbors && updates != 2)
@@ -168,19 +168,19 @@ public class PSOPopulation : IPSOPopulation
             ReGenerateNeighbors();
         }
 
-        ConvergationValues[this._i] = this.BestInstance.Value;
+        ConvergationValues[this._recordIndex] = this.BestInstance.Value;
         Utils.Statistics.GetDiversity(Items, _diversityDst, _diagonalSize);
-        DiversityValues[this._i] = _diversityDst.DiversityValue;
-        LowCount[this._i] = count;
+        DiversityValues[this._recordIndex] = _diversityDst.DiversityValue;
+        LowCount[this._recordIndex] = lowCount;
         // Maximum diversity only counts steps after MaxDiversityFrom, so the spread of the early
         // steps is left out.
-        if (this._i > MaxDiversityFrom)
+        if (this._recordIndex > MaxDiversityFrom)
         {
             MaxDiversity = Math.Max(MaxDiversity, _diversityDst.DiversityValue);
         }
         MinDiversity = Math.Min(MinDiversity, _diversityDst.DiversityValue);
 
-        _i++;
+        _recordIndex++;
         return Items.Length;
     }
 
