@@ -23,12 +23,12 @@ namespace EvolutionaryComputing.Results
 
         #endregion Constructors
 
-        public double GetProbability(DimmensionResult solutionMatrix)
+        public double GetProbability(DimmensionResult dimmensionResult)
         {
             // Degrees of freedom are the number of solvers minus one, e.g. 4 solvers give 3.
-            _df = solutionMatrix.SolverResults.Length - 1;
+            _df = dimmensionResult.SolverResults.Length - 1;
 
-            RankMatrix rankMatrix = _rankComputer.GetAvarageRanks(solutionMatrix);
+            RankMatrix rankMatrix = _rankComputer.GetAvarageRanks(dimmensionResult);
 
             // Both statistic forms are computed; only the second feeds the probability.
             double t1v0 = GetT1v0(rankMatrix);

@@ -106,13 +106,13 @@ namespace EvolutionaryComputing.Data.Results.Data
         {
             var m = SolverNames.Length;
             var n = FunctionNames.Length;
-            var ret = 0d;
+            var sum = 0d;
             for (int i = 0; i < n; i++)
             {
-                ret += AvarageMinimums[(i * m) + solverIndex];
+                sum += AvarageMinimums[(i * m) + solverIndex];
             }
 
-            return ret;
+            return sum;
         }
 
         /// <summary>
