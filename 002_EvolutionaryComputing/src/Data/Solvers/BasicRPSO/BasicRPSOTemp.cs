@@ -142,7 +142,7 @@ namespace EvolutionaryComputing.Data.Solvers.BasicRPSO
             var length = xii.Length;
 
             double vij = 0;
-            var lok = xi.W;
+            var w = xi.W;
             var c1 = xi.C1;
             var c2 = xi.C2;
             var c3 = xi.C3;
@@ -155,7 +155,7 @@ namespace EvolutionaryComputing.Data.Solvers.BasicRPSO
                 var r1 = RandomDoubleGenerator.GenerateZeroToOne();
                 var r2 = RandomDoubleGenerator.GenerateZeroToOne();
                 var r3 = RandomDoubleGenerator.GenerateZeroToOne();
-                vij = vi[j] * lok + c1 * r1 * (pbesti[j] - xii[j]) + c2 * r2 * (gbest[j] - xii[j]);
+                vij = vi[j] * w + c1 * r1 * (pbesti[j] - xii[j]) + c2 * r2 * (gbest[j] - xii[j]);
 
                 // Each speed component is clamped to [-VMax, VMax]. VMax is 20% of the range, so
                 // bounds of -100..100 give VMax = 40.

@@ -78,7 +78,7 @@ namespace EvolutionaryComputing.Data.Solvers.UghRPSO
             var speed = xi.Speed.Values;
             // Low particles follow a random peer's personal best; the rest follow their own.
             var low = isLow ? Population.GetRandomParticle().PBest.Values : xi.PBest.Values;
-            var togo = Population.BestInstance.Values;
+            var gBestVals = Population.BestInstance.Values;
             var values = xi.Values;
             var min = Population.InstanceGenerator.Min;
             var max = Population.InstanceGenerator.Max;
@@ -90,7 +90,7 @@ namespace EvolutionaryComputing.Data.Solvers.UghRPSO
             var c3 = xi.C3;
             var vKoef = xi.VKoef;
             var reflectionHappened = false;
-            bool windowHappened = false;
+            bool reflected = false;
 
             for (int i = 0; i < size; i++)
             {
@@ -101,7 +101,7 @@ namespace EvolutionaryComputing.Data.Solvers.UghRPSO
                 // velocity.
                 newSpeed = (speed[i] * w)
                            + (c1 * r1 * (low[i] - values[i]))
-                           + (c2 * r2 * (togo[i] - values[i]));
+                           + (c2 * r2 * (gBestVals[i] - values[i]));
                 // Speed is clamped to [-VMax, VMax] before it moves the particle.
                 if (newSpeed < -VMax)
                     newSpeed = -VMax;
@@ -110,8 +110,8 @@ namespace EvolutionaryComputing.Data.Solvers.UghRPSO
                 speed[i] = newSpeed;
 
                 // Positions that leave [min, max] are reflected back inside.
-                values[i] = BoundaryUtils.ReflectIfNecessary(values[i] + (speed[i] * vKoef), min, max, out windowHappened);
-                reflectionHappened |= windowHappened;
+                values[i] = BoundaryUtils.ReflectIfNecessary(values[i] + (speed[i] * vKoef), min, max, out reflected);
+                reflectionHappened |= reflected;
             }
 
             // After any reflection, VKoef is reset to 1 for the next moves.
