@@ -226,7 +226,7 @@ namespace EvolutionaryComputing.Data
         /// </summary>
         private static List<ISolver> GetSomeVariants(int dimmensions)
         {
-            List<ISolver> return_solvers = new List<ISolver>()
+            List<ISolver> solvers = new List<ISolver>()
             {
                 new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
                 new PSOPC3(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
@@ -235,12 +235,12 @@ namespace EvolutionaryComputing.Data
                 new SPSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType)
             };
 
-            return return_solvers;
+            return solvers;
         }
 
         private static List<ISolver> GetAllVariantOfPSOPC(int dimmensions)
         {
-            List<ISolver> return_solvers = new List<ISolver>()
+            List<ISolver> solvers = new List<ISolver>()
             {
                 new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
                 new PSOPC1(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
@@ -248,7 +248,7 @@ namespace EvolutionaryComputing.Data
                 new PSOPC4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType)
             };
 
-            return return_solvers;
+            return solvers;
         }
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace EvolutionaryComputing.Data
             var C1AsInPaper = new List<double> { 0.05, 0.1, 0.3, 0.72, 1.5, 1.8, 2.5, 4 };
             var C2AsInPaper = new List<double> { 0.05, 0.1, 0.3, 0.72, 1.5, 1.8, 2.5, 4 };
             var inertiaWeightAsInPaper = new List<double> { 0.5, 0.75, 0.9 };
-            List<ISolver> return_solvers = new List<ISolver>()
+            List<ISolver> solvers = new List<ISolver>()
             {
                 new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
             };
@@ -271,12 +271,12 @@ namespace EvolutionaryComputing.Data
                 {
                     foreach (var w in inertiaWeightAsInPaper)
                     {
-                        return_solvers.Add(new C1C2PSO(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, C1, C2, w, PerformanceMesureType));
+                        solvers.Add(new C1C2PSO(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, C1, C2, w, PerformanceMesureType));
                     }
                 }
             }
 
-            return return_solvers;
+            return solvers;
         }
 
         /// <summary>

@@ -50,7 +50,7 @@ namespace EvolutionaryComputing.Data
 
         private static List<ISolver> GetTopLeaders(int dimmensions)
         {
-            List<ISolver> return_solvers = new List<ISolver>()
+            List<ISolver> solvers = new List<ISolver>()
             {
                 new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
                 new BasicRPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
@@ -59,13 +59,13 @@ namespace EvolutionaryComputing.Data
             };
 
 
-            return return_solvers;
+            return solvers;
         }
 
 
         private static List<ISolver> GetLeaders(int dimmensions)
         {
-            List<ISolver> return_solvers = new List<ISolver>()
+            List<ISolver> solvers = new List<ISolver>()
             {
                 new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
                 new BasicRPSO(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, performanceMesureType: PerformanceMesureType),
@@ -89,12 +89,12 @@ namespace EvolutionaryComputing.Data
             };
 
 
-            return return_solvers;
+            return solvers;
         }
 
         private static List<ISolver> GetAllVariantOfEPSO(int dimmensions)
         {
-            List<ISolver> return_solvers = new List<ISolver>()
+            List<ISolver> solvers = new List<ISolver>()
             {
                 new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
                 new EPSO(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
@@ -107,7 +107,7 @@ namespace EvolutionaryComputing.Data
                 new ESPSO4(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
             };
 
-            return return_solvers;
+            return solvers;
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace EvolutionaryComputing.Data
         {
             var halfWindowSizesAsInPaper = new List<int> { 5, 10, 20, 50, 100 };
             var epsilonsAsInPaper = new List<double> { 0.000001, 0.00001, 0.0001, 0.001 };
-            List<ISolver> return_solvers = new List<ISolver>()
+            List<ISolver> solvers = new List<ISolver>()
             {
                 new PSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.None, performanceMesureType: PerformanceMesureType),
             };
@@ -128,11 +128,11 @@ namespace EvolutionaryComputing.Data
             {
                 foreach (var epsilon in epsilonsAsInPaper)
                 {
-                    return_solvers.Add(new FPSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, halfWindowSize, epsilon, PerformanceMesureType));
+                    solvers.Add(new FPSOSolver(dimmensions, Settings.FesRatio * dimmensions, Settings.BoundingMin, Settings.BoundingMax, PSOFlag.PBest, halfWindowSize, epsilon, PerformanceMesureType));
                 }
             }
 
-            return return_solvers;
+            return solvers;
         }
 
         /// <summary>
