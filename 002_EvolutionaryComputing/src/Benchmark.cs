@@ -42,11 +42,11 @@ namespace EvolutionaryComputing
         public TimeSpan RunAll(IExportManager exportManager)
         {
             Stopwatch stopwatch = new();
-            List<int> Dimmensions = Settings.DimmensionsList.ToList();
+            List<int> dimmensions = Settings.DimmensionsList.ToList();
 
             stopwatch.Start();
             List<DimmensionResult> dimmensionResults = new();
-            foreach (int dimmension in Dimmensions)
+            foreach (int dimmension in dimmensions)
             {
                 dimmensionResults.Add(RunXD(dimmension));
             }
@@ -63,7 +63,7 @@ namespace EvolutionaryComputing
         public TimeSpan RunAllInThreads(IExportManager exportManager)
         {
             Stopwatch stopwatch = new();
-            List<int> Dimmensions = Settings.DimmensionsList.ToList();
+            List<int> dimmensions = Settings.DimmensionsList.ToList();
 
             stopwatch.Start();
 
@@ -77,14 +77,14 @@ namespace EvolutionaryComputing
             {
                 // Each thread writes only to its own slot in the shared array, so no locking is
                 // needed while threads run.
-                threadSolutions[0] = new ThreadSolution(Dimmensions.Count);
+                threadSolutions[0] = new ThreadSolution(dimmensions.Count);
                 RunXDInThreadAsSolverResult(new RunAllInThreadsParams(0, threadSolutions));
             }
             else
             {
                 for (int threadIndex = 0; threadIndex < threadLimit; threadIndex++)
                 {
-                    threadSolutions[threadIndex] = new ThreadSolution(Dimmensions.Count);
+                    threadSolutions[threadIndex] = new ThreadSolution(dimmensions.Count);
                     Thread t = new(RunXDInThreadAsSolverResult);
                     threads.Add(t);
                     t.Start(new RunAllInThreadsParams(threadIndex, threadSolutions));
@@ -96,8 +96,8 @@ namespace EvolutionaryComputing
                     threads[threadIndex].Join();
                 }
             }
-            var dimmensionResults = new DimmensionResult[Dimmensions.Count];
-            for (int i = 0; i < Dimmensions.Count; i++)
+            var dimmensionResults = new DimmensionResult[dimmensions.Count];
+            for (int i = 0; i < dimmensions.Count; i++)
             {
                 // Result i is merged from the i-th entry of every thread, which relies on each
                 // thread filling dimensions in the same order as DimmensionsList.
