@@ -201,7 +201,7 @@ namespace EvolutionaryComputing.Data.Solvers.BasicRPSO
                     // is set. In the other improving branches, UpdatePBestValue takes care of it.
                     if (V2)
                     {
-                        ((IVectorXD)xi).WriteTo((IVectorXD)pbest);
+                        xi.WriteTo(pbest);
                     }
 
                     // A particle that reached the global best leaves the low group.
