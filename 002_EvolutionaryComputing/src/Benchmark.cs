@@ -42,14 +42,13 @@ namespace EvolutionaryComputing
         public TimeSpan RunAll(IExportManager exportManager)
         {
             Stopwatch stopwatch = new();
-            List<int> Dimmensions = Settings.DimmensionsList.ToList();
+            List<int> dimmensions = Settings.DimmensionsList.ToList();
 
             stopwatch.Start();
             List<DimmensionResult> dimmensionResults = new();
-            foreach (int dimmension in Dimmensions)
+            foreach (int dimmension in dimmensions)
             {
-                var results = RunXD(dimmension);
-                dimmensionResults.Add(results);
+                dimmensionResults.Add(RunXD(dimmension));
             }
             stopwatch.Stop();
 
@@ -64,7 +63,7 @@ namespace EvolutionaryComputing
         public TimeSpan RunAllInThreads(IExportManager exportManager)
         {
             Stopwatch stopwatch = new();
-            List<int> Dimmensions = Settings.DimmensionsList.ToList();
+            List<int> dimmensions = Settings.DimmensionsList.ToList();
 
             stopwatch.Start();
 
@@ -78,14 +77,14 @@ namespace EvolutionaryComputing
             {
                 // Each thread writes only to its own slot in the shared array, so no locking is
                 // needed while threads run.
-                threadSolutions[0] = new ThreadSolution(Dimmensions.Count);
+                threadSolutions[0] = new ThreadSolution(dimmensions.Count);
                 RunXDInThreadAsSolverResult(new RunAllInThreadsParams(0, threadSolutions));
             }
             else
             {
                 for (int threadIndex = 0; threadIndex < threadLimit; threadIndex++)
                 {
-                    threadSolutions[threadIndex] = new ThreadSolution(Dimmensions.Count);
+                    threadSolutions[threadIndex] = new ThreadSolution(dimmensions.Count);
                     Thread t = new(RunXDInThreadAsSolverResult);
                     threads.Add(t);
                     t.Start(new RunAllInThreadsParams(threadIndex, threadSolutions));
@@ -97,8 +96,8 @@ namespace EvolutionaryComputing
                     threads[threadIndex].Join();
                 }
             }
-            var dimmensionResults = new DimmensionResult[Dimmensions.Count];
-            for (int i = 0; i < Dimmensions.Count; i++)
+            var dimmensionResults = new DimmensionResult[dimmensions.Count];
+            for (int i = 0; i < dimmensions.Count; i++)
             {
                 // Result i is merged from the i-th entry of every thread, which relies on each
                 // thread filling dimensions in the same order as DimmensionsList.
@@ -185,7 +184,6 @@ namespace EvolutionaryComputing
                 timeSpans[j] = new();
             }
 
-            i = 0;
             foreach (var solver in solvers)
             {
                 stopwatch.Restart();
@@ -224,8 +222,7 @@ namespace EvolutionaryComputing
             List<FunctionSolution> bestSolutions = new();
             for (int i = 0; i < _iterations; i++)
             {
-                var best = solver.Solve(function);
-                bestSolutions.Add(best);
+                bestSolutions.Add(solver.Solve(function));
             }
             return bestSolutions;
         }

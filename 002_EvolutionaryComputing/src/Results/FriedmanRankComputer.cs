@@ -23,20 +23,18 @@ namespace EvolutionaryComputing.Results
 
         #endregion Constructors
 
-        public double GetProbability(DimmensionResult solutionMatrix)
+        public double GetProbability(DimmensionResult dimmensionResult)
         {
             // Degrees of freedom are the number of solvers minus one, e.g. 4 solvers give 3.
-            _df = solutionMatrix.SolverResults.Length - 1;
+            _df = dimmensionResult.SolverResults.Length - 1;
 
-            RankMatrix rankMatrix = _rankComputer.GetAvarageRanks(solutionMatrix);
+            RankMatrix rankMatrix = _rankComputer.GetAvarageRanks(dimmensionResult);
 
             // Both statistic forms are computed; only the second feeds the probability.
             double t1v0 = GetT1v0(rankMatrix);
             double t1v1 = GetT1v1(rankMatrix);
 
-            double p_value = 1 - MathNet.Numerics.Distributions.ChiSquared.CDF(_df, t1v1);
-
-            return p_value;
+            return 1 - MathNet.Numerics.Distributions.ChiSquared.CDF(_df, t1v1);
         }
 
         private double GetRj(int j, RankMatrix rankMatrix)

@@ -44,7 +44,6 @@ namespace EvolutionaryComputing.Solvers
             var numEvals = Population.EvaluateAndRememberBest(function, _diversityDst);
             var fBest = Population.BestInstance.Value;
 
-            double itersCount = CalculateIterationsCount(MaxFes, PopulationSize);
             while (numEvals < MaxFes)
             {
                 // The shared base loop drives PSOStrategy over the population; its return values
@@ -55,9 +54,7 @@ namespace EvolutionaryComputing.Solvers
 
             Population.FinishNoUpdates();
 
-            var solution = PSOUtils.CreateSolution(Population, fBest, Iteration, numEvals);
-
-            return solution;
+            return PSOUtils.CreateSolution(Population, fBest, Iteration, numEvals);
         }
 
         /// <summary>

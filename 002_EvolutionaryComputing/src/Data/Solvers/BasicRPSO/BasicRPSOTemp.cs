@@ -93,8 +93,6 @@ namespace EvolutionaryComputing.Data.Solvers.BasicRPSO
             // to CreateSolution.
             var defaultBest = Population.BestInstance.Value;
 
-            var totalIterations = this.CalculateIterationsCount(MaxFes, PopulationSize);
-
             this.Iteration = 1;
             while (evaluations < MaxFes)
             {
@@ -127,8 +125,7 @@ namespace EvolutionaryComputing.Data.Solvers.BasicRPSO
         private int CalculateIterationsCount(int maxFes, int populationSize)
         {
             //iteration count
-            int iterationcount = (int)(Math.Ceiling((double)maxFes / (double)populationSize));
-            return iterationcount;
+            return (int)Math.Ceiling((double)maxFes / populationSize);
         }
 
         private int PSOStrategy(IParticle xi, bool lowPopulation)
@@ -145,7 +142,7 @@ namespace EvolutionaryComputing.Data.Solvers.BasicRPSO
             var length = xii.Length;
 
             double vij = 0;
-            var lok = xi.W;
+            var w = xi.W;
             var c1 = xi.C1;
             var c2 = xi.C2;
             var c3 = xi.C3;
@@ -158,7 +155,7 @@ namespace EvolutionaryComputing.Data.Solvers.BasicRPSO
                 var r1 = RandomDoubleGenerator.GenerateZeroToOne();
                 var r2 = RandomDoubleGenerator.GenerateZeroToOne();
                 var r3 = RandomDoubleGenerator.GenerateZeroToOne();
-                vij = vi[j] * lok + c1 * r1 * (pbesti[j] - xii[j]) + c2 * r2 * (gbest[j] - xii[j]);
+                vij = vi[j] * w + c1 * r1 * (pbesti[j] - xii[j]) + c2 * r2 * (gbest[j] - xii[j]);
 
                 // Each speed component is clamped to [-VMax, VMax]. VMax is 20% of the range, so
                 // bounds of -100..100 give VMax = 40.
@@ -204,7 +201,7 @@ namespace EvolutionaryComputing.Data.Solvers.BasicRPSO
                     // is set. In the other improving branches, UpdatePBestValue takes care of it.
                     if (V2)
                     {
-                        ((IVectorXD)xi).WriteTo((IVectorXD)pbest);
+                        xi.WriteTo(pbest);
                     }
 
                     // A particle that reached the global best leaves the low group.
