@@ -73,59 +73,59 @@ namespace EvolutionaryComputing.GUI.Export
             var result = _jsonManager.LoadDimmensionSolutionsFromJson(filePath, solutionName, includeSolverData);
             if (!result.Success)
                 return new MyResult<bool> { Success = false, Message = result.Message };
-            var l = result.Object.ToList();
+            var dimmensionResults = result.Object.ToList();
             // Names are split on ',' only with no trimming, so "A, B" keeps " B" and matches no
             // solver with a leading space missing.
             var names = algoritmNames.Split(',');
-            for (int i = 0; i < l.Count; i++)
+            for (int i = 0; i < dimmensionResults.Count; i++)
             {
                 // Solvers whose SolverName is not in the list are dropped from every dimension
                 // before saving.
-                l[i].SolverResults = l[i].SolverResults.Where(x => names.Contains(x.SolverName)).ToArray();
+                dimmensionResults[i].SolverResults = dimmensionResults[i].SolverResults.Where(x => names.Contains(x.SolverName)).ToArray();
             }
             // A failed load returns its message above; otherwise the result is Success.
-            _jsonManager.SaveResultsToJSON(l, filePath, algoritmNames);
+            _jsonManager.SaveResultsToJSON(dimmensionResults, filePath, algoritmNames);
             return new MyResult<bool> { Success = true };
         }
         private List<DimmensionResult> ExtendData(IEnumerable<DimmensionResult> dimmensionResults, bool loadSolverResults)
         {
-            var t = dimmensionResults.ToList();
+            var resultList = dimmensionResults.ToList();
             // Extra reference results are appended only when at least one include setting is on;
             // otherwise the list is returned with its solver arrays untouched.
             if ((Settings.IncludeTopAlgData || Settings.IncludePSOData || Settings.IncludePSOVData) || Settings.IncludePSOVDData)
             {
-                foreach (var item in t)
+                foreach (var item in resultList)
                 {
                     IEnumerable<SolverResult> solvers = item.SolverResults;
                     if (Settings.IncludeTopAlgData)
                     {
-                        var a = LoadTopAlgData(item.Dimmensions);
+                        var topAlgData = LoadTopAlgData(item.Dimmensions);
                         // Reference files are read once per dimension for each flag.
                         // FirstOrDefault takes only the first DimmensionResult in the file, and
                         // throws a NullReferenceException if that file has none.
-                        solvers = solvers.Concat(a.FirstOrDefault().SolverResults);
+                        solvers = solvers.Concat(topAlgData.FirstOrDefault().SolverResults);
                     }
                     if (Settings.IncludePSOData)
                     {
-                        var a = LoadPSOData(item.Dimmensions, loadSolverResults);
-                        solvers = solvers.Concat(a.FirstOrDefault().SolverResults);
+                        var psoData = LoadPSOData(item.Dimmensions, loadSolverResults);
+                        solvers = solvers.Concat(psoData.FirstOrDefault().SolverResults);
                     }
                     if (Settings.IncludePSOVData)
                     {
-                        var a = LoadPSOVData(item.Dimmensions, loadSolverResults);
-                        solvers = solvers.Concat(a.FirstOrDefault().SolverResults);
+                        var psovData = LoadPSOVData(item.Dimmensions, loadSolverResults);
+                        solvers = solvers.Concat(psovData.FirstOrDefault().SolverResults);
                     }
                     if (Settings.IncludePSOVDData)
                     {
-                        var a = LoadPSOVDData(item.Dimmensions, loadSolverResults);
-                        solvers = solvers.Concat(a.FirstOrDefault().SolverResults);
+                        var psovdData = LoadPSOVDData(item.Dimmensions, loadSolverResults);
+                        solvers = solvers.Concat(psovdData.FirstOrDefault().SolverResults);
                     }
                     // Concat is lazy, so ToArray forces all appended loads here and replaces the
                     // item's array in place. The caller's objects are changed too.
                     item.SolverResults = solvers.ToArray();
                 }
             }
-            return t;
+            return resultList;
         }
         public void ExportComparisonResultsAndParticleCharts(IEnumerable<DimmensionResult> dimmensionResults, BenchType benchType)
         {
@@ -133,11 +133,11 @@ namespace EvolutionaryComputing.GUI.Export
             // below get the caller's original sequence. Because ExtendData replaced SolverResults
             // on the same objects, they still see the appended solvers when the elements are
             // shared instances.
-            var t = ExtendData(dimmensionResults, true);
-            _pdfExportManager.ExportComparisonResults(null, TexFileName, ComparisonDirectoryMode.ByDimmension, t);
+            var extended = ExtendData(dimmensionResults, true);
+            _pdfExportManager.ExportComparisonResults(null, TexFileName, ComparisonDirectoryMode.ByDimmension, extended);
             if (Settings.SaveJson)
             {
-                _jsonManager.SaveResultsToJSON(t, _benchSetType);
+                _jsonManager.SaveResultsToJSON(extended, _benchSetType);
             }
             _chartExportManager.ExportCharts(dimmensionResults);
             // One graph set is written for each GraphType, always without averaging.
@@ -213,11 +213,11 @@ namespace EvolutionaryComputing.GUI.Export
                 // each dimension appears once in the final list.
                 MergeDimmensionResults(dimmensionResultList, result.Object.ToList());
             }
-            var xx = ExtendData(dimmensionResultList, false);
+            var extended = ExtendData(dimmensionResultList, false);
             // "temp.txt" inside the directory is passed only as the path for the Custom directory
             // mode.
-            _pdfExportManager.ExportComparisonResults(Path.Combine(dirPath, "temp.txt"), TexFileName, ComparisonDirectoryMode.Custom, xx);
-            return new MyResult<IEnumerable<DimmensionResult>> { Success = true , Object = xx};
+            _pdfExportManager.ExportComparisonResults(Path.Combine(dirPath, "temp.txt"), TexFileName, ComparisonDirectoryMode.Custom, extended);
+            return new MyResult<IEnumerable<DimmensionResult>> { Success = true , Object = extended};
         }
         public void MergeDimmensionResults(List<DimmensionResult> dst, List<DimmensionResult> src)
         {
@@ -265,22 +265,22 @@ namespace EvolutionaryComputing.GUI.Export
             // names.
             var names = lines[0].Split(' ').Skip(1).ToArray();
 
-            int solNum = names.Count();
+            int solverCount = names.Count();
             int iterationsCount = lines.Skip(1).Count();
             // The dimension comes from the file name with every "D" removed, so "30D.txt" gives
             // 30; a name with other letters makes int.Parse throw.
             var dimmensions = int.Parse(Path.GetFileNameWithoutExtension(srcPath).Replace("D", ""));
 
-            var out1 = new DimmensionResult(names.Count(), dimmensions);
+            var dimmensionResult = new DimmensionResult(names.Count(), dimmensions);
             // Iteration labels run "1", then "3" to "30", 29 entries in all; "2" is never added.
             List<string> iterationNames = new List<string> { "1" };
             for (int i = 3; i <= 30; i++)
             {
                 iterationNames.Add(i.ToString());
             }
-            for (int i = 0; i < solNum; i++)
+            for (int i = 0; i < solverCount; i++)
             {
-                out1.SolverResults[i] = new SolverResult(names[i], names[i], iterationNames, dimmensions);
+                dimmensionResult.SolverResults[i] = new SolverResult(names[i], names[i], iterationNames, dimmensions);
             }
 
             int iterationIndex = 0;
@@ -290,50 +290,50 @@ namespace EvolutionaryComputing.GUI.Export
             foreach (var item in lines.Skip(1))
             {
                 // Each data line is split on single spaces and its first token skipped, like the
-                // header; sols[i] goes to solver i by position.
-                var sols = item.Split(' ').Skip(1).ToArray();
-                for (int i = 0; i < sols.Length; i++)
+                // header; cells[i] goes to solver i by position.
+                var cells = item.Split(' ').Skip(1).ToArray();
+                for (int i = 0; i < cells.Length; i++)
                 {
                     // The stats slot is created on first use with exactly one PopulationStats, and
                     // only that entry's MinValue is filled from the text.
-                    if (out1.SolverResults[i].IterationStats[iterationIndex] == null)
+                    if (dimmensionResult.SolverResults[i].IterationStats[iterationIndex] == null)
                     {
-                        out1.SolverResults[i].IterationStats[iterationIndex] = new IterationStats() { PopulationStats = new PopulationStats[1] { new PopulationStats() } };
+                        dimmensionResult.SolverResults[i].IterationStats[iterationIndex] = new IterationStats() { PopulationStats = new PopulationStats[1] { new PopulationStats() } };
                     }
-                    out1.SolverResults[i].IterationStats[iterationIndex].PopulationStats[0].MinValue = ParseValue(sols[i]);
-                    out1.SolverResults[i].AvarageMinimums[iterationIndex] = ParseValue(sols[i]);
-                    out1.SolverResults[i].StdDevs[iterationIndex] = ParseStdDev(sols[i]);
+                    dimmensionResult.SolverResults[i].IterationStats[iterationIndex].PopulationStats[0].MinValue = ParseValue(cells[i]);
+                    dimmensionResult.SolverResults[i].AvarageMinimums[iterationIndex] = ParseValue(cells[i]);
+                    dimmensionResult.SolverResults[i].StdDevs[iterationIndex] = ParseStdDev(cells[i]);
                 }
                 iterationIndex++;
             }
-            returnList.Add(out1);
+            returnList.Add(dimmensionResult);
 
             return new MyResult<IEnumerable<DimmensionResult>> { Success = true, Object = returnList };
         }
         public double ParseValue(string txt)
         {
-            var dd = txt.Split('±');
+            var parts = txt.Split('±');
             // Values use the form "mean±stddev" with '.' or ',' as the decimal separator. ',' becomes
             // '.' and the Unicode minus '−' becomes '-' before parsing in the invariant culture.
-            return double.Parse(dd[0].Replace(',', '.').Replace('−', '-'), System.Globalization.CultureInfo.InvariantCulture);
+            return double.Parse(parts[0].Replace(',', '.').Replace('−', '-'), System.Globalization.CultureInfo.InvariantCulture);
         }
         public double ParseStdDev(string txt)
         {
-            var dd = txt.Split('±');
+            var parts = txt.Split('±');
             // Takes the part after '±'; a token without '±' has no second part, and the index
             // throws.
-            return double.Parse(dd[1].Replace(',', '.').Replace('−', '-'), System.Globalization.CultureInfo.InvariantCulture);
+            return double.Parse(parts[1].Replace(',', '.').Replace('−', '-'), System.Globalization.CultureInfo.InvariantCulture);
         }
         public void SaveComparisonResults(DimmensionResult solutions)
         {
-            PdfCreator pc = new PdfCreator();
-            var dd = pc.GetPdfTable(RankedDimmensionResult.Create(solutions));
-            PdfResult2 res2 = PdfResult2.Create(new List<IPdfTable> { dd });
+            PdfCreator pdfCreator = new PdfCreator();
+            var table = pdfCreator.GetPdfTable(RankedDimmensionResult.Create(solutions));
+            PdfResult2 pdfResult = PdfResult2.Create(new List<IPdfTable> { table });
             var dir = Settings.GetAndCreateComparisonDirectory(_benchSetType, solutions.Dimmensions);
             var fileName = $"Run{solutions.Dimmensions}D";
             // A timestamp suffix keeps repeated runs for the same dimension from overwriting each
             // other.
-            File.WriteAllText(Path.Combine(dir, fileName + DateTime.Now.ToString("-yyyy-MM-dd--HH-mm-ss") + ".tex"), res2.GetText());
+            File.WriteAllText(Path.Combine(dir, fileName + DateTime.Now.ToString("-yyyy-MM-dd--HH-mm-ss") + ".tex"), pdfResult.GetText());
         }
         private MyResult<IEnumerable<DimmensionResult>> LoadSolutionsFromCppJson(string path)
         {
@@ -345,15 +345,15 @@ namespace EvolutionaryComputing.GUI.Export
             var text = File.ReadAllText(path);
             // The file must be a JSON array of ExtendedSolutionMatrix; each element becomes one
             // DimmensionResult.
-            var fr = JsonConvert.DeserializeObject<List<ExtendedSolutionMatrix>>(text);
+            var matrices = JsonConvert.DeserializeObject<List<ExtendedSolutionMatrix>>(text);
 
-            List<DimmensionResult> l = new List<DimmensionResult>();
-            foreach (var item in fr)
+            List<DimmensionResult> dimmensionResults = new List<DimmensionResult>();
+            foreach (var item in matrices)
             {
-                l.Add(item.ToDimmensionResult());
+                dimmensionResults.Add(item.ToDimmensionResult());
             }
 
-            return new MyResult<IEnumerable<DimmensionResult>> { Success = true , Object = l};
+            return new MyResult<IEnumerable<DimmensionResult>> { Success = true , Object = dimmensionResults};
             
         }
         public Bitmap PlotToBitmap(int width, int height, IEnumerable<IFunctionSolution> solutions, bool plotAvarage, GraphType graphType)
