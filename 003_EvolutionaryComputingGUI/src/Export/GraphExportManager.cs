@@ -510,18 +510,18 @@ namespace EvolutionaryComputing.GUI.Export
         {
             foreach (var solverName in solverNames)
             {
-                string solverDir = CreateAndGetGetGraphSolverDir(solverName, dimmensions, graphType);
+                string solverDir = CreateAndGetGraphSolverDir(solverName, dimmensions, graphType);
                 if (graphType == GraphType.ParticleStats)
                 {
                     foreach (var functionName in functionNames)
                     {
-                        string functionDir = CreateAndGetGraphFunctionDir(solverName, functionName, dimmensions, graphType);
+                        CreateAndGetGraphFunctionDir(solverName, functionName, dimmensions, graphType);
                     }
                 }
             }
         }
 
-        private string CreateAndGetGetGraphSolverDir(string solverName, int dimmensions, GraphType graphType)
+        private string CreateAndGetGraphSolverDir(string solverName, int dimmensions, GraphType graphType)
         {
             string dir = GetGraphSolverDir(solverName, dimmensions, graphType);
             if (!Directory.Exists(dir))
@@ -529,9 +529,9 @@ namespace EvolutionaryComputing.GUI.Export
             return dir;
         }
 
-        private string CreateAndGetGraphFunctionDir(string solverDir, string functionName, int dimmensions, GraphType graphType)
+        private string CreateAndGetGraphFunctionDir(string solverName, string functionName, int dimmensions, GraphType graphType)
         {
-            string dir = GetGraphFunctionDir(solverDir, functionName, dimmensions, graphType);
+            string dir = GetGraphFunctionDir(solverName, functionName, dimmensions, graphType);
             if (!Directory.Exists(dir))
                 Directory.CreateDirectory(dir);
             return dir;
@@ -543,16 +543,14 @@ namespace EvolutionaryComputing.GUI.Export
             string basePath = GetBasePath();
             // The path is built from base, execution type, dimension (for example "10D"), solver,
             // measure type and graph type. A null solver name adds an empty segment.
-            string path = Path.Combine(basePath, Settings.ExecutionType.ToString(), $"{dimmensions}D", solverName ?? "", Settings.PerformanceMesureType.ToString(), graphType.ToString());
-            return path;
+            return Path.Combine(basePath, Settings.ExecutionType.ToString(), $"{dimmensions}D", solverName ?? "", Settings.PerformanceMesureType.ToString(), graphType.ToString());
         }
 
         public string GetGraphFunctionDir(string solverName, string functionName, int dimmensions, GraphType graphType)
         {
             string basePath = GetBasePath();
             // This is the solver path with the function name added as a final segment.
-            string path = Path.Combine(basePath, Settings.ExecutionType.ToString(), $"{dimmensions}D", solverName ?? "", Settings.PerformanceMesureType.ToString(), graphType.ToString(), functionName);
-            return path;
+            return Path.Combine(basePath, Settings.ExecutionType.ToString(), $"{dimmensions}D", solverName ?? "", Settings.PerformanceMesureType.ToString(), graphType.ToString(), functionName);
         }
 
         private string GetBasePath()
