@@ -65,22 +65,22 @@ namespace EvolutionaryComputing.GUI.Export
 
         private ChartPopulation[] GetChartParticles(IEnumerable<IFunctionSolution> solutions)
         {
-            int particleCount = solutions.Count();
-            int iterationCount = solutions.ElementAt(0).PopulationStats.ParticleStats.Length;
+            int populationCount = solutions.Count();
+            int particleCount = solutions.ElementAt(0).PopulationStats.ParticleStats.Length;
 
-            var chartParticles = new ChartPopulation[particleCount];
+            var chartParticles = new ChartPopulation[populationCount];
 
             int currI = 0;
             foreach (var solution in solutions) //chci abz v grafu bylo jednotlivce
             {
                 // Each particle gives [MaxNoUpdateCount, AvarageNoUpdateCount]; sorting by the max
                 // value makes bar charts from different runs comparable by rank.
-                var particleWithIndex = solution.PopulationStats
+                var particles = solution.PopulationStats
                     .ParticleStats
                     .Select(x => new ChartParticle(x.OverallStats.MaxNoUpdateCount, x.OverallStats.AvarageNoUpdateCount))
                     .OrderBy(x => x.Values[0])
                     .ToArray();
-                chartParticles[currI] = new ChartPopulation(particleWithIndex);
+                chartParticles[currI] = new ChartPopulation(particles);
                 currI++;
             }
 
@@ -90,19 +90,19 @@ namespace EvolutionaryComputing.GUI.Export
         private ChartPopulation[] GetChartParticles(DimmensionResult dimmensionResult, int functionIndex, int solverIndex)
         {
             var iterationStats = dimmensionResult.SolverResults[solverIndex].IterationStats[functionIndex];
-            int particleCount = iterationStats.PopulationStats.Length;
-            int iterationCount = iterationStats.PopulationStats[0].ParticleStats.Length;
+            int populationCount = iterationStats.PopulationStats.Length;
+            int particleCount = iterationStats.PopulationStats[0].ParticleStats.Length;
 
-            var chartParticles = new ChartPopulation[particleCount];
+            var chartParticles = new ChartPopulation[populationCount];
 
             int currI = 0;
             foreach (var population in iterationStats.PopulationStats) //chci abz v grafu bylo jednotlivce
             {
-                var particleWithIndex = population.ParticleStats
+                var particles = population.ParticleStats
                     .Select(x => new ChartParticle(x.OverallStats.MaxNoUpdateCount, x.OverallStats.AvarageNoUpdateCount))
                     .OrderBy(x => x.Values[0])
                     .ToArray();
-                chartParticles[currI] = new ChartPopulation(particleWithIndex);
+                chartParticles[currI] = new ChartPopulation(particles);
                 currI++;
             }
 
@@ -201,7 +201,7 @@ namespace EvolutionaryComputing.GUI.Export
         {
             foreach (var solverName in solverNames)
             {
-                var solverDir = CreateAndGetGetChartSolverDir(solverName, dimmensions);
+                var solverDir = CreateAndGetChartSolverDir(solverName, dimmensions);
                 foreach (var functionName in functionNames)
                 {
                     CreateAndGetChartFunctionDir(solverDir, functionName);
@@ -209,7 +209,7 @@ namespace EvolutionaryComputing.GUI.Export
             }
         }
 
-        private string CreateAndGetGetChartSolverDir(string solverName, int dimmensions)
+        private string CreateAndGetChartSolverDir(string solverName, int dimmensions)
         {
             string chartSolverDir = GetChartSolverDir(solverName, dimmensions);
             // The Exists check only skips a call; CreateDirectory does nothing when the folder
@@ -221,10 +221,10 @@ namespace EvolutionaryComputing.GUI.Export
 
         private string CreateAndGetChartFunctionDir(string solverDir, string functionName)
         {
-            string chartSolverDir = GetChartFunctionDir(solverDir, functionName);
-            if (!Directory.Exists(chartSolverDir)) //bacha je to vytvoření práce pro pc, fileIO sou načítání z disku takže drahý,
-                Directory.CreateDirectory(chartSolverDir);
-            return chartSolverDir;
+            string chartFunctionDir = GetChartFunctionDir(solverDir, functionName);
+            if (!Directory.Exists(chartFunctionDir)) //bacha je to vytvoření práce pro pc, fileIO sou načítání z disku takže drahý,
+                Directory.CreateDirectory(chartFunctionDir);
+            return chartFunctionDir;
         }
 
         public string GetChartSolverDir(string solverName, int dimmensions)
@@ -232,14 +232,12 @@ namespace EvolutionaryComputing.GUI.Export
             // Reads Settings.BenchSetType again instead of the value stored in the constructor, so
             // a later settings change applies here.
             var chartFolder = Settings.GetChartsPath(Settings.BenchSetType);
-            var chartSolverDir = Path.Combine(chartFolder, $"{solverName}-{dimmensions}D");
-            return chartSolverDir;
+            return Path.Combine(chartFolder, $"{solverName}-{dimmensions}D");
         }
 
         public string GetChartFunctionDir(string solverDir, string functionName)
         {
-            var chartFunctionSolverDir = Path.Combine(solverDir, functionName);
-            return chartFunctionSolverDir;
+            return Path.Combine(solverDir, functionName);
         }
     }
 }
