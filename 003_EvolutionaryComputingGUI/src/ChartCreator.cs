@@ -35,7 +35,7 @@ namespace EvolutionaryComputing.GUI
         private Brush BarColor2 = Brushes.BlueViolet;
         private Brush BarColor3 = Brushes.Bisque; // not used
         private Brush[] BarColors = new Brush[] { Brushes.CadetBlue, Brushes.PaleVioletRed, Brushes.Teal, Brushes.BlueViolet, Brushes.Bisque };
-        private Brush TextBush = Brushes.Black;
+        private Brush TextBrush = Brushes.Black;
 
         private Pen AxesPen = new Pen(Brushes.DarkSlateGray, 1f);
         private Pen BarPen = new Pen(Brushes.Black, 1f);
@@ -158,7 +158,7 @@ namespace EvolutionaryComputing.GUI
                 float Ycoord = axesBottomYcord - i * graphHeight / (yLabelsCount - 1);
                 g.DrawLine(HorizontalLinesPen, new PointF(axesLeftXcord, Ycoord), new PointF(axesRightXcord, Ycoord));
                 Ycoord -= yLabelSizes[i].Height / 2;
-                g.DrawString(yLabels[i], DefaultStringValueFont, TextBush, new PointF(DefaultLeftPadding + leftPadding - yLabelSizes[i].Width, Ycoord));
+                g.DrawString(yLabels[i], DefaultStringValueFont, TextBrush, new PointF(DefaultLeftPadding + leftPadding - yLabelSizes[i].Width, Ycoord));
             }
 
             // Narrowed bars are laid edge to edge with no gap. Each edge is rounded from a running
@@ -187,7 +187,7 @@ namespace EvolutionaryComputing.GUI
                     }
 
                     float centeredLabel = (roundXCoord + start) / 2f;
-                    g.DrawString(xLabels[i], DefaultStringValueFont, TextBush, new PointF(centeredLabel - xLabelSizes[i].Width / 2, axesBottomYcord + DefaultAxesPadding));
+                    g.DrawString(xLabels[i], DefaultStringValueFont, TextBrush, new PointF(centeredLabel - xLabelSizes[i].Width / 2, axesBottomYcord + DefaultAxesPadding));
                 }
             }
             else
@@ -207,14 +207,14 @@ namespace EvolutionaryComputing.GUI
                         g.DrawRectangle(BarPen, barStartX, axesBottomYcord - (float)(values[j] * coefficient), fixedwidth, (float)(values[j] * coefficient));
                     }
 
-                    g.DrawString(xLabels[i], DefaultStringValueFont, TextBush, new PointF(Xcord - xLabelSizes[i].Width / 2, axesBottomYcord + DefaultAxesPadding));
+                    g.DrawString(xLabels[i], DefaultStringValueFont, TextBrush, new PointF(Xcord - xLabelSizes[i].Width / 2, axesBottomYcord + DefaultAxesPadding));
                 }
             }
 
 
-            g.DrawString(yAxisText, DefaultStringAxeFont, TextBush, new PointF(axesLeftXcord - yAxisTextSize.Width / 2, DefaultTopPadding));
+            g.DrawString(yAxisText, DefaultStringAxeFont, TextBrush, new PointF(axesLeftXcord - yAxisTextSize.Width / 2, DefaultTopPadding));
             // Placed below the first x label's height, which assumes at least one particle.
-            g.DrawString(xAxisText, DefaultStringAxeFont, TextBush, new PointF((axesLeftXcord + axesRightXcord) / 2 - xAxisTextSize.Width / 2, axesBottomYcord + DefaultAxesPadding + xLabelSizes[0].Height + DefaultAxesPadding));
+            g.DrawString(xAxisText, DefaultStringAxeFont, TextBrush, new PointF((axesLeftXcord + axesRightXcord) / 2 - xAxisTextSize.Width / 2, axesBottomYcord + DefaultAxesPadding + xLabelSizes[0].Height + DefaultAxesPadding));
             g.DrawLine(AxesPen, new PointF(axesLeftXcord, axesTopYcord), new PointF(axesLeftXcord, axesBottomYcord));
             g.DrawLine(AxesPen, new PointF(axesLeftXcord, axesBottomYcord), new PointF(axesRightXcord, axesBottomYcord));
         }

@@ -388,7 +388,7 @@ public class GraphCreator : GraphCreatorBase
             float yLabelPosY = yEnd - (i * graphHeight / (yLabels.Length - 1));
             yLabelPosY -= graphInfo.YLabels[i].Size.Height / 2.0f;
             // Labels are right-aligned against MaxYLabelWidth after LeftPadding.
-            graphics.DrawString(yLabels[i].Text, gs.StringValueFont, gs.TextBush, new PointF(gs.LeftPadding + graphInfo.MaxYLabelWidth - graphInfo.YLabels[i].Size.Width, yLabelPosY));
+            graphics.DrawString(yLabels[i].Text, gs.StringValueFont, gs.TextBrush, new PointF(gs.LeftPadding + graphInfo.MaxYLabelWidth - graphInfo.YLabels[i].Size.Width, yLabelPosY));
         }
 
         var xlabels = graphInfo.XLabels;
@@ -415,11 +415,11 @@ public class GraphCreator : GraphCreatorBase
                 }
 
                 lastTextEndX = xLabelPosX + graphInfo.XLabels[i].Size.Width;
-                graphics.DrawString(xlabels[i].Text, gs.StringValueFont, gs.TextBush, new PointF(xLabelPosX, yEnd + gs.AxesPadding + rowOffset));
+                graphics.DrawString(xlabels[i].Text, gs.StringValueFont, gs.TextBrush, new PointF(xLabelPosX, yEnd + gs.AxesPadding + rowOffset));
             }
             // The last label is drawn separately, right-aligned to xEnd, so it does not run past
             // the plot width.
-            graphics.DrawString(xlabels[xlabels.Length - 1].Text, gs.StringValueFont, gs.TextBush, new PointF(xEnd - graphInfo.XLabels[xlabels.Length - 1].Size.Width, (float)(yEnd + gs.AxesPadding)));
+            graphics.DrawString(xlabels[xlabels.Length - 1].Text, gs.StringValueFont, gs.TextBrush, new PointF(xEnd - graphInfo.XLabels[xlabels.Length - 1].Size.Width, (float)(yEnd + gs.AxesPadding)));
         }
 
         //Skip offset
@@ -433,18 +433,18 @@ public class GraphCreator : GraphCreatorBase
             float xLabelPosX = xStart + (float)(skip * graphWidth / maxXvalue);
             xLabelPosX -= strMes.Width / 2.0f;
 
-            graphics.DrawString(str, gs.StringValueFont, gs.TextBush, new PointF(xLabelPosX, (float)(yEnd + gs.AxesPadding)));
+            graphics.DrawString(str, gs.StringValueFont, gs.TextBrush, new PointF(xLabelPosX, (float)(yEnd + gs.AxesPadding)));
         }
 
         //Popisky os
         if (drawYAxisText)
         {
             // The y-axis title is centred over the y axis, at the top padding.
-            graphics.DrawString(graphInfo.yAxisText, gs.StringAxeFont, gs.TextBush, new PointF(xStart - graphInfo.yAxisTextSize.Width / 2.0f, gs.TopPadding));
+            graphics.DrawString(graphInfo.yAxisText, gs.StringAxeFont, gs.TextBrush, new PointF(xStart - graphInfo.yAxisTextSize.Width / 2.0f, gs.TopPadding));
         }
         if (drawXLabels)
         {
-            graphics.DrawString(graphInfo.xAxisText, gs.StringAxeFont, gs.TextBush, new PointF((xStart + xEnd) / 2 - graphInfo.xAxisTextSize.Width / 2.0f, yEnd + gs.AxesPadding + graphInfo.XLabels[0].Size.Height + gs.AxesPadding));
+            graphics.DrawString(graphInfo.xAxisText, gs.StringAxeFont, gs.TextBrush, new PointF((xStart + xEnd) / 2 - graphInfo.xAxisTextSize.Width / 2.0f, yEnd + gs.AxesPadding + graphInfo.XLabels[0].Size.Height + gs.AxesPadding));
         }
         
         
@@ -466,7 +466,7 @@ public class GraphCreator : GraphCreatorBase
                 var labelMes = MeasureStringWidth(graphics, label.Text, gs.CaptionFont);
                 float xLabelPosX = (xStart + xEnd) / 2 - labelMes.Width / 2;
                 float yLabelPosX = yStart + gs.TopPadding / 4 + yLabelPosY;
-                graphics.DrawString(label.Text, gs.CaptionFont, gs.TextBush, xLabelPosX, yLabelPosX);
+                graphics.DrawString(label.Text, gs.CaptionFont, gs.TextBrush, xLabelPosX, yLabelPosX);
 
                 if (label.DrawColorRectangle)
                 {
@@ -488,8 +488,8 @@ public class GraphCreator : GraphCreatorBase
             var averageMinText = "Průměrné miminum = " + DoubleUtils.ToGraphString(minMaxAvarageMin.AvarageMinimum);
             var absMinMes = MeasureStringWidth(graphics, absMinText, gs.CaptionFont);
             var averageMinMes = MeasureStringWidth(graphics, averageMinText, gs.CaptionFont);
-            graphics.DrawString(averageMinText, gs.CaptionFont, gs.TextBush, (xStart + xEnd) / 2 - averageMinMes.Width / 2, yStart + gs.TopPadding);
-            graphics.DrawString(absMinText, gs.CaptionFont, gs.TextBush, (xStart + xEnd) / 2 - absMinMes.Width / 2, yStart + gs.TopPadding + averageMinMes.Height + gs.YAxeTextPadding);
+            graphics.DrawString(averageMinText, gs.CaptionFont, gs.TextBrush, (xStart + xEnd) / 2 - averageMinMes.Width / 2, yStart + gs.TopPadding);
+            graphics.DrawString(absMinText, gs.CaptionFont, gs.TextBrush, (xStart + xEnd) / 2 - absMinMes.Width / 2, yStart + gs.TopPadding + averageMinMes.Height + gs.YAxeTextPadding);
         }
 
     }

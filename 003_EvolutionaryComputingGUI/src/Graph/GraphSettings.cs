@@ -29,7 +29,7 @@ namespace EvolutionaryComputing.GUI.Graph
                 YLabelSpacing = YLabelSpacing,
                 DoubleFormatString = DoubleFormatString,
 
-                TextBush = TextBush,
+                TextBrush = TextBrush,
                 AxesPen = AxesPen,
                 BarPen = BarPen,
                 HorizontalLinesPen = HorizontalLinesPen,
@@ -68,7 +68,7 @@ namespace EvolutionaryComputing.GUI.Graph
 
         public string DoubleFormatString = "0.###";
 
-        public Brush TextBush = Brushes.Black;
+        public Brush TextBrush = Brushes.Black;
 
         public Pen AxesPen = new Pen(Brushes.Black, 1);
         public Pen BarPen = new Pen(Brushes.Gray, 1);
