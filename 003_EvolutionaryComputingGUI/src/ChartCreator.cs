@@ -48,11 +48,11 @@ namespace EvolutionaryComputing.GUI
         /// <summary>
         /// The Graphics is disposed here, but the bitmap stays owned by the caller.
         /// </summary>
-        public void DrawToBitmap(Bitmap b,ChartParticle[] particles, int yLabelsCount, string xAxisText, string yAxisText)
+        public void DrawToBitmap(Bitmap bitmap,ChartParticle[] particles, int yLabelsCount, string xAxisText, string yAxisText)
         {
-            using (Graphics g = Graphics.FromImage(b))
+            using (Graphics g = Graphics.FromImage(bitmap))
             {
-                DrawToGraphics(g, b.Width, b.Height, particles, yLabelsCount, xAxisText, yAxisText);
+                DrawToGraphics(g, bitmap.Width, bitmap.Height, particles, yLabelsCount, xAxisText, yAxisText);
             }
 
         }
@@ -175,15 +175,15 @@ namespace EvolutionaryComputing.GUI
                     Xcord += barWidth;
                     int roundXCoord = (int)Math.Round(Xcord);
                     lastXCord = roundXCoord;
-                    int roudedwidth = roundXCoord-start;
+                    int roundedWidth = roundXCoord-start;
                     var values = particles[i].Values;
                     // Each value is drawn over the same x range, starting from the axis, so a
                     // later value covers an earlier one where it is taller. More values than the
                     // five BarColors throws.
                     for (int j = 0; j < values.Length; j++)
                     {
-                        g.FillRectangle(BarColors[j], new RectangleF(start, axesBottomYcord - (float)(values[j] * coefficient), roudedwidth, (float)(values[j] * coefficient)));
-                        g.DrawRectangle(BarPen, start, axesBottomYcord - (float)(values[j] * coefficient), roudedwidth, (float)(values[j] * coefficient));
+                        g.FillRectangle(BarColors[j], new RectangleF(start, axesBottomYcord - (float)(values[j] * coefficient), roundedWidth, (float)(values[j] * coefficient)));
+                        g.DrawRectangle(BarPen, start, axesBottomYcord - (float)(values[j] * coefficient), roundedWidth, (float)(values[j] * coefficient));
                     }
 
                     float centeredLabel = (roundXCoord + start) / 2f;
@@ -198,13 +198,12 @@ namespace EvolutionaryComputing.GUI
                     // bars are inset by one step from the axes.
                     float Xcord = axesLeftXcord + ((i + 1) * graphWidth / (xLabels.Length + 1));
                     float barStartX = Xcord - barWidth / 2;
-                    float fixedwidth = barWidth;
 
                     var values = particles[i].Values;
                     for (int j = 0; j < values.Length; j++)
                     {
-                        g.FillRectangle(BarColors[j], new RectangleF(barStartX, axesBottomYcord - (float)(values[j] * coefficient), fixedwidth, (float)(values[j] * coefficient)));
-                        g.DrawRectangle(BarPen, barStartX, axesBottomYcord - (float)(values[j] * coefficient), fixedwidth, (float)(values[j] * coefficient));
+                        g.FillRectangle(BarColors[j], new RectangleF(barStartX, axesBottomYcord - (float)(values[j] * coefficient), barWidth, (float)(values[j] * coefficient)));
+                        g.DrawRectangle(BarPen, barStartX, axesBottomYcord - (float)(values[j] * coefficient), barWidth, (float)(values[j] * coefficient));
                     }
 
                     g.DrawString(xLabels[i], DefaultStringValueFont, TextBrush, new PointF(Xcord - xLabelSizes[i].Width / 2, axesBottomYcord + DefaultAxesPadding));
