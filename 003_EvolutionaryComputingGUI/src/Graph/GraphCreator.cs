@@ -133,9 +133,9 @@ public class GraphCreator : GraphCreatorBase
         var sample = subGraphInfos.FirstOrDefault();
         // Removes the first sub-chart's non-plot height from the total before splitting. E.g.
         // total 900, expected 300, inner 240 gives 840, so 3 sub-charts get 280 each.
-        int totalHeight2 = totalHeight + (sample.GraphInfo.InnerHeight - sample.GraphInfo.ExpectedHeight);
+        int innerTotalHeight = totalHeight + (sample.GraphInfo.InnerHeight - sample.GraphInfo.ExpectedHeight);
 
-        int innerHeight = totalHeight2 / subGraphInfos.Count();
+        int innerHeight = innerTotalHeight / subGraphInfos.Count();
 
 
         int yStart = sample.GraphInfo.YStart;
@@ -145,9 +145,9 @@ public class GraphCreator : GraphCreatorBase
         {
             // Every plot area moves to the widest left margin so the y axes line up. XEnd shifts
             // by the same amount, so inner width is kept.
-            int newX = xStart - subGraph.GraphInfo.XStart;
+            int xShift = xStart - subGraph.GraphInfo.XStart;
             subGraph.GraphInfo.XStart = xStart;
-            subGraph.GraphInfo.XEnd += newX;
+            subGraph.GraphInfo.XEnd += xShift;
             subGraph.GraphInfo.ExpectedWidth = expectedWidth;
             // The first sub-chart starts at the sample's YStart, and each later one starts 20 px
             // below the previous YEnd.
@@ -419,7 +419,7 @@ public class GraphCreator : GraphCreatorBase
             }
             // The last label is drawn separately, right-aligned to xEnd, so it does not run past
             // the plot width.
-            graphics.DrawString(xlabels[xlabels.Length - 1].Text, gs.StringValueFont, gs.TextBrush, new PointF(xEnd - graphInfo.XLabels[xlabels.Length - 1].Size.Width, (float)(yEnd + gs.AxesPadding)));
+            graphics.DrawString(xlabels[xlabels.Length - 1].Text, gs.StringValueFont, gs.TextBrush, new PointF(xEnd - graphInfo.XLabels[xlabels.Length - 1].Size.Width, yEnd + gs.AxesPadding));
         }
 
         //Skip offset
@@ -433,7 +433,7 @@ public class GraphCreator : GraphCreatorBase
             float xLabelPosX = xStart + (float)(skip * graphWidth / maxXvalue);
             xLabelPosX -= strMes.Width / 2.0f;
 
-            graphics.DrawString(str, gs.StringValueFont, gs.TextBrush, new PointF(xLabelPosX, (float)(yEnd + gs.AxesPadding)));
+            graphics.DrawString(str, gs.StringValueFont, gs.TextBrush, new PointF(xLabelPosX, yEnd + gs.AxesPadding));
         }
 
         //Popisky os
@@ -455,7 +455,7 @@ public class GraphCreator : GraphCreatorBase
         //Popisky grafů
         if (subGraphInfo != null)
         {
-            float yLabelPosY = 0;
+            float labelOffsetY = 0;
             int dataIndex = 0;
             int rectWidth = 20;
             int rectHeight = 10;
@@ -465,19 +465,19 @@ public class GraphCreator : GraphCreatorBase
             {
                 var labelMes = MeasureStringWidth(graphics, label.Text, gs.CaptionFont);
                 float xLabelPosX = (xStart + xEnd) / 2 - labelMes.Width / 2;
-                float yLabelPosX = yStart + gs.TopPadding / 4 + yLabelPosY;
-                graphics.DrawString(label.Text, gs.CaptionFont, gs.TextBrush, xLabelPosX, yLabelPosX);
+                float labelPosY = yStart + gs.TopPadding / 4 + labelOffsetY;
+                graphics.DrawString(label.Text, gs.CaptionFont, gs.TextBrush, xLabelPosX, labelPosY);
 
                 if (label.DrawColorRectangle)
                 {
                     // The colour box uses GetColor with the label's DataIndex, the same colour as
                     // its series line.
                     using SolidBrush brush = new SolidBrush(GetColor(label.DataIndex));
-                    graphics.FillRectangle(brush, xLabelPosX - rectWidth - 2, yLabelPosX - (rectHeight/2) + labelMes.Height / 2 - 2, rectWidth, rectHeight);
+                    graphics.FillRectangle(brush, xLabelPosX - rectWidth - 2, labelPosY - (rectHeight/2) + labelMes.Height / 2 - 2, rectWidth, rectHeight);
                 }
                 
 
-                yLabelPosY += labelMes.Height + gs.YAxeTextPadding / 4;
+                labelOffsetY += labelMes.Height + gs.YAxeTextPadding / 4;
                 dataIndex++;
             }
         }
