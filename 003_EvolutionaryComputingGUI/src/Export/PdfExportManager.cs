@@ -27,7 +27,7 @@ namespace EvolutionaryComputing.GUI.Export
                 Path.GetDirectoryName(filePath);
 
             var pdfTables = new List<Data.Results.IPdfTable>();
-            EvolutionaryComputing.Results.PdfCreator pdfCreator = new EvolutionaryComputing.Results.PdfCreator();
+            PdfCreator pdfCreator = new PdfCreator();
             foreach (var dimResult in dimResults)
             {
                 var dimension = dimResult.Dimmensions;
@@ -65,7 +65,7 @@ namespace EvolutionaryComputing.GUI.Export
             // each other in the shared folder.
             var modeText = (mode == ComparisonDirectoryMode.AllInOne) ? DateTime.Now.ToString("-yyyy-MM-dd--HH-mm-ss") : "";
             File.WriteAllText(Path.Combine(comparisonDirectory, fileName + modeText + ".tex"),
-                Results.PdfResult2.Create(pdfTables).GetText());
+                PdfResult2.Create(pdfTables).GetText());
         }
 
         private void AddFriedmanRankV2(PdfCreator pdfCreator, List<Data.Results.IPdfTable> pdfTables, DimmensionResult dimResult, RankedDimmensionResult rankedResult, int count)
@@ -77,9 +77,9 @@ namespace EvolutionaryComputing.GUI.Export
             while (i < count)
             {
                 var bestResult = rankedResult.GetBestSolversByPercentageSum(dimResult.Dimmensions, i, showCount);
-                var d = dimResult.Dimmensions;
+                var dimension = dimResult.Dimmensions;
                 pdfTables.Add(
-                    pdfCreator.GetFriedmanRankTableV2(bestResult, $"Výsledky {d}D Friedman rank")
+                    pdfCreator.GetFriedmanRankTableV2(bestResult, $"Výsledky {dimension}D Friedman rank")
                     );
 
                 i += showCount;
@@ -89,14 +89,14 @@ namespace EvolutionaryComputing.GUI.Export
 
         private void AddFriedmanRankV1(PdfCreator pdfCreator, List<Data.Results.IPdfTable> pdfTables, DimmensionResult dimResult, RankedDimmensionResult rankedResult, int count)
         {
-            var d = dimResult.Dimmensions;
+            var dimension = dimResult.Dimmensions;
             // ReferentialSolverName is split on commas, and one Friedman table is produced for
             // each name. Whitespace around the names is not trimmed.
             var referentialSolvers = Settings.ReferentialSolverName.Split(',');
             foreach (var referentialSolver in referentialSolvers)
             {
                 pdfTables.Add(
-                        pdfCreator.GetFriedmanRankTableV1(dimResult, $"Výsledky {d}D Friedman rank", referentialSolver)
+                        pdfCreator.GetFriedmanRankTableV1(dimResult, $"Výsledky {dimension}D Friedman rank", referentialSolver)
                         );
             }
         }
