@@ -194,14 +194,13 @@ namespace EvolutionaryComputing.GUI.Export
                                 // so an entry from the same zip is found even if the archive was
                                 // renamed. For example, dimension 1, solver 0, function 4 matches
                                 // any name ending in "_1_0_4.json".
-                                var functionPath = $"_{iDim}_{iSolv}_{iFunc}.json";
+                                var entrySuffix = $"_{iDim}_{iSolv}_{iFunc}.json";
                                 // Returns null when no entry matches, and the Open call below then
                                 // fails.
-                                var zipFunctionEntry = zipArchive.Entries.FirstOrDefault(e => e.Name.EndsWith(functionPath));
-                                using (var r = new StreamReader(zipFunctionEntry.Open()))
+                                var zipFunctionEntry = zipArchive.Entries.FirstOrDefault(e => e.Name.EndsWith(entrySuffix));
+                                using (var reader = new StreamReader(zipFunctionEntry.Open()))
                                 {
-                                    string fText = r.ReadToEnd();
-                                    solverResult.IterationStats[iFunc] = JsonConvert.DeserializeObject<IterationStats>(fText);
+                                    solverResult.IterationStats[iFunc] = JsonConvert.DeserializeObject<IterationStats>(reader.ReadToEnd());
                                 }
                             }
                         }
