@@ -30,7 +30,7 @@ namespace EvolutionaryComputing.GUI.Graph
 
         public IFunctionSolution GetExample1Data()
         {
-            var result = new FunctionSolution()
+            return new FunctionSolution()
             {
                 PopulationStats = new PopulationStats()
                 {
@@ -39,8 +39,6 @@ namespace EvolutionaryComputing.GUI.Graph
                 Max = 20,
                 Min = 0
             };
-
-            return result;
         }
 
         /// <summary>
