@@ -106,11 +106,11 @@ namespace EvolutionaryComputing.GUI.Graph
             // the step is NaN.
             count = Math.Min(count, to - from);
             var ret = new GraphLabel[count + 1];
-            var offset = (double)(to - from) / count;
+            var step = (double)(to - from) / count;
 
             for (int i = 0; i < count + 1; i++)
             {
-                var val = offset * i;
+                var val = step * i;
                 ret[i] = new GraphLabel()
                 {
                     Value = val,
