@@ -35,7 +35,7 @@ namespace EvolutionaryComputing.GUI
         private Brush BarColor2 = Brushes.BlueViolet;
         private Brush BarColor3 = Brushes.Bisque; // not used
         private Brush[] BarColors = new Brush[] { Brushes.CadetBlue, Brushes.PaleVioletRed, Brushes.Teal, Brushes.BlueViolet, Brushes.Bisque };
-        private Brush TextBush = Brushes.Black;
+        private Brush TextBrush = Brushes.Black;
 
         private Pen AxesPen = new Pen(Brushes.DarkSlateGray, 1f);
         private Pen BarPen = new Pen(Brushes.Black, 1f);
@@ -48,11 +48,11 @@ namespace EvolutionaryComputing.GUI
         /// <summary>
         /// The Graphics is disposed here, but the bitmap stays owned by the caller.
         /// </summary>
-        public void DrawToBitmap(Bitmap b,ChartParticle[] particles, int yLabelsCount, string xAxisText, string yAxisText)
+        public void DrawToBitmap(Bitmap bitmap,ChartParticle[] particles, int yLabelsCount, string xAxisText, string yAxisText)
         {
-            using (Graphics g = Graphics.FromImage(b))
+            using (Graphics g = Graphics.FromImage(bitmap))
             {
-                DrawToGraphics(g, b.Width, b.Height, particles, yLabelsCount, xAxisText, yAxisText);
+                DrawToGraphics(g, bitmap.Width, bitmap.Height, particles, yLabelsCount, xAxisText, yAxisText);
             }
 
         }
@@ -158,7 +158,7 @@ namespace EvolutionaryComputing.GUI
                 float Ycoord = axesBottomYcord - i * graphHeight / (yLabelsCount - 1);
                 g.DrawLine(HorizontalLinesPen, new PointF(axesLeftXcord, Ycoord), new PointF(axesRightXcord, Ycoord));
                 Ycoord -= yLabelSizes[i].Height / 2;
-                g.DrawString(yLabels[i], DefaultStringValueFont, TextBush, new PointF(DefaultLeftPadding + leftPadding - yLabelSizes[i].Width, Ycoord));
+                g.DrawString(yLabels[i], DefaultStringValueFont, TextBrush, new PointF(DefaultLeftPadding + leftPadding - yLabelSizes[i].Width, Ycoord));
             }
 
             // Narrowed bars are laid edge to edge with no gap. Each edge is rounded from a running
@@ -175,19 +175,19 @@ namespace EvolutionaryComputing.GUI
                     Xcord += barWidth;
                     int roundXCoord = (int)Math.Round(Xcord);
                     lastXCord = roundXCoord;
-                    int roudedwidth = roundXCoord-start;
+                    int roundedWidth = roundXCoord-start;
                     var values = particles[i].Values;
                     // Each value is drawn over the same x range, starting from the axis, so a
                     // later value covers an earlier one where it is taller. More values than the
                     // five BarColors throws.
                     for (int j = 0; j < values.Length; j++)
                     {
-                        g.FillRectangle(BarColors[j], new RectangleF(start, axesBottomYcord - (float)(values[j] * coefficient), roudedwidth, (float)(values[j] * coefficient)));
-                        g.DrawRectangle(BarPen, start, axesBottomYcord - (float)(values[j] * coefficient), roudedwidth, (float)(values[j] * coefficient));
+                        g.FillRectangle(BarColors[j], new RectangleF(start, axesBottomYcord - (float)(values[j] * coefficient), roundedWidth, (float)(values[j] * coefficient)));
+                        g.DrawRectangle(BarPen, start, axesBottomYcord - (float)(values[j] * coefficient), roundedWidth, (float)(values[j] * coefficient));
                     }
 
                     float centeredLabel = (roundXCoord + start) / 2f;
-                    g.DrawString(xLabels[i], DefaultStringValueFont, TextBush, new PointF(centeredLabel - xLabelSizes[i].Width / 2, axesBottomYcord + DefaultAxesPadding));
+                    g.DrawString(xLabels[i], DefaultStringValueFont, TextBrush, new PointF(centeredLabel - xLabelSizes[i].Width / 2, axesBottomYcord + DefaultAxesPadding));
                 }
             }
             else
@@ -198,23 +198,22 @@ namespace EvolutionaryComputing.GUI
                     // bars are inset by one step from the axes.
                     float Xcord = axesLeftXcord + ((i + 1) * graphWidth / (xLabels.Length + 1));
                     float barStartX = Xcord - barWidth / 2;
-                    float fixedwidth = barWidth;
 
                     var values = particles[i].Values;
                     for (int j = 0; j < values.Length; j++)
                     {
-                        g.FillRectangle(BarColors[j], new RectangleF(barStartX, axesBottomYcord - (float)(values[j] * coefficient), fixedwidth, (float)(values[j] * coefficient)));
-                        g.DrawRectangle(BarPen, barStartX, axesBottomYcord - (float)(values[j] * coefficient), fixedwidth, (float)(values[j] * coefficient));
+                        g.FillRectangle(BarColors[j], new RectangleF(barStartX, axesBottomYcord - (float)(values[j] * coefficient), barWidth, (float)(values[j] * coefficient)));
+                        g.DrawRectangle(BarPen, barStartX, axesBottomYcord - (float)(values[j] * coefficient), barWidth, (float)(values[j] * coefficient));
                     }
 
-                    g.DrawString(xLabels[i], DefaultStringValueFont, TextBush, new PointF(Xcord - xLabelSizes[i].Width / 2, axesBottomYcord + DefaultAxesPadding));
+                    g.DrawString(xLabels[i], DefaultStringValueFont, TextBrush, new PointF(Xcord - xLabelSizes[i].Width / 2, axesBottomYcord + DefaultAxesPadding));
                 }
             }
 
 
-            g.DrawString(yAxisText, DefaultStringAxeFont, TextBush, new PointF(axesLeftXcord - yAxisTextSize.Width / 2, DefaultTopPadding));
+            g.DrawString(yAxisText, DefaultStringAxeFont, TextBrush, new PointF(axesLeftXcord - yAxisTextSize.Width / 2, DefaultTopPadding));
             // Placed below the first x label's height, which assumes at least one particle.
-            g.DrawString(xAxisText, DefaultStringAxeFont, TextBush, new PointF((axesLeftXcord + axesRightXcord) / 2 - xAxisTextSize.Width / 2, axesBottomYcord + DefaultAxesPadding + xLabelSizes[0].Height + DefaultAxesPadding));
+            g.DrawString(xAxisText, DefaultStringAxeFont, TextBrush, new PointF((axesLeftXcord + axesRightXcord) / 2 - xAxisTextSize.Width / 2, axesBottomYcord + DefaultAxesPadding + xLabelSizes[0].Height + DefaultAxesPadding));
             g.DrawLine(AxesPen, new PointF(axesLeftXcord, axesTopYcord), new PointF(axesLeftXcord, axesBottomYcord));
             g.DrawLine(AxesPen, new PointF(axesLeftXcord, axesBottomYcord), new PointF(axesRightXcord, axesBottomYcord));
         }

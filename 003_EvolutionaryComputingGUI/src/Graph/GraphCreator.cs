@@ -133,9 +133,9 @@ public class GraphCreator : GraphCreatorBase
         var sample = subGraphInfos.FirstOrDefault();
         // Removes the first sub-chart's non-plot height from the total before splitting. E.g.
         // total 900, expected 300, inner 240 gives 840, so 3 sub-charts get 280 each.
-        int totalHeight2 = totalHeight + (sample.GraphInfo.InnerHeight - sample.GraphInfo.ExpectedHeight);
+        int innerTotalHeight = totalHeight + (sample.GraphInfo.InnerHeight - sample.GraphInfo.ExpectedHeight);
 
-        int innerHeight = totalHeight2 / subGraphInfos.Count();
+        int innerHeight = innerTotalHeight / subGraphInfos.Count();
 
 
         int yStart = sample.GraphInfo.YStart;
@@ -145,9 +145,9 @@ public class GraphCreator : GraphCreatorBase
         {
             // Every plot area moves to the widest left margin so the y axes line up. XEnd shifts
             // by the same amount, so inner width is kept.
-            int newX = xStart - subGraph.GraphInfo.XStart;
+            int xShift = xStart - subGraph.GraphInfo.XStart;
             subGraph.GraphInfo.XStart = xStart;
-            subGraph.GraphInfo.XEnd += newX;
+            subGraph.GraphInfo.XEnd += xShift;
             subGraph.GraphInfo.ExpectedWidth = expectedWidth;
             // The first sub-chart starts at the sample's YStart, and each later one starts 20 px
             // below the previous YEnd.
@@ -388,7 +388,7 @@ public class GraphCreator : GraphCreatorBase
             float yLabelPosY = yEnd - (i * graphHeight / (yLabels.Length - 1));
             yLabelPosY -= graphInfo.YLabels[i].Size.Height / 2.0f;
             // Labels are right-aligned against MaxYLabelWidth after LeftPadding.
-            graphics.DrawString(yLabels[i].Text, gs.StringValueFont, gs.TextBush, new PointF(gs.LeftPadding + graphInfo.MaxYLabelWidth - graphInfo.YLabels[i].Size.Width, yLabelPosY));
+            graphics.DrawString(yLabels[i].Text, gs.StringValueFont, gs.TextBrush, new PointF(gs.LeftPadding + graphInfo.MaxYLabelWidth - graphInfo.YLabels[i].Size.Width, yLabelPosY));
         }
 
         var xlabels = graphInfo.XLabels;
@@ -415,11 +415,11 @@ public class GraphCreator : GraphCreatorBase
                 }
 
                 lastTextEndX = xLabelPosX + graphInfo.XLabels[i].Size.Width;
-                graphics.DrawString(xlabels[i].Text, gs.StringValueFont, gs.TextBush, new PointF(xLabelPosX, yEnd + gs.AxesPadding + rowOffset));
+                graphics.DrawString(xlabels[i].Text, gs.StringValueFont, gs.TextBrush, new PointF(xLabelPosX, yEnd + gs.AxesPadding + rowOffset));
             }
             // The last label is drawn separately, right-aligned to xEnd, so it does not run past
             // the plot width.
-            graphics.DrawString(xlabels[xlabels.Length - 1].Text, gs.StringValueFont, gs.TextBush, new PointF(xEnd - graphInfo.XLabels[xlabels.Length - 1].Size.Width, (float)(yEnd + gs.AxesPadding)));
+            graphics.DrawString(xlabels[xlabels.Length - 1].Text, gs.StringValueFont, gs.TextBrush, new PointF(xEnd - graphInfo.XLabels[xlabels.Length - 1].Size.Width, yEnd + gs.AxesPadding));
         }
 
         //Skip offset
@@ -433,18 +433,18 @@ public class GraphCreator : GraphCreatorBase
             float xLabelPosX = xStart + (float)(skip * graphWidth / maxXvalue);
             xLabelPosX -= strMes.Width / 2.0f;
 
-            graphics.DrawString(str, gs.StringValueFont, gs.TextBush, new PointF(xLabelPosX, (float)(yEnd + gs.AxesPadding)));
+            graphics.DrawString(str, gs.StringValueFont, gs.TextBrush, new PointF(xLabelPosX, yEnd + gs.AxesPadding));
         }
 
         //Popisky os
         if (drawYAxisText)
         {
             // The y-axis title is centred over the y axis, at the top padding.
-            graphics.DrawString(graphInfo.yAxisText, gs.StringAxeFont, gs.TextBush, new PointF(xStart - graphInfo.yAxisTextSize.Width / 2.0f, gs.TopPadding));
+            graphics.DrawString(graphInfo.yAxisText, gs.StringAxeFont, gs.TextBrush, new PointF(xStart - graphInfo.yAxisTextSize.Width / 2.0f, gs.TopPadding));
         }
         if (drawXLabels)
         {
-            graphics.DrawString(graphInfo.xAxisText, gs.StringAxeFont, gs.TextBush, new PointF((xStart + xEnd) / 2 - graphInfo.xAxisTextSize.Width / 2.0f, yEnd + gs.AxesPadding + graphInfo.XLabels[0].Size.Height + gs.AxesPadding));
+            graphics.DrawString(graphInfo.xAxisText, gs.StringAxeFont, gs.TextBrush, new PointF((xStart + xEnd) / 2 - graphInfo.xAxisTextSize.Width / 2.0f, yEnd + gs.AxesPadding + graphInfo.XLabels[0].Size.Height + gs.AxesPadding));
         }
         
         
@@ -455,7 +455,7 @@ public class GraphCreator : GraphCreatorBase
         //Popisky grafů
         if (subGraphInfo != null)
         {
-            float yLabelPosY = 0;
+            float labelOffsetY = 0;
             int dataIndex = 0;
             int rectWidth = 20;
             int rectHeight = 10;
@@ -465,19 +465,19 @@ public class GraphCreator : GraphCreatorBase
             {
                 var labelMes = MeasureStringWidth(graphics, label.Text, gs.CaptionFont);
                 float xLabelPosX = (xStart + xEnd) / 2 - labelMes.Width / 2;
-                float yLabelPosX = yStart + gs.TopPadding / 4 + yLabelPosY;
-                graphics.DrawString(label.Text, gs.CaptionFont, gs.TextBush, xLabelPosX, yLabelPosX);
+                float labelPosY = yStart + gs.TopPadding / 4 + labelOffsetY;
+                graphics.DrawString(label.Text, gs.CaptionFont, gs.TextBrush, xLabelPosX, labelPosY);
 
                 if (label.DrawColorRectangle)
                 {
                     // The colour box uses GetColor with the label's DataIndex, the same colour as
                     // its series line.
                     using SolidBrush brush = new SolidBrush(GetColor(label.DataIndex));
-                    graphics.FillRectangle(brush, xLabelPosX - rectWidth - 2, yLabelPosX - (rectHeight/2) + labelMes.Height / 2 - 2, rectWidth, rectHeight);
+                    graphics.FillRectangle(brush, xLabelPosX - rectWidth - 2, labelPosY - (rectHeight/2) + labelMes.Height / 2 - 2, rectWidth, rectHeight);
                 }
                 
 
-                yLabelPosY += labelMes.Height + gs.YAxeTextPadding / 4;
+                labelOffsetY += labelMes.Height + gs.YAxeTextPadding / 4;
                 dataIndex++;
             }
         }
@@ -488,8 +488,8 @@ public class GraphCreator : GraphCreatorBase
             var averageMinText = "Průměrné miminum = " + DoubleUtils.ToGraphString(minMaxAvarageMin.AvarageMinimum);
             var absMinMes = MeasureStringWidth(graphics, absMinText, gs.CaptionFont);
             var averageMinMes = MeasureStringWidth(graphics, averageMinText, gs.CaptionFont);
-            graphics.DrawString(averageMinText, gs.CaptionFont, gs.TextBush, (xStart + xEnd) / 2 - averageMinMes.Width / 2, yStart + gs.TopPadding);
-            graphics.DrawString(absMinText, gs.CaptionFont, gs.TextBush, (xStart + xEnd) / 2 - absMinMes.Width / 2, yStart + gs.TopPadding + averageMinMes.Height + gs.YAxeTextPadding);
+            graphics.DrawString(averageMinText, gs.CaptionFont, gs.TextBrush, (xStart + xEnd) / 2 - averageMinMes.Width / 2, yStart + gs.TopPadding);
+            graphics.DrawString(absMinText, gs.CaptionFont, gs.TextBrush, (xStart + xEnd) / 2 - absMinMes.Width / 2, yStart + gs.TopPadding + averageMinMes.Height + gs.YAxeTextPadding);
         }
 
     }
