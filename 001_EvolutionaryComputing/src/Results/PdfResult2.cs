@@ -140,15 +140,15 @@ namespace EvolutionaryComputing.Results
         {
             StringBuilder.Append($"\\hline\r\n {index + 1}/{function.Name} & ");
 
-            string tempStr = "";
+            string separator = "";
 
             // The separator is empty only before the first value, so values and ranks alternate
             // after a single leading "name &".
             for (int i = 0; i < solutions.Length; i++)
             {
-                StringBuilder.Append(tempStr + solutions[i]);
-                tempStr = " & ";
-                StringBuilder.Append(tempStr + ranks[i]);
+                StringBuilder.Append(separator + solutions[i]);
+                separator = " & ";
+                StringBuilder.Append(separator + ranks[i]);
             }
 
             StringBuilder.Append($"\\\\ \r\n");
