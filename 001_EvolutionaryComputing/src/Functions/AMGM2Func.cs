@@ -57,7 +57,7 @@ namespace EvolutionaryComputing.Functions
             foreach (var d in numbers) multiplication *= d;
 
             // Calculate the absolute multiplication powered to 1/count
-            double result = avg - (double) Math.Pow(Math.Abs(multiplication), 1.0 / count);
+            double result = avg - Math.Pow(Math.Abs(multiplication), 1.0 / count);
 
             // Squaring keeps the score non-negative. For x=(1,4): the mean is 2.5, the root is 2,
             // and the score is 0.25.

@@ -58,7 +58,7 @@ namespace EvolutionaryComputing.Functions
 
             // There is no Abs here, so an odd count of negative coordinates makes the product
             // negative and Math.Pow returns NaN. For x=(1,4) the result is (2.5-2)^2 = 0.25.
-            double result = avg - (double) Math.Pow(multiplication, 1.0 / count);
+            double result = avg - Math.Pow(multiplication, 1.0 / count);
 
             return result * result;
         }

@@ -47,7 +47,7 @@ namespace EvolutionaryComputing.Functions
                 // 1/value is undefined at zero, so zero coordinates are skipped. This matches the
                 // term's limit there, because value^6 tends to 0 while the sine stays bounded.
                 if (value != 0)
-                    result += (double) (Math.Pow(value, 6) * (2 + Math.Sin(1 / value)));
+                    result += Math.Pow(value, 6) * (2 + Math.Sin(1 / value));
             }
             return result;
         }

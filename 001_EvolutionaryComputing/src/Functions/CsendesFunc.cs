@@ -54,7 +54,7 @@ namespace EvolutionaryComputing.Functions
                 // Skipping zero avoids 1/0. Math.Sin of an infinity would yield NaN and poison the
                 // whole sum.
                 if (value != 0)
-                    result += (double) (Math.Pow(value, 6) * (2 + Math.Sin(1 / value)));
+                    result += Math.Pow(value, 6) * (2 + Math.Sin(1 / value));
             }
             // An empty vector returns 0.
             return result;

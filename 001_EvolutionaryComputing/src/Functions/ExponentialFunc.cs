@@ -47,7 +47,7 @@ namespace EvolutionaryComputing.Functions
 
             var exponent = cpy.Sum(x => x * x);
 
-            return -(double) Math.Exp(-0.5 * exponent);
+            return -Math.Exp(-0.5 * exponent);
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace EvolutionaryComputing.Functions
             // compares equal to 0.
             var exponent = cpy.Sum(x => (x-shift)*(x-shift));
 
-            return -(double) Math.Exp(-0.5 * exponent);
+            return -Math.Exp(-0.5 * exponent);
         }
     }
 }

@@ -104,7 +104,7 @@ public class PPEPSOSolverPrevBest : ISolver
         int populationSize
         )
     {
-        return (int)Math.Ceiling((double)maxFes / (double)populationSize);
+        return (int)Math.Ceiling((double)maxFes / populationSize);
     }
 
     private bool PSOStrategy(VectorXD xi, VectorXD speed, VectorXD pBest, int[] noUpdates, double c1, double c2, double w, int itemIndex)
