@@ -24,8 +24,7 @@ namespace EvolutionaryComputing.Functions
 
         public double MapToFunctionBounds(double value)
         {
-            double mappedValue = ValueMapper.MapToMinMax(value, ProgramConfiguration.BoundingMin, FuncMin, _scalingKoef);
-            return mappedValue;
+            return ValueMapper.MapToMinMax(value, ProgramConfiguration.BoundingMin, FuncMin, _scalingKoef);
         }
 
         public double Evaluate(VectorXD input, VectorXD tempVectorForScaling)
