@@ -57,8 +57,7 @@ namespace EvolutionaryComputing.Functions
                 product *= Math.Cos(parameters[i] / Math.Sqrt(i + 1));
             }
 
-            double result = (sum / 4000.0) - product + 1.0;
-            return result;
+            return (sum / 4000.0) - product + 1.0;
         }
 
         public double EvaluateBoha(VectorXD input)

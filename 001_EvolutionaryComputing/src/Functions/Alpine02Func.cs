@@ -31,8 +31,7 @@ namespace EvolutionaryComputing.Functions
         {
             if (ProgramConfiguration.DoScaling)
             {
-                var vector = ProgramConfiguration.MapToFunctionBounds(input, _scalingKoef, FuncMin, tempVectorForScaling);
-                return EvaluateStatic(vector);
+                return EvaluateStatic(ProgramConfiguration.MapToFunctionBounds(input, _scalingKoef, FuncMin, tempVectorForScaling));
             }
             else
                 return EvaluateStatic(input);

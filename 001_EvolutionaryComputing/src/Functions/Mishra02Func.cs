@@ -42,8 +42,7 @@ namespace EvolutionaryComputing.Functions
             // Example with n=2 and x=(1,1): TheSum is 1, so xn is 1 and the result is 2^1 = 2.
             double xn = n - TheSum(input);
             // Pow gives NaN when 1+xn is negative and xn is not an integer.
-            double result = System.Math.Pow(1 + xn, xn);
-            return result;
+            return System.Math.Pow(1 + xn, xn);
         }
 
         public static double TheSum(VectorXD input)

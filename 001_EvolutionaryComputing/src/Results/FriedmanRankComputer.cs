@@ -21,8 +21,7 @@ namespace EvolutionaryComputing.Results
             var t1v0 = this.GetT1v0(rankedSolution);
             var t1v1 = this.GetT1v1(rankedSolution);
             // The result is the upper-tail chi-squared probability of the statistic (p-value).
-            var probability = 1 - ChiSquared.CDF(this._df, t1v1);
-            return probability;
+            return 1 - ChiSquared.CDF(this._df, t1v1);
         }
 
         /// <summary>
@@ -168,8 +167,7 @@ namespace EvolutionaryComputing.Results
                 sum += xRjN2 * xRjN2;
             }
 
-            var ctr = (12 * sum) / ((r * n * (n + 1)));
-            return ctr;
+            return (12 * sum) / ((r * n * (n + 1)));
         }
         private double GetT1v1(SolutionMatrix solutionMatrix)
         {
@@ -184,8 +182,7 @@ namespace EvolutionaryComputing.Results
 
             // Classic Friedman form: 12ΣRj²/(rn(n+1)) − 3r(n+1), which equals t1v0 when there are
             // no ties.
-            var ctr = (12 * sum) / ((r * n * (n + 1))) - 3 * r * (n + 1);
-            return ctr;
+            return (12 * sum) / ((r * n * (n + 1))) - 3 * r * (n + 1);
         }
 
     }
