@@ -44,10 +44,10 @@ namespace EvolutionaryComputing.Functions
 
         public static double EvaluateStatic(VectorXD input)
         {
-            double expdisplay = input.Values.Sum(x => x);
+            double coordinateSum = input.Values.Sum(x => x);
             // The sine factor lies in [-1, 1], so the result can be negative. It is 0 whenever the
             // coordinate sum is a multiple of π.
-            return CsendesFunc.EvaluateStatic(input) * Math.Sin(expdisplay);
+            return CsendesFunc.EvaluateStatic(input) * Math.Sin(coordinateSum);
         }
     }
 }

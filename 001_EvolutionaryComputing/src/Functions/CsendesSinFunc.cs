@@ -45,10 +45,10 @@ namespace EvolutionaryComputing.Functions
 
         public static double EvaluateStatic(VectorXD input)
         {
-            // Despite its name, this variable holds the coordinate sum that is fed to Math.Sin.
-            double sin = input.Values.Sum(x => x);
+            // The coordinate sum is fed to Math.Sin.
+            double coordinateSum = input.Values.Sum(x => x);
             // For x=(1): 2.841·sin(1) ≈ 2.39.
-            return CsendesFunc.EvaluateStatic(input) * Math.Sin(sin);
+            return CsendesFunc.EvaluateStatic(input) * Math.Sin(coordinateSum);
         }
     }
 }

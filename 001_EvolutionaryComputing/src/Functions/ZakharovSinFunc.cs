@@ -40,14 +40,14 @@ namespace EvolutionaryComputing.Functions
         /// </summary>
         public double Evaluate(VectorXD input, VectorXD tempVectorForScaling)
         {
-            double[] tempVector = input.Values;
-            double sum1 = tempVector.Sum(x => x * x);
+            double[] values = input.Values;
+            double sum1 = values.Sum(x => x * x);
             double sum2 = 0;
-            for (int i = 0; i < tempVector.Length; i++)
+            for (int i = 0; i < values.Length; i++)
             {
                 // Uses 1-based weights, so the first coordinate weighs 0.5, the second 1.0 and so
                 // on.
-                sum2 += 0.5 * (i + 1) * tempVector[i] * Math.Sin(tempVector[i]) + tempVector[i] * 2d;
+                sum2 += 0.5 * (i + 1) * values[i] * Math.Sin(values[i]) + values[i] * 2d;
             }
             // Computed as sum1 + s² + s⁴, which for s = 2 adds 4 + 16.
             return sum1 + sum2 * sum2 + sum2 * sum2 * sum2 * sum2;

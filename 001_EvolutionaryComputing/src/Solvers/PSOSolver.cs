@@ -87,7 +87,7 @@ namespace EvolutionaryComputing.Solvers
         {
             var speedValues = speed.Values;
             var pBestValues = pBest.Values;
-            var pxiBestValues = Population.PrevBestInstance.Values;
+            var prevBestValues = Population.PrevBestInstance.Values;
             var xiValues = xi.Values;
             var minBound = Population.InstanceGenerator.Min;
             var maxBound = Population.InstanceGenerator.Max;
@@ -98,7 +98,7 @@ namespace EvolutionaryComputing.Solvers
                 var randC1 = this.RandomDoubleGenerator.GenerateZeroToOne();
                 var randC2 = this.RandomDoubleGenerator.GenerateZeroToOne();
 
-                speedValues[i] = w * speedValues[i] + c1 * randC1 * (pBestValues[i] - xiValues[i]) + c2 * randC2 * (pxiBestValues[i] - xiValues[i]);
+                speedValues[i] = w * speedValues[i] + c1 * randC1 * (pBestValues[i] - xiValues[i]) + c2 * randC2 * (prevBestValues[i] - xiValues[i]);
                 // Positions leaving the bounds are reflected back inside instead of clipped, so
                 // every evaluated point stays within the search box.
                 xiValues[i] = BoundaryUtils.ReflectIfNecessary(xiValues[i] + speedValues[i], minBound, maxBound);
