@@ -78,21 +78,21 @@ public class PPEPSOSolverPrevBest : ISolver
 
         // Initial evaluation already spends one evaluation per particle, so the loop below counts
         // from the swarm size, not from zero.
-        int i = Population.EvaluateAndRememberBest(function, TempVectorForScaling);
+        int functionEvaluations = Population.EvaluateAndRememberBest(function, TempVectorForScaling);
         functionSolution.Max = Population.BestInstance.Value;
 
         var maxFe = CalculateIterationsCount(MaxFes, PopulationSize);
         var it = 0;
         // Each pass spends a whole swarm of evaluations, so the final count can overshoot MaxFes
         // by up to one swarm minus one.
-        while (i < MaxFes)
+        while (functionEvaluations < MaxFes)
         {
-            i += Population.SetNextPopulation(PSOStrategy, C1, C2, W);
+            functionEvaluations += Population.SetNextPopulation(PSOStrategy, C1, C2, W);
             it++;
         }
 
         functionSolution.BestInstance = Population.BestInstance;
-        functionSolution.Iteration = i;
+        functionSolution.Iteration = functionEvaluations;
         functionSolution.Values = Population.Values;
         functionSolution.Min = Population.BestInstance.Value;
 

@@ -75,21 +75,21 @@ public class PPEPSOSolverRand : ISolver
 
         // Initial evaluation spends one evaluation per particle, so the budget count starts at the
         // swarm size.
-        int i = Population.EvaluateAndRememberBest(function, TempVectorForScaling);
+        int functionEvaluations = Population.EvaluateAndRememberBest(function, TempVectorForScaling);
         functionSolution.Max = Population.BestInstance.Value;
 
         var maxFe = CalculateIterationsCount(MaxFes, PopulationSize);
         var it = 0;
         // Budget is spent a whole swarm at a time, so the final count may exceed MaxFes by less
         // than one swarm.
-        while (i < MaxFes)
+        while (functionEvaluations < MaxFes)
         {
-            i += Population.SetNextPopulation(PSOStrategy, C1, C2, W);
+            functionEvaluations += Population.SetNextPopulation(PSOStrategy, C1, C2, W);
             it++;
         }
 
         functionSolution.BestInstance = Population.BestInstance;
-        functionSolution.Iteration = i;
+        functionSolution.Iteration = functionEvaluations;
         functionSolution.Values = Population.Values;
         functionSolution.Min = Population.BestInstance.Value;
 
