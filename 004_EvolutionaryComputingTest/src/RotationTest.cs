@@ -10,62 +10,62 @@ public class RotationTest
 {
     public void TestSafe(int addition)
     {
-        int input = 100;
-        VectorXD inputV = new VectorXD(input);
-        Matrix matrix = new Matrix(input * input);
+        int size = 100;
+        VectorXD inputV = new VectorXD(size);
+        Matrix matrix = new Matrix(size * size);
 
-        for (int i = 0; i < input; i++)
+        for (int i = 0; i < size; i++)
         {
             inputV.Values[i] = (i + addition);
         }
 
-        for (int x = 0; x < input; x++)
+        for (int x = 0; x < size; x++)
         {
-            for (int y = 0; y < input; y++)
+            for (int y = 0; y < size; y++)
             {
                 // Every entry of row x equals x + addition, so both routines get the same input.
-                matrix.Values[x * input + y] = (x + addition);
+                matrix.Values[x * size + y] = (x + addition);
             }
         }
 
-        VectorXD tmp = new VectorXD(input);
+        VectorXD rotated = new VectorXD(size);
 
         for (int i = 0; i < 10000; i++)
         {
-            Transformations.RotateSafeFunc(inputV, tmp, input, matrix);
+            Transformations.RotateSafeFunc(inputV, rotated, size, matrix);
         }
     }
 
     public void TestUnSafe(int addition)
     {
-        int input = 100;
-        VectorXD inputV = new VectorXD(input);
-        Matrix matrix = new Matrix(input * input);
+        int size = 100;
+        VectorXD inputV = new VectorXD(size);
+        Matrix matrix = new Matrix(size * size);
 
-        for (int i = 0; i < input; i++)
+        for (int i = 0; i < size; i++)
         {
             inputV.Values[i] = (i + addition);
 
 
         }
 
-        for (int x = 0; x < input; x++)
+        for (int x = 0; x < size; x++)
         {
-            for (int y = 0; y < input; y++)
+            for (int y = 0; y < size; y++)
             {
-                matrix.Values[x * input + y] = (x + addition);
+                matrix.Values[x * size + y] = (x + addition);
 
 
             }
         }
 
-        VectorXD tmp = new VectorXD(input);
+        VectorXD rotated = new VectorXD(size);
 
         for (int i = 0; i < 10000; i++)
         {
             // Passes the raw arrays with start offset 0, whereas the safe routine takes the vector
             // and matrix objects.
-            Transformations.RotateUnsafeFunc(inputV.Values, 0, tmp.Values, input, matrix.Values, 0);
+            Transformations.RotateUnsafeFunc(inputV.Values, 0, rotated.Values, size, matrix.Values, 0);
 
 
         }
