@@ -159,9 +159,7 @@ public class CppImplementationComparison
 
     public static double[] GetValues()
     {
-        var testValues = new[] { -100.0, -10, -5, -1, 0, 1, 1.5, 5, 10, 100 };
-
-        return testValues;
+        return new[] { -100.0, -10, -5, -1, 0, 1, 1.5, 5, 10, 100 };
     }
 
     /// <summary>

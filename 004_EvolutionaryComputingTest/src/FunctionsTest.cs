@@ -39,16 +39,14 @@ public class FunctionsTest
     {
         InitVector(Input, val);
 
-        double result = function.Evaluate(Input, y, z, tmp, tmp2, Dimmensions, Offsets, fit, w, shift, rotate);
-        return result;
+        return function.Evaluate(Input, y, z, tmp, tmp2, Dimmensions, Offsets, fit, w, shift, rotate);
     }
 
     public double Eval(ICecBasicFunction function, double val)
     {
         InitVector(Input, val);
 
-        double result = function.Evaluate(Input, y, tmp, Dimmensions);
-        return result;
+        return function.Evaluate(Input, y, tmp, Dimmensions);
     }
 
     /// <summary>
