@@ -33,7 +33,7 @@ public class CppImplementationComparison
                 {
                     dim = currentDimensions;
                     var shiftVector = dataLoader.LoadShiftVector(functionIndex, dim);
-                    var rotVector = dataLoader.LoadMatrix(functionIndex, dim);
+                    var rotMatrix = dataLoader.LoadMatrix(functionIndex, dim);
                     var permVector = dataLoader.LoadShuffleVector(functionIndex, dim);
                 }
             }
@@ -180,8 +180,8 @@ public class CppImplementationComparison
 
             // A new evaluator per input value keeps buffers from earlier evaluations out of each
             // result.
-            FunctionsTest e = new FunctionsTest(dimmensions);
-            var val = e.Eval(function, values[j], shift, rotate) + function.FunctionIndex * 100;
+            FunctionsTest evaluator = new FunctionsTest(dimmensions);
+            var val = evaluator.Eval(function, values[j], shift, rotate) + function.FunctionIndex * 100;
 
             result.Values[j] = val;
 
@@ -203,8 +203,8 @@ public class CppImplementationComparison
         for (int j = 0; j < values.Length; j++)
         {
 
-            FunctionsTest e = new FunctionsTest(dimmensions);
-            var val = e.Eval(function, values[j]);
+            FunctionsTest evaluator = new FunctionsTest(dimmensions);
+            var val = evaluator.Eval(function, values[j]);
 
             result.Values[j] = val;
 
