@@ -66,7 +66,7 @@ namespace EvolutionaryComputing.UnitTests
             };
             DimmensionResult dimResult = new DimmensionResult(5, 1);
             int index = 0;
-            var expectedValues = new List<double[]>()
+            var values = new List<double[]>()
             {
                 new double[]{ 1, 2, 3.8, 4.5, 5.3 },
                 new double[]{ 1.3, 2.1, 3.7, 4.3, 5.4 },
@@ -74,15 +74,15 @@ namespace EvolutionaryComputing.UnitTests
                 new double[]{ 1.8, 2.3, 3.9, 4.4, 5.5 },
                 new double[]{ 1.2, 2.5, 3.4, 4.1, 5.1 }
             };
-            dimResult.SolverResults[index++] = CreateSolverResult("1", names, expectedValues[0]);
-            dimResult.SolverResults[index++] = CreateSolverResult("2", names, expectedValues[1]);
-            dimResult.SolverResults[index++] = CreateSolverResult("3", names, expectedValues[2]);
-            dimResult.SolverResults[index++] = CreateSolverResult("4", names, expectedValues[3]);
-            dimResult.SolverResults[index++] = CreateSolverResult("5", names, expectedValues[4]);
+            dimResult.SolverResults[index++] = CreateSolverResult("1", names, values[0]);
+            dimResult.SolverResults[index++] = CreateSolverResult("2", names, values[1]);
+            dimResult.SolverResults[index++] = CreateSolverResult("3", names, values[2]);
+            dimResult.SolverResults[index++] = CreateSolverResult("4", names, values[3]);
+            dimResult.SolverResults[index++] = CreateSolverResult("5", names, values[4]);
 
             var rankComputer = new RankComputer();
             RankMatrix ranks = rankComputer.GetRanks(dimResult);
-            // Rows are functions and columns are solvers, the transpose of expectedValues. The
+            // Rows are functions and columns are solvers, the transpose of values. The
             // lowest value gets rank 1: for f1 the values 1, 1.3, 1.1, 1.8, 1.2 give ranks 1, 4,
             // 2, 5, 3.
             var expectedRanks = new List<double[]>()
@@ -104,12 +104,12 @@ namespace EvolutionaryComputing.UnitTests
         /// <summary>
         /// Reads one function's row, with values listed in solver order.
         /// </summary>
-        private void CheckRanks(RankMatrix rankMatrix, double[] values, int functionIndex)
+        private void CheckRanks(RankMatrix rankMatrix, double[] expectedRanks, int functionIndex)
         {
             int solverIndex = 0;
-            foreach (var i in values)
+            foreach (var expectedRank in expectedRanks)
             {
-                Assert.That(rankMatrix.GetRank(functionIndex, solverIndex), Is.EqualTo(i));
+                Assert.That(rankMatrix.GetRank(functionIndex, solverIndex), Is.EqualTo(expectedRank));
                 solverIndex++;
             }
         }
@@ -123,16 +123,16 @@ namespace EvolutionaryComputing.UnitTests
             };
             DimmensionResult dimResult = new DimmensionResult(3, 1);
             int index = 0;
-            var expectedValues = new List<double[]>()
+            var values = new List<double[]>()
             {
                 new double[]{ 4, 6, 3, 4, 3, 2, 2, 7, 6, 5 },
                 new double[]{ 5, 6, 8, 7, 7, 8, 4, 6, 4, 5 },
                 new double[]{ 2, 4, 4, 3, 2, 2, 1, 4, 3, 2 }
             };
 
-            dimResult.SolverResults[index] = CreateSolverResult("1", names, expectedValues[index++]);
-            dimResult.SolverResults[index] = CreateSolverResult("2", names, expectedValues[index++]);
-            dimResult.SolverResults[index] = CreateSolverResult("2", names, expectedValues[index++]);
+            dimResult.SolverResults[index] = CreateSolverResult("1", names, values[index++]);
+            dimResult.SolverResults[index] = CreateSolverResult("2", names, values[index++]);
+            dimResult.SolverResults[index] = CreateSolverResult("2", names, values[index++]);
             var rankComputer = new RankComputer();
             // Tied values share the mean of the ranks they span. For f2 the values 6, 6, 4 give
             // 2.5, 2.5, 1, and for f6 the values 2, 8, 2 give 1.5, 3, 1.5. Each row still sums to
