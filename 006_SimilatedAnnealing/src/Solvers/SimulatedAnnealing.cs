@@ -96,7 +96,6 @@ public class SimulatedAnnealing<T> : ISolver<T>
 
 
         var temp = MaxTemperature;
-        temp = MaxTemperature;
         for (; temp > MinTemperature; temp *= CoolingRatio)
         {
             FinalTemperature = temp;

@@ -127,7 +127,6 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
 
         var temp = MaxTemperature;
         state.Iteration = 0;
-        temp = MaxTemperature;
         // Cooling stops early when Metropolis returns 0 because the global budget is exhausted.
         for (; temp > MinTemperature; temp *= CoolingRatio)
         {

@@ -86,7 +86,6 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
 
 
         var temp = MaxTemperature;
-        temp = MaxTemperature;
         for (; temp > MinTemperature; temp *= CoolingRatio)
         {
             FinalTemperature = temp;
