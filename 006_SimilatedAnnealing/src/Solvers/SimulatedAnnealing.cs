@@ -83,7 +83,7 @@ public class SimulatedAnnealing<T> : ISolver<T>
         GlobalMin = Function.Evaluate(instance);
         // Keeps the starting value, which is reported as the worst bound (Max when minimizing, Min
         // when maximizing).
-        var globalMin = GlobalMin;
+        var startValue = GlobalMin;
         Iteration = 0;
         BadInRow = 0;
         LocalMin = GlobalMin;
@@ -111,8 +111,8 @@ public class SimulatedAnnealing<T> : ISolver<T>
         }
 
 
-        solutionDst.Min = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? GlobalMin : globalMin;
-        solutionDst.Max = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? globalMin : GlobalMin;
+        solutionDst.Min = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? GlobalMin : startValue;
+        solutionDst.Max = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? startValue : GlobalMin;
         solutionDst.BestInstance = GlobalMinInstance;
         solutionDst.Values = Values;
         return solutionDst;

@@ -119,7 +119,7 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
         Function.InstanceGenerator.WriteRandomInstance(state.GlobalMinInstance);
         Function.InstanceGenerator.WriteTo(state.GlobalMinInstance, instance);
         state.GlobalMin = Function.Evaluate(instance);
-        var globalMin = state.GlobalMin;
+        var startValue = state.GlobalMin;
         state.LocalMin = state.GlobalMin;
         // With 30 calls per level and 0.98 cooling from 300 to 0.001 (about 624 levels), one run
         // lasts up to about 18700 steps.
@@ -134,8 +134,8 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
             temp = Metropolis(instance, temp, state);
         }
 
-        solutionDst.Min = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? state.GlobalMin : globalMin;
-        solutionDst.Max = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? globalMin : state.GlobalMin;
+        solutionDst.Min = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? state.GlobalMin : startValue;
+        solutionDst.Max = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? startValue : state.GlobalMin;
         solutionDst.BestInstance = state.GlobalMinInstance;
         solutionDst.Values = state.Values;
         solutionDst.Iteration = state.Iteration;

@@ -74,7 +74,7 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
         Function.InstanceGenerator.WriteTo(GlobalMinInstance, instance);
         GlobalMin = Function.Evaluate(instance);
         // The starting value is kept and reported as the opposite bound of the best value.
-        var globalMin = GlobalMin;
+        var startValue = GlobalMin;
         Iteration = 0;
         BadInRow = 0;
         LocalMin = GlobalMin;
@@ -99,8 +99,8 @@ public class SimulatedAnnealingV3<T> : ISolver<T>
         }
 
 
-        solutionDst.Min = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? GlobalMin : globalMin;
-        solutionDst.Max = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? globalMin : GlobalMin;
+        solutionDst.Min = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? GlobalMin : startValue;
+        solutionDst.Max = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? startValue : GlobalMin;
         solutionDst.BestInstance = GlobalMinInstance;
         solutionDst.Values = Values;
         return solutionDst;
