@@ -74,27 +74,27 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
         solutionDst.Max = int.MinValue;
         while (Iteration < MaxIterations)
         {
-            var newDs = Solve(dst, state);
+            var runSolution = Solve(dst, state);
             if (Function.MinimizationMaximization == MinimizationMaximization.Minimization)
             {
-                if (newDs.Min < solutionDst.Min)
+                if (runSolution.Min < solutionDst.Min)
                 {
-                    solutionDst.Min = newDs.Min;
-                    solutionDst.Max = newDs.Max;
-                    solutionDst.BestInstance = newDs.BestInstance.ToList();
-                    solutionDst.Values = newDs.Values;
-                    solutionDst.Iteration = newDs.Iteration;
+                    solutionDst.Min = runSolution.Min;
+                    solutionDst.Max = runSolution.Max;
+                    solutionDst.BestInstance = runSolution.BestInstance.ToList();
+                    solutionDst.Values = runSolution.Values;
+                    solutionDst.Iteration = runSolution.Iteration;
                 }
             }
             else
             {
-                if (newDs.Max > solutionDst.Max)
+                if (runSolution.Max > solutionDst.Max)
                 {
-                    solutionDst.Min = newDs.Min;
-                    solutionDst.Max = newDs.Max;
-                    solutionDst.BestInstance = newDs.BestInstance.ToList();
-                    solutionDst.Values = newDs.Values;
-                    solutionDst.Iteration = newDs.Iteration;
+                    solutionDst.Min = runSolution.Min;
+                    solutionDst.Max = runSolution.Max;
+                    solutionDst.BestInstance = runSolution.BestInstance.ToList();
+                    solutionDst.Values = runSolution.Values;
+                    solutionDst.Iteration = runSolution.Iteration;
                 }
             }
         }
