@@ -17,10 +17,10 @@ namespace SimilatedAnnealing.Solvers
         public FunctionSolution<T> Solve(FunctionSolution<T> solutionDst, int iterations)
         {
             bool minimization = _function.MinimizationMaximization == MinimizationMaximization.Minimization;
-            // minVal is the best value so far, in the function's direction.
-            double minVal = minimization ? double.MaxValue : double.MinValue;
-            // maxVal is the first sample, not a running maximum.
-            double maxVal = 0;
+            // bestValue is the best value so far, in the function's direction.
+            double bestValue = minimization ? double.MaxValue : double.MinValue;
+            // firstValue is the first sample, not a running maximum.
+            double firstValue = 0;
 
             List<T> bestInstance = _function.InstanceGenerator.GetInitialInstance(_dimmensions);
             List<T> currentInstance = _function.InstanceGenerator.GetInitialInstance(_dimmensions);
@@ -30,21 +30,21 @@ namespace SimilatedAnnealing.Solvers
             {
                 _function.InstanceGenerator.WriteRandomInstance(currentInstance);
                 double newValue = _function.Evaluate(currentInstance);
-                if (i == 0) maxVal = newValue;
+                if (i == 0) firstValue = newValue;
 
-                if (minimization ? newValue < minVal : newValue > minVal)
+                if (minimization ? newValue < bestValue : newValue > bestValue)
                 {
                     // Copies into bestInstance, because currentInstance is overwritten on the next
                     // iteration.
                     _function.InstanceGenerator.WriteTo(currentInstance, bestInstance);
-                    minVal = newValue;
+                    bestValue = newValue;
                 }
                 // Records the best-so-far value, so the curve never gets worse.
-                values[i] = minVal;
+                values[i] = bestValue;
             }
 
-            solutionDst.Min = minimization ? minVal : maxVal;
-            solutionDst.Max = minimization ? maxVal : minVal;
+            solutionDst.Min = minimization ? bestValue : firstValue;
+            solutionDst.Max = minimization ? firstValue : bestValue;
             solutionDst.BestInstance = bestInstance;
             solutionDst.Values = values;
             return solutionDst;
