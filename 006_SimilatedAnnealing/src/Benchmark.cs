@@ -813,12 +813,12 @@ namespace SimilatedAnnealing
             Knapsack = knapsack;
             BruteForceSearch = new BruteForceSearch<KnapsackItem>(Knapsack, _dimmension);
             FunctionSolution = new FunctionSolution<KnapsackItem>();
-            BruteForceSearch<KnapsackItem> simulatedAnnealing = BruteForceSearch;
+            BruteForceSearch<KnapsackItem> bruteForceSearch = BruteForceSearch;
 
             List<FunctionSolution<KnapsackItem>> results = new List<FunctionSolution<KnapsackItem>>();
             // Brute force ignores the iteration argument and tries all 2^n masks, so the run time
             // doubles with each item.
-            FunctionSolution<KnapsackItem> functionSolution = simulatedAnnealing.Solve(new FunctionSolution<KnapsackItem>(), 0);
+            FunctionSolution<KnapsackItem> functionSolution = bruteForceSearch.Solve(new FunctionSolution<KnapsackItem>(), 0);
             results.Add(functionSolution);
             stopwatch.Stop();
             int totalWeight = functionSolution.BestInstance.Sum((x) => x.Weight);

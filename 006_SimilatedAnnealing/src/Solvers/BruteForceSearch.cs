@@ -33,7 +33,7 @@ namespace SimilatedAnnealing.Solvers
 
             // Only works when T is KnapsackItem.
             int assumedWeight = _function.InstanceGenerator.GetInitialInstance(_dimmensions).Sum(x => (x as KnapsackItem).Weight);
-            bool hasNext = false;
+            bool finished = false;
 
             double firstValue = _function.EvaluateByPermutation(currentSolutionInstance);
             // The first mask is all zeros, so minVal and maxVal both start at its value.
@@ -46,7 +46,7 @@ namespace SimilatedAnnealing.Solvers
             {
                 // The first mask is evaluated again here; it is never recorded as best, so
                 // optimSolutionInstance stays all zeros unless something beats it.
-                while (!hasNext)
+                while (!finished)
                 {
                     double newValue = _function.EvaluateByPermutation(currentSolutionInstance);
                     if (newValue < minVal)
@@ -56,7 +56,7 @@ namespace SimilatedAnnealing.Solvers
                     }
 
                     values.Add(minVal);
-                    hasNext = !instanceGenerator.WriteNext(currentSolutionInstance);
+                    finished = !instanceGenerator.WriteNext(currentSolutionInstance);
 
                 }
                 solutionDst.Min = minVal;
@@ -64,7 +64,7 @@ namespace SimilatedAnnealing.Solvers
             }
             else
             {
-                   while (!hasNext)
+                   while (!finished)
                     {
                         double newValue = _function.EvaluateByPermutation(currentSolutionInstance);
                         if (newValue > maxVal)
@@ -74,7 +74,7 @@ namespace SimilatedAnnealing.Solvers
                         }
 
                         values.Add(maxVal);
-                        hasNext = !instanceGenerator.WriteNext(currentSolutionInstance);
+                        finished = !instanceGenerator.WriteNext(currentSolutionInstance);
                     }
                     solutionDst.Min = minVal;
                     solutionDst.Max = maxVal;
