@@ -68,22 +68,22 @@ namespace SimilatedAnnealing
         public IEnumerable<IFunctionSolution> RunDejong1RS(int dimmension)
         {
             DeJong1 deJong1 = new DeJong1(_neighbourhoodPercentage);
-            RandomSearch<double> randomSearch1 = new RandomSearch<double>(deJong1, dimmension);
-            return RunSolver(randomSearch1, dimmension);
+            RandomSearch<double> randomSearchDeJong1 = new RandomSearch<double>(deJong1, dimmension);
+            return RunSolver(randomSearchDeJong1, dimmension);
         }
 
         public IEnumerable<IFunctionSolution> RunDejong2RS(int dimmension)
         {
             DeJong2 dejong2 = new DeJong2(_neighbourhoodPercentage);
-            RandomSearch<double> randomSearch = new RandomSearch<double>(dejong2, dimmension);
-            return RunSolver(randomSearch, dimmension);
+            RandomSearch<double> randomSearchDeJong2 = new RandomSearch<double>(dejong2, dimmension);
+            return RunSolver(randomSearchDeJong2, dimmension);
         }
 
         public IEnumerable<IFunctionSolution> RunSchwefelRS(int dimmension)
         {
             Schwefel schwefel = new Schwefel(_neighbourhoodPercentage);
-            RandomSearch<double> randomSearch2 = new RandomSearch<double>(schwefel, dimmension);
-            return RunSolver(randomSearch2, dimmension);
+            RandomSearch<double> randomSearchSchwefel = new RandomSearch<double>(schwefel, dimmension);
+            return RunSolver(randomSearchSchwefel, dimmension);
         }
 
         /// <summary>
@@ -199,12 +199,12 @@ namespace SimilatedAnnealing
 
         public IEnumerable<IFunctionSolution> RunDejong1RS()
         {
-            RandomSearch<double> randomSearch1 = RandomSearchDejong1;
+            RandomSearch<double> randomSearchDeJong1 = RandomSearchDejong1;
 
             List<FunctionSolution<double>> results = new List<FunctionSolution<double>>();
             for (int i = 0; i < 30; i++)
             {
-                FunctionSolution<double> functionSolution = randomSearch1.Solve(new FunctionSolution<double>(), _iterations * _dimmension);
+                FunctionSolution<double> functionSolution = randomSearchDeJong1.Solve(new FunctionSolution<double>(), _iterations * _dimmension);
                 results.Add(functionSolution);
             }
 
@@ -213,12 +213,12 @@ namespace SimilatedAnnealing
 
         public IEnumerable<IFunctionSolution> RunDejong2RS()
         {
-            RandomSearch<double> randomSearch = RandomSearchDejong2;
+            RandomSearch<double> randomSearchDeJong2 = RandomSearchDejong2;
 
             List<FunctionSolution<double>> results = new List<FunctionSolution<double>>();
             for (int i = 0; i < 30; i++)
             {
-                FunctionSolution<double> functionSolution = randomSearch.Solve(new FunctionSolution<double>(), _iterations * _dimmension);
+                FunctionSolution<double> functionSolution = randomSearchDeJong2.Solve(new FunctionSolution<double>(), _iterations * _dimmension);
                 results.Add(functionSolution);
             }
 
@@ -227,12 +227,12 @@ namespace SimilatedAnnealing
 
         public IEnumerable<IFunctionSolution> RunSchwefelRS()
         {
-            RandomSearch<double> randomSearch2 = RandomSearchSchwefel;
+            RandomSearch<double> randomSearchSchwefel = RandomSearchSchwefel;
 
             List<FunctionSolution<double>> results = new List<FunctionSolution<double>>();
             for (int i = 0; i < 30; i++)
             {
-                FunctionSolution<double> functionSolution = randomSearch2.Solve(new FunctionSolution<double>(), _iterations * _dimmension);
+                FunctionSolution<double> functionSolution = randomSearchSchwefel.Solve(new FunctionSolution<double>(), _iterations * _dimmension);
                 results.Add(functionSolution);
             }
 
