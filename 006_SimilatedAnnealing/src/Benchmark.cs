@@ -294,7 +294,7 @@ namespace SimilatedAnnealing
             {
                 // Each item flips with probability 1/length, so about one flip per move on
                 // average. The scale argument is ignored.
-                int chance = _random.Next(0, (int)length);
+                int chance = _random.Next(0, length);
                 if (chance == 0)
                 {
                     dst[i] = dst[i].Copy(!dst[i].Selected);
@@ -395,8 +395,7 @@ namespace SimilatedAnnealing
             int length = dst.Count;
             for (int i = 0; i < length; i++)
             {
-                double randomDouble = _random.Generate(Min, Max);
-                dst[i] = randomDouble;
+                dst[i] = _random.Generate(Min, Max);
             }
         }
 

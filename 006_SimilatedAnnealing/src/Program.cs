@@ -1,7 +1,6 @@
 using System;
 using SimilatedAnnealing.Functions;
 using SimilatedAnnealing.Solvers;
-using Math = System.Math;
 using Newtonsoft.Json;
 using SimilatedAnnealing;
 using System.Runtime.CompilerServices;

@@ -15,8 +15,7 @@ namespace SimilatedAnnealing
         {
             var range = max - min;
             var sample = _random.NextDouble();
-            var scaled = (sample * range) + min;
-            return scaled;
+            return (sample * range) + min;
         }
 
         public double GenerateCryptoSafe(double min, double max, double decimalPlaces)
