@@ -68,22 +68,22 @@ namespace SimilatedAnnealing
         public IEnumerable<IFunctionSolution> RunDejong1RS(int dimmension)
         {
             DeJong1 deJong1 = new DeJong1(_neighbourhoodPercentage);
-            RandomSearch<double> randomSearch1 = new RandomSearch<double>(deJong1, dimmension);
-            return RunSolver(randomSearch1, dimmension);
+            RandomSearch<double> randomSearchDeJong1 = new RandomSearch<double>(deJong1, dimmension);
+            return RunSolver(randomSearchDeJong1, dimmension);
         }
 
         public IEnumerable<IFunctionSolution> RunDejong2RS(int dimmension)
         {
             DeJong2 dejong2 = new DeJong2(_neighbourhoodPercentage);
-            RandomSearch<double> randomSearch = new RandomSearch<double>(dejong2, dimmension);
-            return RunSolver(randomSearch, dimmension);
+            RandomSearch<double> randomSearchDeJong2 = new RandomSearch<double>(dejong2, dimmension);
+            return RunSolver(randomSearchDeJong2, dimmension);
         }
 
         public IEnumerable<IFunctionSolution> RunSchwefelRS(int dimmension)
         {
             Schwefel schwefel = new Schwefel(_neighbourhoodPercentage);
-            RandomSearch<double> randomSearch2 = new RandomSearch<double>(schwefel, dimmension);
-            return RunSolver(randomSearch2, dimmension);
+            RandomSearch<double> randomSearchSchwefel = new RandomSearch<double>(schwefel, dimmension);
+            return RunSolver(randomSearchSchwefel, dimmension);
         }
 
         /// <summary>
@@ -199,12 +199,12 @@ namespace SimilatedAnnealing
 
         public IEnumerable<IFunctionSolution> RunDejong1RS()
         {
-            RandomSearch<double> randomSearch1 = RandomSearchDejong1;
+            RandomSearch<double> randomSearchDeJong1 = RandomSearchDejong1;
 
             List<FunctionSolution<double>> results = new List<FunctionSolution<double>>();
             for (int i = 0; i < 30; i++)
             {
-                FunctionSolution<double> functionSolution = randomSearch1.Solve(new FunctionSolution<double>(), _iterations * _dimmension);
+                FunctionSolution<double> functionSolution = randomSearchDeJong1.Solve(new FunctionSolution<double>(), _iterations * _dimmension);
                 results.Add(functionSolution);
             }
 
@@ -213,12 +213,12 @@ namespace SimilatedAnnealing
 
         public IEnumerable<IFunctionSolution> RunDejong2RS()
         {
-            RandomSearch<double> randomSearch = RandomSearchDejong2;
+            RandomSearch<double> randomSearchDeJong2 = RandomSearchDejong2;
 
             List<FunctionSolution<double>> results = new List<FunctionSolution<double>>();
             for (int i = 0; i < 30; i++)
             {
-                FunctionSolution<double> functionSolution = randomSearch.Solve(new FunctionSolution<double>(), _iterations * _dimmension);
+                FunctionSolution<double> functionSolution = randomSearchDeJong2.Solve(new FunctionSolution<double>(), _iterations * _dimmension);
                 results.Add(functionSolution);
             }
 
@@ -227,12 +227,12 @@ namespace SimilatedAnnealing
 
         public IEnumerable<IFunctionSolution> RunSchwefelRS()
         {
-            RandomSearch<double> randomSearch2 = RandomSearchSchwefel;
+            RandomSearch<double> randomSearchSchwefel = RandomSearchSchwefel;
 
             List<FunctionSolution<double>> results = new List<FunctionSolution<double>>();
             for (int i = 0; i < 30; i++)
             {
-                FunctionSolution<double> functionSolution = randomSearch2.Solve(new FunctionSolution<double>(), _iterations * _dimmension);
+                FunctionSolution<double> functionSolution = randomSearchSchwefel.Solve(new FunctionSolution<double>(), _iterations * _dimmension);
                 results.Add(functionSolution);
             }
 
@@ -294,7 +294,7 @@ namespace SimilatedAnnealing
             {
                 // Each item flips with probability 1/length, so about one flip per move on
                 // average. The scale argument is ignored.
-                int chance = _random.Next(0, (int)length);
+                int chance = _random.Next(0, length);
                 if (chance == 0)
                 {
                     dst[i] = dst[i].Copy(!dst[i].Selected);
@@ -395,8 +395,7 @@ namespace SimilatedAnnealing
             int length = dst.Count;
             for (int i = 0; i < length; i++)
             {
-                double randomDouble = _random.Generate(Min, Max);
-                dst[i] = randomDouble;
+                dst[i] = _random.Generate(Min, Max);
             }
         }
 
@@ -813,12 +812,12 @@ namespace SimilatedAnnealing
             Knapsack = knapsack;
             BruteForceSearch = new BruteForceSearch<KnapsackItem>(Knapsack, _dimmension);
             FunctionSolution = new FunctionSolution<KnapsackItem>();
-            BruteForceSearch<KnapsackItem> simulatedAnnealing = BruteForceSearch;
+            BruteForceSearch<KnapsackItem> bruteForceSearch = BruteForceSearch;
 
             List<FunctionSolution<KnapsackItem>> results = new List<FunctionSolution<KnapsackItem>>();
             // Brute force ignores the iteration argument and tries all 2^n masks, so the run time
             // doubles with each item.
-            FunctionSolution<KnapsackItem> functionSolution = simulatedAnnealing.Solve(new FunctionSolution<KnapsackItem>(), 0);
+            FunctionSolution<KnapsackItem> functionSolution = bruteForceSearch.Solve(new FunctionSolution<KnapsackItem>(), 0);
             results.Add(functionSolution);
             stopwatch.Stop();
             int totalWeight = functionSolution.BestInstance.Sum((x) => x.Weight);

@@ -74,27 +74,27 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
         solutionDst.Max = int.MinValue;
         while (Iteration < MaxIterations)
         {
-            var newDs = Solve(dst, state);
+            var runSolution = Solve(dst, state);
             if (Function.MinimizationMaximization == MinimizationMaximization.Minimization)
             {
-                if (newDs.Min < solutionDst.Min)
+                if (runSolution.Min < solutionDst.Min)
                 {
-                    solutionDst.Min = newDs.Min;
-                    solutionDst.Max = newDs.Max;
-                    solutionDst.BestInstance = newDs.BestInstance.ToList();
-                    solutionDst.Values = newDs.Values;
-                    solutionDst.Iteration = newDs.Iteration;
+                    solutionDst.Min = runSolution.Min;
+                    solutionDst.Max = runSolution.Max;
+                    solutionDst.BestInstance = runSolution.BestInstance.ToList();
+                    solutionDst.Values = runSolution.Values;
+                    solutionDst.Iteration = runSolution.Iteration;
                 }
             }
             else
             {
-                if (newDs.Max > solutionDst.Max)
+                if (runSolution.Max > solutionDst.Max)
                 {
-                    solutionDst.Min = newDs.Min;
-                    solutionDst.Max = newDs.Max;
-                    solutionDst.BestInstance = newDs.BestInstance.ToList();
-                    solutionDst.Values = newDs.Values;
-                    solutionDst.Iteration = newDs.Iteration;
+                    solutionDst.Min = runSolution.Min;
+                    solutionDst.Max = runSolution.Max;
+                    solutionDst.BestInstance = runSolution.BestInstance.ToList();
+                    solutionDst.Values = runSolution.Values;
+                    solutionDst.Iteration = runSolution.Iteration;
                 }
             }
         }
@@ -119,7 +119,7 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
         Function.InstanceGenerator.WriteRandomInstance(state.GlobalMinInstance);
         Function.InstanceGenerator.WriteTo(state.GlobalMinInstance, instance);
         state.GlobalMin = Function.Evaluate(instance);
-        var globalMin = state.GlobalMin;
+        var startValue = state.GlobalMin;
         state.LocalMin = state.GlobalMin;
         // With 30 calls per level and 0.98 cooling from 300 to 0.001 (about 624 levels), one run
         // lasts up to about 18700 steps.
@@ -127,7 +127,6 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
 
         var temp = MaxTemperature;
         state.Iteration = 0;
-        temp = MaxTemperature;
         // Cooling stops early when Metropolis returns 0 because the global budget is exhausted.
         for (; temp > MinTemperature; temp *= CoolingRatio)
         {
@@ -135,8 +134,8 @@ public class SimulatedAnnealingV2<T> : ISolver<T>
             temp = Metropolis(instance, temp, state);
         }
 
-        solutionDst.Min = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? state.GlobalMin : globalMin;
-        solutionDst.Max = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? globalMin : state.GlobalMin;
+        solutionDst.Min = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? state.GlobalMin : startValue;
+        solutionDst.Max = Function.MinimizationMaximization == MinimizationMaximization.Minimization ? startValue : state.GlobalMin;
         solutionDst.BestInstance = state.GlobalMinInstance;
         solutionDst.Values = state.Values;
         solutionDst.Iteration = state.Iteration;
