@@ -41,28 +41,7 @@ namespace EvolutionaryComputing.Utils
         /// </summary>
         public static double ReflectIfNecessary(double value, double min, double max)
         {
-            if (value < min)
-            {
-                double d = (min - value) / (max - min);
-
-                if ((int)d % 2 == 0)
-                    return min + (min - value) % (max - min);
-                else
-                    return max - (min - value) % (max - min);
-            }
-            else if (value > max)
-            {
-                double d = (value - max) / (max - min);
-
-                if ((int)d % 2 == 0)
-                    return max - (value - max) % (max - min);
-                else
-                    return min + (value - max) % (max - min);
-            }
-            else
-            {
-                return value;
-            }
+            return ReflectIfNecessary(value, min, max, out _);
         }
 
     }
